@@ -1,0 +1,44 @@
+using System.Windows.Forms;
+
+namespace SelreRen.DataAccess
+{
+	/// <summary>
+	/// Message is virtual so Entity Framework can lazy-load it from MessageID.
+	/// </summary>
+	public class SubMessage
+	{
+		public long ID
+		{
+			get;
+			set;
+		}
+
+		public long shmo
+		{
+			get;
+			set;
+		}
+
+		public long MessageID
+		{
+			get;
+			set;
+		}
+
+		public bool IsNotShow
+		{
+			get;
+			set;
+		}
+
+		public virtual Message Message
+		{
+			get;
+			set;
+		}
+
+		public SubMessage()
+		{
+		}
+	}
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Linq;
+using System.ServiceModel;
+using System.Xml.XPath;
+using System.Configuration;
+using log4net;
+using log4net.Config;
+using SelreRen.DataAccess;
+using Newtonsoft.Json.Linq;
+using SelreRen.Services.AccPishservice;
+using System.Windows.Forms;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity;
+using SelreRen.Helper;
+using Newtonsoft.Json;
+using System.Runtime.Serialization.Json;
+using SelreRen.Services;
+using System.Data.SqlClient;
+using System.Data;
+using SelreRen;
+using System.ServiceModel.Channels;
+using System.Web.Hosting;
+using System.Web.Script.Serialization;
+
+namespace SelreRen
+{
+    public partial class LocalServices : ILocalServices, IShopServices
+    {
+        
+        /// <summary>
+        /// Looks up one product by barcode after token and access checks; returns it as JSON in
+        /// Result with Status 1 and Type 1.
+        /// </summary>
+        public QuarazoResult KalaByShKa(string shKa, SecurityToken token)
+        {
+            var validation = Util.SecurityTokenValidation(token);
+            if (validation != SecurityTokenValidationResult.Vallid)
+            {
+                return Util.BuildQuarazoErrorResult(validation);
+            }
+            var ctx = sacEntities.Context();
+            if (!Util.HasAccess(ctx))
+            {
+                return Util.GetAccessErrorResult(null);
+            }
+            // Proxies are off so the JavaScriptSerializer gets plain entities and does not walk
+            // lazy-loaded navigation properties.
+            ctx.Configuration.ProxyCreationEnabled = false;
+            // Throws on a null, empty or non-numeric barcode; that exception is not caught here.
+            long shka = long.Parse(shKa);
+            var kalas = ctx.inventories.AsNoTracking();
+            var k2 = ctx.VW_InventoryAnbars.AsNoTracking();
+            var images = ctx.Kala_Image.AsNoTracking();
+            // The left join keeps the product even with no promotion; several promotions give
+            // several rows, and FirstOrDefault keeps only one of them.
+            Kala k = kalas.Where(q => q.shka == shka).SelectMany(pmo => ctx.promotions.Where(pms => pms.Shkala == pmo.shka).DefaultIfEmpty(), (row, promotion) => new Kala()
+            {
+                NaKa = row.naka,
+                Coka = row.coka,
+                Shka = row.shka,
+                Active_ = row.active,
+                ExpirationDate = row.ExpirationDate,
+                MohVah = (long)row.mohvah,
+                FinalSalePrice = row.FinalSalePrice,
+                GroupRdf = row.group_rdf,
+                MaxTaf = row.maxtafnaghd,
+                VahSanj = row.vahsanj,
+                Bastebandi= row.bastebandi,
+                PAvarez = row.PAvarez,
+                PTax = row.ptax,
+                Active = true,
+                ShowOrder = row.ShowOrder,
+                Prices = row.forosh_price,
+                PromotionText =  promotion.PromotionText,
+                PicsUrl = images.Where(q => q.shka == row.shka && q.IsTablet == true).ToList()
+                .Select(x=>"http://shop.example/img/" + x.shka + x.rdf + "."  +x.ImageExtension).ToList(),
+                
+                Mojodi = k2.Where(q => q.shka == row.shka).ToList()
+            }).FirstOrDefault();
+            // PicUrl joins the image links with commas, so two links give "a,b".
+            if (k != null && k.PicsUrl != null)
+                k.PicUrl = String.Join(",", k.PicsUrl);
+
+            var result = new QuarazoResult();
+            JavaScriptSerializer js = new JavaScriptSerializer();
+            // When no product matches, k is null and the serializer writes "null", yet Status is
+            // still 1.
+            result.Result = js.Serialize(k);
+            result.Status = 1;
+            result.Type = 1;
+            return result;
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Linq;
+using System.ServiceModel;
+
+using SelreRen.DataAccess;
+using SelreRen.Helper.DocumentShow;
+using SelreRen.Helper.PosHardware.Sanayi;
+using SelreRen.Helper.WindowsService;
+using SelreRen.Models;
+using SelreRen.Models.Serializable_Objects.Web_Express;
+using SelreRen.Mappers.WS;
+using SelreRen.Models.Serializable_Objects.Dashboard;
+using SelreRen.Properties;
+using SelreRen.Models.Serializable_Objects.ServiceSoftware.Printers;
+using SelreRen.Models.Serializable_Objects.WebAPP.DashBoard;
+using SelreRen.Models.Serializable_Objects.WebAPP.Update;
+using SelreRen.Tools;
+using System.Runtime.Serialization.Json;
+
+using SelreRen.Models.Serializable_Objects;
+using System.Data.Entity.Core.Objects;
+using System.IO.Compression;
+using SelreRen.Models.Serializable_Objects.WebAPP.Postmessage;
+using SelreRen.Models.Serializable_Objects.WebAPP;
+using SelreRen.Helper.Municipality;
+using SelreRen.sepidar;
+using SelreRen.DataAccess.Interface.Municipality_Ir;
+using SelreRen.DataAccess.Implementation.Municipality_Ir;
+using SelreRen.DataAccess.Implementation.Municipality_Ir.TaxOrganization;
+using SelreRen.DataAccess.Interface.Municipality_Ir.TaxOrganization;
+using SelreRen.Helper;
+using SelreRen.Helper.Packaging;
+using System.IO.Ports;
+using SelreRen.Models.Serializable_Objects.TablePacketManagement;
+using SelreRen.Models.Serializable_Objects.Shop;
+using System.Windows.Forms;
+using SelreRen.Helper.Tokens;
+using SelreRen.Models.ModelHelper;
+
+namespace SelreRen
+{
+    public partial class LocalServices : ILocalServices, IShopServices
+    {
+        public List<CustomerInfoAccessDTO> GetCustomerInfoAccess(SecurityToken token)
+        {
+            try
+            {
+                Util.CheckToken(token);
+                
+                var db = sacEntities.Context();
+                // The session is checked before any customer data is read.
+                Util.CheckGUID(token.GUID, token.UserId, db);
+                // This list is read into memory, so Contains is sent to SQL as an IN list.
+                var accesLine = db.sys_use.Where(s => s.UserID == token.UserId).Select(s => s.SysID).ToList();
+                var custs = db.sys_cus.Include(sys_cus => sys_cus.CUSTOMER)
+                    .Where(sys_cus => accesLine.Contains(sys_cus.SysID) && sys_cus.CUSTOMER.active == "1"&& (sys_cus.CUSTOMER.black_list??0)==0);
+
+
+                // Only active invoices of the BedehkarAccessController type count. They are
+                // grouped by shmo so each customer joins to at most one group.
+                var spc = db.sailfact_pish.Where(s => s.active == "1" && s.FactorType == ((int)SEHelper.FactorTypeEnum.BedehkarAccessController));
+                var shopAccess =
+                    from c in custs
+                    join s
+
+
+                        in
+
+
+                        (from s in spc group s by s.shmo into g select g)
+                        on c.Shmo equals s.Key into a
+
+                    from s in a.DefaultIfEmpty()
+
+                    select new CustomerInfoAccessDTO()
+                    {
+                        Moname = c.CUSTOMER.MONAME,
+                        Shmo = c.CUSTOMER.SHMO,
+                        ExpirationDateShopAccess = c.CUSTOMER.ExpirationDateShopAccess,
+                        Man = Math.Abs(c.CUSTOMER.man),
+                        ShopAccess = c.CUSTOMER.ShopAccess ?? true,
+                        LastDateSailfactPish = s.OrderByDescending(x=>x.done_date).FirstOrDefault().done_date ?? "",
+                        BedBes = c.CUSTOMER.man > 0 ? "ب" : (c.CUSTOMER.man < 0 ? "ب" : ""),
+
+                    }
+                    ;
+
+                // A customer linked to several of the user's sales lines yields one row per line,
+                // so Distinct collapses identical results. It only merges rows whose fields are
+                // all equal.
+                return shopAccess.Distinct().ToList();
+
+            }
+            catch (Exception ex)
+            {
+                // Every failure is turned into a service fault for the caller.
+                throw FaultMaker.Exception(ex);
+            }
+        }
+    }
+}

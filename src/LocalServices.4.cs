@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Web.Script.Serialization;
+using SelreRen.DataAccess;
+using SelreRen.Helper;
+using System.ServiceModel;
+using SelreRen.DataAccess.ExecSP;
+using RestSharp;
+using System.Data.Entity;
+
+namespace SelreRen
+{
+    public class LocalServices : ILocalServices, IShopServices
+    {
+        /// <summary>
+        /// Returns the product groups of stock items whose shka matches a chosen sys_kal entry,
+        /// with each group's active flag, ordered by group_rdf.
+        /// </summary>
+        public QuarazoResult FilteredKaGroups(SetInfo setInfo, SecurityToken token)
+        {
+            var vr = Util.SecurityTokenValidation(token);
+            if (vr != SecurityTokenValidationResult.Vallid)
+                return Util.BuildQuarazoErrorResult(vr);
+
+            var context = sacEntities.Context();
+            if (!Util.HasAccess(context))
+                return Util.GetAccessErrorResult();
+
+            // Entries are dash-separated ids, so "3-7-12" gives 3, 7 and 12; an empty or
+            // non-numeric piece makes int.Parse throw instead of returning an error result.
+            string[] values = setInfo._QuarazoNum.Split('-');
+            var lineList = new List<int>();
+            foreach (string val in values)
+            {
+                lineList.Add(int.Parse(val));
+            }
+
+            // Grouping by shka yields each shka once even when several chosen entries share it.
+            var q = from kal in context.sys_kal
+                    where lineList.Contains(kal.sysid)
+                    group kal by kal.shka into __jj
+                    select new { shka = __jj.Key };
+            // This is materialized into a list so the next query can filter groups with a plain
+            // Contains over its values.
+            var g_rdf = (from k in context.inventories
+                         join s in q on k.shka equals s.shka
+                         group k by k.group_rdf into __jj
+                         select new { group_rdf = __jj.Key })
+                        .Select(x => x.group_rdf)
+                        .ToList();
+
+            var kagroups = from __jj in context.kagroups
+                           where g_rdf.Contains(__jj.group_rdf)
+                           select
+                               (new kagroup
+                               {
+                                   GroupName = __jj.group_name,
+                                   GroupRdf = __jj.group_rdf
+                                   ,Active = __jj.Active ? 1 : 0
+                               });
+            var res = kagroups.OrderBy(x => x.GroupRdf).ToList();
+            var result = new QuarazoResult();
+            var jsSerializer = new JavaScriptSerializer();
+            result.Result = jsSerializer.Serialize(res);
+            result.Status = (int)(ErrorTypes.Success);
+            result.Type = (int)(ResultTypes.KaGroups);
+            return result;
+        }
+        
+        /// <summary>
+        /// Returns every group, ordered by group_rdf, without the Active field that
+        /// FilteredKaGroups fills in.
+        /// </summary>
+        public QuarazoResult KaGroups(SecurityToken token)
+        {
+            // The token check runs before any database context is opened.
+            var vr = Util.SecurityTokenValidation(token);
+            if (vr != SecurityTokenValidationResult.Vallid)
+                return Util.BuildQuarazoErrorResult(vr);
+
+            var context = sacEntities.Context();
+            if (!Util.HasAccess(context))
+                return Util.GetAccessErrorResult();
+            
+            var q = from __jj in context.kagroups
+                    select
+                        (new kagroup
+                        {
+                            GroupName = __jj.group_name,
+                            GroupRdf = __jj.group_rdf
+                        });
+
+            var res = q.OrderBy(x => x.GroupRdf).ToList();
+            var result = new QuarazoResult();
+            var jsSerializer = new JavaScriptSerializer();
+            result.Result = jsSerializer.Serialize(res);
+            result.Status = (int)(ErrorTypes.Success);
+            result.Type = (int)(ResultTypes.KaGroups);
+            return result;
+        }
+    }
+}

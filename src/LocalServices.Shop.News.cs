@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SelreRen.DataAccess;
+using SelreRen.Helper;
+using SelreRen.Helper.Extensions;
+
+namespace SelreRen
+{
+    public partial class LocalServices : IShopServices
+    {
+
+        #region News
+
+        /// <summary>
+        /// Returns one page of news the shop may see, newest first: items for everyone, plus items
+        /// tied to the shop, its customer group or its sales line. Any failure, including a bad
+        /// token or unparsable numbers, surfaces as a fault.
+        /// </summary>
+        public List<NewsDTO> SearchNews(string shMo, string skip, string take, SearchNews searchNews, SecurityToken token)
+        {
+
+
+            try
+            {
+                Util.CheckToken(token);
+                int shopMobile = int.Parse(shMo);
+                int skeep = int.Parse(skip);
+                int takee = int.Parse(take);
+
+                var dbEntites = sacEntities.Context();
+                // A missing customer and a group of zero both count as not found.
+                int custNo = dbEntites.CUSTOMERS.FirstOrDefault(C => C.SHMO == shopMobile)?.group_rdf ?? 0;
+                if (custNo == 0)
+                    throw FaultMaker.NotFound();
+                int? custLine = dbEntites.sys_cus.FirstOrDefault(S => S.Shmo == shopMobile).SysID;
+
+                var listInAll = dbEntites.News.Where(n => n.IsForAll == true);
+                var listInCust = dbEntites.News.Join(dbEntites.CustomerNews, n => n.NewsID, cn => cn.NewsID, (n, cn) => new { n, cn }).Where(t => t.n.IsForAll == false && t.cn.Shmo == shopMobile).Select(i => i.n);
+                var listInCustGro = dbEntites.News.Join(dbEntites.GroupNews, n => n.NewsID, gn => gn.NewID, (n, gn) => new { n, gn }).Where(t => t.n.IsForAll == false && t.gn.GroupRdfCustomer == custNo).Select(i => i.n);
+                // Union removes duplicates, so an item aimed at several targets appears once.
+                var newsInCust = listInCust.Union(listInCustGro);
+                var listInLine = dbEntites.News.Join(dbEntites.LineNews, n => n.NewsID, ln => ln.NewID, (n, ln) => new { n, ln }).Where(t => t.n.IsForAll == false && t.ln.SysID == custLine).Select(i => i.n);
+                var listAll = listInAll.Union(newsInCust.Union(listInLine));
+
+                // The title filter runs after Skip and Take, so a page can hold fewer than take
+                // items, even none.
+                var newsList = listAll.OrderByDescending(n => n.Date).Skip(skeep).Take(takee).ToList().Select(n => n.ToDto()).Where(n => n.Title.Contains(searchNews.Shm == null ? "" : $"{searchNews.Shm}")).ToList();
+ 
+                return newsList;
+            }
+            catch (Exception exc)
+            {
+                throw FaultMaker.Exception(exc);
+            }
+        }
+        #endregion
+    }
+}
