@@ -8,7 +8,6 @@ using log4net;
 using log4net.Config;
 
 using SelreRen.DataAccess;
-using SelreRen.Models;
 using SelreRen.Helper;
 
 namespace SelreRen
@@ -68,8 +67,8 @@ namespace SelreRen
             QuarazoResult result = new QuarazoResult();
             JavaScriptSerializer js = new JavaScriptSerializer();
             result.Result = js.Serialize(data);
-            result.Status = (int)ServiceResult.Ok;
-            result.Type = (int)ResultType.Success;
+            result.Status = (int)Errors.Success;
+            result.Type = (int)QuarazoResultType.List;
             return result;
         }
 
@@ -111,8 +110,8 @@ namespace SelreRen
             QuarazoResult result = new QuarazoResult();
             JavaScriptSerializer js = new JavaScriptSerializer();
             result.Result = js.Serialize(data);
-            result.Status = (int)ServiceResult.Ok;
-            result.Type = (int)ResultType.Success;
+            result.Status = (int)Errors.Success;
+            result.Type = (int)QuarazoResultType.List;
             return result;
         }
     }

@@ -7,7 +7,7 @@ using SelreRen.Helper;
 
 namespace SelreRen
 {
-    public class LocalServices : ILocalServices, IShopServices
+    public partial class LocalServices : ILocalServices, IShopServices
     {
         #region anbar services
         public QuarazoResult KalaAnbByShKa(string ShKa , SecurityToken token)

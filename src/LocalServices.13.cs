@@ -13,13 +13,11 @@ using System.ServiceModel;
 using SelreRen.DataAccess;
 using Newtonsoft.Json;
 using SelreRen.Helper;
-using System.Device.Location;
 using System.Security.Cryptography;
 using System.Web.Routing;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Remoting.Messaging;
 using System.Web.Script.Serialization;
-using Teltonika.Codec;
 
 
 namespace SelreRen
@@ -59,8 +57,8 @@ namespace SelreRen
             // batch is written or none of it.
             ctx.SaveChanges();
             QuarazoResult result = new QuarazoResult();
-            result.Type = ResultType.NonReport;
-            result.Status = ResultStatus.Sucess;
+            result.Type = (int)QuarazoResultType.List;
+            result.Status = (int)Errors.Success;
             var serializer = new JavaScriptSerializer();
             result.Result = serializer.Serialize(true);
             return result;
@@ -84,8 +82,8 @@ namespace SelreRen
             if (anbars == null)
                 return Util.BuildQuarazoErrorResult(QuarazoErrors.NoAnbarsDefined);
             QuarazoResult result = new QuarazoResult();
-            result.Type = ResultType.Anbar;
-            result.Status = ResultStatus.Sucess;
+            result.Type = (int)QuarazoResultType.List;
+            result.Status = (int)Errors.Success;
             var serializer = new JavaScriptSerializer();
             result.Result = serializer.Serialize(anbars);
             return result;
@@ -177,8 +175,8 @@ namespace SelreRen
 
 
             QuarazoResult result = new QuarazoResult();
-            result.Type = ResultType.NonReport;
-            result.Status = ResultStatus.Sucess;
+            result.Type = (int)QuarazoResultType.List;
+            result.Status = (int)Errors.Success;
             var serializer = new JavaScriptSerializer();
             result.Result = serializer.Serialize(custactsCol);
             return result;

@@ -9,8 +9,6 @@ namespace SelreRen
     using System.Data.Entity.Core;
     using System.Data.Entity.Migrations.Model;
     using System.Data.Entity.Validation;
-    using System.Device.Location;
-    using SelreRen.Defines;
     using DataAccess;
     using Helper;
     using log4net;

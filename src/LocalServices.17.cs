@@ -1,20 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.Device.Location;
 using System.Web.Script.Serialization;
 using SelreRen.DataAccess;
 using System.Linq;
 using System.Data.Entity;
 using System.Data.Entity.Validation;
 using System.IO.Compression;
-using SelreRen.DataAccessServices;
-using SelreRen.DataAccessServices.OlapModel;
 using RestSharp;
 using SelreRen.Helper;
 using System.Data.SqlClient;
 using Newtonsoft.Json;
-using SelreRen.DataAccessServices.CmModel;
-using SelreRen.DataAccessServices.PivotModel;
 
 namespace SelreRen
 {

@@ -1,13 +1,6 @@
-using Quarazo.Models;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using SelreRen.helper;
-using SelreRen.Models.RestProject;
-using SelreRen.Models.ShopManager;
-using SelreRen.Models.SMS;
-using SelreRen.modem;
 
-using PersianDate;
 using RestSharp;
 using System;
 using System.Collections.Generic;
@@ -16,7 +9,6 @@ using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Web.Script.Serialization;
-using SelreRen.Models;
 
 namespace SelreRen
 {
@@ -121,8 +113,8 @@ namespace SelreRen
             return list == null ? Util.BuildQuarazoErrorResult(QuarazoErrors.NoCustActToShow) :
                     new QuarazoResult()
                     {
-                        Type = (int)ResultTypes.JSON,
-                        Status = (int)ResultStatus.Successful,
+                        Type = (int)QuarazoResultType.IList,
+                        Status = (int)Errors.Success,
                         Result = GZip.Compress3(new JavaScriptSerializer().Serialize(list))
                     };
 

@@ -1,8 +1,5 @@
 using SelreRen.DataAccess;
-using SelreRen.DataContract;
-using SelreRen.Enums;
 using SelreRen.Helper;
-using Exitgames.Quarazo.ModbusSensCom;
 using log4net;
 using log4net.Config;
 using System;
@@ -12,10 +9,7 @@ using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Web.Script.Serialization;
-using SelreRen.Contract;
 using System.Windows.Forms;
-using Teltonika.Codec;
-using Quarazo.TraccarProtocol;
 
 namespace SelreRen
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Web.Script.Serialization;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using SelreRen.helper;
 
 #endregion
 

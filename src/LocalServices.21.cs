@@ -3,29 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Web.Script.Serialization;
-using SelreRen.Authentication;
 using SelreRen.DataAccess;
-using SelreRen.Device;
-using SelreRen.Printer;
-using SelreRen.Models;
 using SelreRen.Helper;
-using SelreRen.Logic;
-using SelreRen.Assist;
-using DeviceLibrary.Device;
-using DeviceLibrary.Device.Scale.DigiIran.SAM4;
-using DeviceLibrary.Device.Scale.DigiIran.SAM4_New;
-using SelreRen.Application;
 using System.Security;
 using System.Security.Cryptography;
 using log4net;
-using System.Device.Location;
 using System.IO.Ports;
-using SelreRen.DataAccess.LANSALOR;
 using System.Data.Entity;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
-using SelreRen.helper;
-using SelreRen.Device.Scale;
 
 namespace SelreRen
 {

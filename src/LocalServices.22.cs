@@ -2,24 +2,11 @@ using System;
 using System.Linq;
 using System.Web.Script.Serialization;
 using SelreRen.Helper;
-using SelreRen.Helper.ATCTransforms;
-using SelreRen.Helper.Exceptions;
 using SelreRen.DataAccess;
-using Pichak;
 using System.Data.Entity.Infrastructure;
 using System.Data.SqlClient;
-using sac = SelreRen.DataAccess.sac;
-using shop = SelreRen.DataAccess.shop;
-using tax = SelreRen.DataAccess.tax;
-using SelreRen.Helper.QuarazoTaxCodes;
 using System.Transactions;
-using SelreRen.Helper.Implemented_Strings;
-using SelreRen.ServiceCall;
-using indid = SelreRen.Helper.QuarazoTaxCodes.individualId;
 using System.ServiceModel.Web;
-using Teltonika.Codec;
-using Teltonika.Codec.Codecs;
-using SelreRen.Helper.Dto;
 using System.Data;
 
 namespace SelreRen

@@ -1,9 +1,5 @@
-using QuarazoBarcode;
-using SelreRen.A3PL;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using QuarazoPrintToPrinter;
-using GUnity.Reports.Product;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -11,7 +7,6 @@ using System.Data;
 using System.Data.Entity;
 using System.Linq;
 using System.Transactions;
-using Teltonika.Codec;
 
 namespace SelreRen
 {

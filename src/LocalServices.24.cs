@@ -1,4 +1,5 @@
 using System;
+using System.Device.Location;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.SqlClient;
@@ -8,10 +9,7 @@ using System.Data.Entity;
 using System.Transactions;
 using System.Data;
 using System.Web.Script.Serialization;
-using System.Device.Location;
-using Teltonika.Codec.Codecs;
 using RestSharp;
-using SelreRen.DataAccess.Facade;
 
 namespace SelreRen
 {

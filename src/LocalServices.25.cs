@@ -2,24 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using SelreRen.DAL;
 using SelreRen.DataAccess;
-using SelreRen.DNN.Entities.Portals;
 
 
 using SelreRen.Helper;
 
 using System.Security;
 using System.Security.Cryptography;
-using SelreRen.DNN.Entities.Users;
-using Teltonika.Codec;
 using System.Web.Security;
 using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Web.Script.Serialization;
-using SanaTableAdapters;
 using System.Data;
-using SelreRen.DAL.OnlineOrderReportDataSetTableAdapters;
 using RestSharp;
 using Newtonsoft.Json.Linq;
 using Microsoft.CSharp.RuntimeBinder;
@@ -72,8 +66,8 @@ namespace SelreRen
                 return Util.BuildQuarazoErrorResult(QuarazoErrors.TableIsEmpty);
 
             QuarazoResult result = new QuarazoResult();
-            result.Type = ResultType.MultiRow;
-            result.Status = ResultStatus.Successfull; // 1
+            result.Type = (int)QuarazoResultType.List;
+            result.Status = (int)Errors.Success; // 1
 
             JavaScriptSerializer serializer = new JavaScriptSerializer();
             serializer.MaxJsonLength = 999999999;
@@ -128,8 +122,8 @@ namespace SelreRen
                 return Util.BuildQuarazoErrorResult(QuarazoErrors.TableIsEmpty);
 
             QuarazoResult result = new QuarazoResult();
-            result.Type = ResultType.MultiRow;
-            result.Status = ResultStatus.Successfull; // 1
+            result.Type = (int)QuarazoResultType.List;
+            result.Status = (int)Errors.Success; // 1
 
             JavaScriptSerializer serializer = new JavaScriptSerializer();
             serializer.MaxJsonLength = 999999999;
@@ -217,8 +211,8 @@ namespace SelreRen
                     pishDaryaftDTO.GhnoPishDaryaft = pd.GhnoPishDaryaft;
 
                     QuarazoResult result = new QuarazoResult();
-                    result.Type = ResultType.OneRow; //1
-                    result.Status = ResultStatus.Successfull; // 1
+                    result.Type = (int)QuarazoResultType.TrueOrFalse; //1
+                    result.Status = (int)Errors.Success; // 1
                     var serializer = new JavaScriptSerializer();
                     result.Result = serializer.Serialize(pishDaryaftDTO);
                     return result;

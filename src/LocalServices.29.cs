@@ -6,7 +6,6 @@ using System.Web;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
 using System.Data.Entity;
-using System.Device.Location;
 using System.ServiceModel.Web;
 using Newtonsoft.Json;
 

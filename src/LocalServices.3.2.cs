@@ -1,5 +1,5 @@
+using SelreRen.Model;
 using SelreRen.DataAccess;
-using SelreRen.ExceptionHelper;
 using SelreRen.Helper;
 using System;
 using System.Collections.Generic;

@@ -21,7 +21,6 @@ using System.Windows.Forms;
 using System.Data.Entity.Core.EntityClient;
 using Newtonsoft.Json;
 using RestSharp;
-using System.Device.Location;
 #endregion
 
 namespace SelreRen {
@@ -71,8 +70,8 @@ namespace SelreRen {
             JavaScriptSerializer javaScriptSerializer = new JavaScriptSerializer();
             result.Result = javaScriptSerializer.Serialize(customers
                                                            );
-            result.Status = Util.Success;
-            result.Type = Util.Customers;
+            result.Status = (int)Errors.Success;
+            result.Type = (int)QuarazoResultType.List;
             return result;
         }
 
@@ -110,8 +109,8 @@ namespace SelreRen {
             QuarazoResult result = new QuarazoResult();
             JavaScriptSerializer javaScriptSerializer = new JavaScriptSerializer();
             result.Result = javaScriptSerializer.Serialize(filteredCustGroups);
-            result.Status = Util.Success;
-            result.Type = Util.CustomerGroup;
+            result.Status = (int)Errors.Success;
+            result.Type = (int)QuarazoResultType.List;
             return result;
         }
     }

@@ -2,16 +2,13 @@ using System;
 using System.Linq;
 using System.Data.Sql;
 using System.Linq.Expressions;
-using Microsoft.Web.Mvc;
 using System.Web.Script.Serialization;
 using SelreRen.DataAccess;
 using System.ServiceModel.Security;
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using SelreRen.Entities;
 using SelreRen.Helper;
 using System.Transactions;
-using SelreRen.Entities.PasajModel;
 
 namespace SelreRen
 {

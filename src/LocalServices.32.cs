@@ -4,9 +4,7 @@ using System.Data.Entity;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using Newtonsoft;
-using SelreRen.CacheEntity;
 using SelreRen.DataAccess;
-using SelreRen.DataStorage;
 using RestSharp;
 using RestSharp.Deserializers;
 using System.Linq;
@@ -15,13 +13,8 @@ using System.Web;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
 using System.ServiceModel.Web;
-using SelreRen.DataAccess.QueryResult;
-using SelreRen.DomainLogic;
 using SelreRen.Helper;
-using QuarazoMohasebatServices.ServiceReference;
 using Newtonsoft.Json.Linq;
-using Ati_Services.Library;
-using ScriptsApp;
 
 namespace SelreRen
 {

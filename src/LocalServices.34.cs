@@ -1,11 +1,9 @@
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using SelreRen.Helper.Task;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Data.SqlClient;
-using System.Device.Location;
 using System.Linq;
 using System.Reflection;
 using System.ServiceModel;

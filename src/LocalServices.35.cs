@@ -1,4 +1,4 @@
-using SelreRen.DtoEntities;
+using SelreRen.Model;
 using SelreRen.Helper;
 using System;
 using System.Collections.Generic;

@@ -5,39 +5,13 @@ using System.Linq;
 using System.ServiceModel;
 
 using SelreRen.DataAccess;
-using SelreRen.Helper.DocumentShow;
-using SelreRen.Helper.PosHardware.Sanayi;
-using SelreRen.Helper.WindowsService;
-using SelreRen.Models;
-using SelreRen.Models.Serializable_Objects.Web_Express;
-using SelreRen.Mappers.WS;
-using SelreRen.Models.Serializable_Objects.Dashboard;
-using SelreRen.Properties;
-using SelreRen.Models.Serializable_Objects.ServiceSoftware.Printers;
-using SelreRen.Models.Serializable_Objects.WebAPP.DashBoard;
-using SelreRen.Models.Serializable_Objects.WebAPP.Update;
-using SelreRen.Tools;
 using System.Runtime.Serialization.Json;
 
-using SelreRen.Models.Serializable_Objects;
 using System.Data.Entity.Core.Objects;
 using System.IO.Compression;
-using SelreRen.Models.Serializable_Objects.WebAPP.Postmessage;
-using SelreRen.Models.Serializable_Objects.WebAPP;
-using SelreRen.Helper.Municipality;
-using SelreRen.sepidar;
-using SelreRen.DataAccess.Interface.Municipality_Ir;
-using SelreRen.DataAccess.Implementation.Municipality_Ir;
-using SelreRen.DataAccess.Implementation.Municipality_Ir.TaxOrganization;
-using SelreRen.DataAccess.Interface.Municipality_Ir.TaxOrganization;
 using SelreRen.Helper;
-using SelreRen.Helper.Packaging;
 using System.IO.Ports;
-using SelreRen.Models.Serializable_Objects.TablePacketManagement;
-using SelreRen.Models.Serializable_Objects.Shop;
 using System.Windows.Forms;
-using SelreRen.Helper.Tokens;
-using SelreRen.Models.ModelHelper;
 
 namespace SelreRen
 {

@@ -1,3 +1,4 @@
+using SelreRen.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,13 +6,12 @@ using System.Web.Script.Serialization;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
 using System.ServiceModel;
-using SelreRen.DataAccess.ExecSP;
 using RestSharp;
 using System.Data.Entity;
 
 namespace SelreRen
 {
-    public class LocalServices : ILocalServices, IShopServices
+    public partial class LocalServices : ILocalServices, IShopServices
     {
         /// <summary>
         /// Returns the product groups of stock items whose shka matches a chosen sys_kal entry,
@@ -64,8 +63,8 @@ namespace SelreRen
             var result = new QuarazoResult();
             var jsSerializer = new JavaScriptSerializer();
             result.Result = jsSerializer.Serialize(res);
-            result.Status = (int)(ErrorTypes.Success);
-            result.Type = (int)(ResultTypes.KaGroups);
+            result.Status = (int)Errors.Success;
+            result.Type = (int)QuarazoResultType.List;
             return result;
         }
         
@@ -96,8 +95,8 @@ namespace SelreRen
             var result = new QuarazoResult();
             var jsSerializer = new JavaScriptSerializer();
             result.Result = jsSerializer.Serialize(res);
-            result.Status = (int)(ErrorTypes.Success);
-            result.Type = (int)(ResultTypes.KaGroups);
+            result.Status = (int)Errors.Success;
+            result.Type = (int)QuarazoResultType.List;
             return result;
         }
     }

@@ -1,6 +1,5 @@
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using SMSService;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -8,10 +7,8 @@ using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Web;
-using ERMS.Tools;
 using System.Data.Entity.Infrastructure;
 using System.Data.Entity.Validation;
-using SelreRen.SMSview;
 using Newtonsoft.Json;
 using Microsoft.CSharp.RuntimeBinder;
 using static SelreRen.Helper.Util;

@@ -1,6 +1,5 @@
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using SelreRen.Model.Request;
 using Newtonsoft.Json;
 using RestSharp;
 using System;

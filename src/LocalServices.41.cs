@@ -12,7 +12,6 @@ using log4net;
 
 using System.Net.Sockets;
 
-using Teltonika.Codec;
 using System.Security.Cryptography;
 
 

@@ -6,11 +6,8 @@ using System.Linq;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
 using System.Web;
-using SelreRen.SMSCenterServices;
-using Quarazo.Utilities.Address;
 using System.ServiceModel.Web;
 using System.ServiceModel;
-using SelreRen.OMSDataAccess;
 
 namespace SelreRen
 {

@@ -1,7 +1,5 @@
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using SelreRen.InventoryManager;
-using doSync = SelreRen.Sync.doSync;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -10,11 +8,8 @@ using System.Transactions;
 using System.Data.Entity;
 using System.Linq.Expressions;
 using System.Data.SqlClient;
-using static SelreRen.DTO.Enum;
 using System.Windows.Forms;
-using SelreRen.DTO;
 using System.ComponentModel.DataAnnotations;
-using SelreRen.Services;
 using System.Dynamic;
 using System.ServiceModel;
 using System.Xml.Serialization;
@@ -22,10 +17,7 @@ using System.Web.Script.Serialization;
 using System.Net.Http;
 using RestSharp;
 using System.Runtime.CompilerServices;
-using Teltonika.Codec.Codecs;
 using System.Runtime.InteropServices.ComTypes;
-using SelreRen.InventoryManager;
-using SelreRen.Services;
 using Newtonsoft.Json;
 
 /// <summary>

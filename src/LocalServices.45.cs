@@ -1,7 +1,6 @@
+using SelreRen.Model;
 using SelreRen.DataAccess;
-using SelreRen.DTO;
 using SelreRen.Helper;
-using SelreRen.Helpers;
 using RestSharp;
 using Newtonsoft.Json;
 using System;
@@ -10,17 +9,10 @@ using System.Data.Entity;
 using System.Data.Entity.Core.Objects;
 using System.Data.Entity.Validation;
 using System.Linq;
-using SelreRen.DataAccess.Host;
-using SelreRen.InstantSms;
-using SelreRen.DataAccess.PiCode;
 using Newtonsoft.Json.Linq;
-using SelreRen.DataAccess.Teltonika;
 using System.Drawing.Imaging;
 using System.Security.Cryptography;
-using SelreRen.DataAccess.InstantSms;
-using QuarazoDailySender.Data;
 using System.Data.Entity.Infrastructure;
-using QuarazoBizREST;
 
 namespace SelreRen
 {

@@ -1,3 +1,4 @@
+using SelreRen.Model;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
 using System;

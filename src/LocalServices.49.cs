@@ -1,3 +1,4 @@
+using SelreRen.Model;
 using System;
 using System.Web;
 using System.Data.Common;

@@ -8,7 +8,6 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.Web;
 using SelreRen.DataAccess;
-using SelreRen.methods;
 using SelreRen.Model;
 using Newtonsoft.Json;
 using RestSharp;

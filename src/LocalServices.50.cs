@@ -1,11 +1,10 @@
+using SelreRen.Model;
 using SelreRen.DataAccess;
-using QuarazoSyncPlugin._Classes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using RestSharp;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using System.Device.Gps;
 using System.Dynamic;
 using System.Linq;
 using System.Security.Cryptography;

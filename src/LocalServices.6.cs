@@ -1,5 +1,4 @@
 using SelreRen.DataAccess;
-using SelreRen.Fiscal;
 using SelreRen.Helper;
 using System;
 using System.Linq;

@@ -2,30 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Data.Entity.Infrastructure;
-using System.Device.Location;
 using System.Linq;
 using System.Reflection.Emit;
 using System.Web.Script.Serialization;
-using SelreRen.Attendance;
 using SelreRen.DataAccess;
-using SelreRen.Enums;
 using SelreRen.Helper;
-using SelreRen.Helper.Optimize_SBA;
-using SelreRen.Helper.Optimize_SBA.Factor_Base_Model;
-using SelreRen.Helper.Sms;
-using SelreRen.Logger;
-using SelreRen.MobileServices;
-using SelreRen.PrintHelper;
-using SelreRen.RptHelper;
-using SelreRen.Sale;
-using SelreRen.Shop;
-using SelreRen.Tarh.DataAccess;
-using SelreRen.Utils.Barcode.Models;
 using log4net;
 using RestSharp;
-using Teltonika;
-using Teltonika.Codec;
-using Teltonika.Packet;
 
 namespace SelreRen
 {
@@ -109,7 +92,7 @@ namespace SelreRen
                 JavaScriptSerializer serializer = new JavaScriptSerializer();
                 returnResult.Result = serializer.Serialize(query);
                 returnResult.Status = 1;
-                returnResult.Type = ResultDataType.ListKala;
+                returnResult.Type = (int)QuarazoResultType.List;
             }
             catch (Exception ex)
             {

@@ -94,8 +94,8 @@ namespace SelreRen
 
 
                 result.Result = jSerializer.Serialize(fetched);
-                result.Status = Helper.ResultStatus.Okay;
-                result.Type = Helper.ResultType.ResultKalaList;
+                result.Status = (int)Errors.Success;
+                result.Type = (int)QuarazoResultType.List;
 
                 
 

@@ -71,8 +71,8 @@ namespace SelreRen
             var registerCustomerResult = new QuarazoResult();
             var json = new JavaScriptSerializer();
             registerCustomerResult.Result = json.Serialize(result);
-            registerCustomerResult.Status = (int)ResultStatus.Ok;
-            registerCustomerResult.Type = (int)Types.JsonArray;
+            registerCustomerResult.Status = (int)Errors.Success;
+            registerCustomerResult.Type = (int)QuarazoResultType.List;
             return registerCustomerResult;
         }
     }

@@ -10,8 +10,6 @@ using System.Web.Script.Serialization;
 using System.Security.Cryptography;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using SelreRen.NewModel;
-using Quarazo.WindowsApplicationService.New.Model;
 
 namespace SelreRen
 {

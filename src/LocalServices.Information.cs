@@ -1,4 +1,3 @@
-using SelreRen.Code;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
 using Newtonsoft.Json;

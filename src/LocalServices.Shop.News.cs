@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using SelreRen.Helper.Extensions;
 
 namespace SelreRen
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web.Script.Serialization;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using GEOCODE;
 
 namespace SelreRen
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Data.Entity;
-using System.Device.Location;
 using System.Windows.Forms;
 
 using System.ServiceModel.Web;
@@ -10,15 +9,10 @@ using System.Security.Cryptography;
 using System.Runtime.Serialization;
 using RestSharp;
 using Newtonsoft.Json;
-using FTOCModels;
 using System.Data.Entity.SqlServer;
 using System.Data.SqlClient;
-using Teltonika.Codec;
-using KingServicesData;
-using weltabex.devices;
 
 using SelreRen;
-using KingServices.Notification;
 namespace SelreRen
 {
     /// <summary>

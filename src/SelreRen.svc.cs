@@ -3,15 +3,13 @@ using System.Linq;
 using System.Web.Script.Serialization;
 using SelreRen.DataAccess;
 using SelreRen.Helper;
-using DTO;
-using z.Quarazo.WCF.QuarazoService.Helper.Classes;
 
 namespace SelreRen
 {
     /// <summary>
     /// Serves configuration data to field sales reps' mobile devices.
     /// </summary>
-    public class LocalServices : ILocalServices, IShopServices
+    public partial class LocalServices : ILocalServices, IShopServices
     {
         /// <summary>
         /// Returns one visitor's device settings, with the company profile and lookup lists, as

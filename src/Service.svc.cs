@@ -7,9 +7,7 @@ using SelreRen.DataAccess;
 using SelreRen.Helper;
 
 using RestSharp;
-using SelreRen.Helper.DataStructures;
 using System.Web.UI.WebControls;
-using Invoice = SelreRen.DataAccess.Invoice;
 
 namespace SelreRen
 {

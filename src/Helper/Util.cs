@@ -316,7 +316,7 @@ namespace SelreRen.Helper {
             return _result;
         }
 
-        public static Object BuildQuarazoErrorResult(Exception ex)
+        public static QuarazoResult BuildQuarazoErrorResult(Exception ex)
         {
             if (ex is DbEntityValidationException)
             {

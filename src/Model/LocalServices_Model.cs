@@ -1,4 +1,3 @@
-using SelreRen.methods;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -7,7 +6,6 @@ using System.Data.Entity.Validation;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
-using static SelreRen.enums;
 using System.Collections;
 using SelreRen.DataAccess;
 

@@ -1,0 +1,6 @@
+namespace SelreRen.DataAccess
+{
+    public class Application
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace SelreRen
+{
+    /// <summary>
+    /// QuarazoResult.Status of an answer that succeeded.
+    /// </summary>
+    public enum Errors
+    {
+        Success = 1,
+    }
+}

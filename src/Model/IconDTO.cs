@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace SelreRen.Model
+{
+    [DataContract]
+    public class IconDTO
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace SelreRen
+{
+    [DataContract]
+    public class onlineKalaGroup
+    {
+    }
+}
