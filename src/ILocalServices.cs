@@ -13,10 +13,19 @@ namespace SelreRen
         QuarazoResult AcivateTablet(string CPUID, string activationCode, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult AddCustomer(TabletCustomer customer, SecurityToken token);
+
+        [OperationContract]
         QuarazoResult AddPishDaryaft(PishDaryaftDTO pishDaryaftDTO, SecurityToken token);
 
         [OperationContract]
         QuarazoResult AdminSaleReport(string type, string beginDate, string endDate, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult AllVisitorMasir(SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult AllVisitorMessages(SecurityToken token);
 
         [OperationContract]
         QuarazoResult Anbars(SecurityToken token);
@@ -46,6 +55,15 @@ namespace SelreRen
         QuarazoResult CustomerByShMo(string shMo, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult CustomerChecks(string shMo, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult CustomerEtebar(string shMo, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult CustomerFactors(string shMo, SecurityToken token);
+
+        [OperationContract]
         decimal CustomerMan(string shMO, SecurityToken token);
 
         [OperationContract]
@@ -70,10 +88,19 @@ namespace SelreRen
         QuarazoResult FilteredKaGroups(SetInfo setInfo, SecurityToken token);
 
         [OperationContract]
+        decimal FindVisPer(int shmo, int shka);
+
+        [OperationContract]
         QuarazoResult ForoshPrices(string startIndex, string fetchNo, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult GetAllChecks(SecurityToken token);
+
+        [OperationContract]
         QuarazoResult GetAvailableCodes(string CPUID , SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult GetChecks(string startIndex, string fetchNo, SecurityToken token);
 
         [OperationContract]
         QuarazoResult GetNotPaidFactors(string shMo, SecurityToken token);
@@ -92,6 +119,9 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult GetVisitorsOnlineLocation(List<VisitorFilter> visitorsFilter, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult InventoryAnbars(string startIndex, string fetchNo, SecurityToken token);
 
         [OperationContract]
         QuarazoResult IsAdmin(PasswordWrapper password,SecurityToken token);
@@ -127,6 +157,12 @@ namespace SelreRen
         List<PishFactorSum> OrdersReport(string shMO, string type, string beginDate, string endDate, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult ReadMessage(string id, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult RegisterDeviceAppId(string AppId, SecurityToken token);
+
+        [OperationContract]
         QuarazoResult SaleLine(string sysid, SecurityToken token);
 
         [OperationContract]
@@ -137,5 +173,11 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult SetDeviceLocations(List<QuarazoLocation> locations, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult VisitorMasir(string startIndex, string fetchNo, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult VisitorMessages(string startIndex, string fetchNo, SecurityToken token);
     }
 }

@@ -193,7 +193,7 @@ namespace SelreRen
             // methods, which go through Util.BuildQuarazoResult.
             dynRes.Result = json.Serialize(res);
             dynRes.Status = 1;
-            dynRes.Type = (int)ERemoteActionType.PlainText;
+            dynRes.Type = (int)QuarazoResultType.TrueOrFalse;
 
             return dynRes;
         }
@@ -255,7 +255,7 @@ namespace SelreRen
                 dataContext.SaveChanges();
 
                 var res = new QuarazoResult();
-                res.Type = (int)ERemoteActionType.PlainText;
+                res.Type = (int)QuarazoResultType.TrueOrFalse;
                 res.Status = 1;
 
                 System.Web.Script.Serialization.JavaScriptSerializer json = new System.Web.Script.Serialization.JavaScriptSerializer();

@@ -80,5 +80,8 @@ namespace SelreRen
         /// </summary>
         [DataMember]
         public int Status { get; set; }
+
+        [DataMember]
+        public string Result { get; set; }
     }
 }

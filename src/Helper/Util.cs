@@ -29,7 +29,7 @@ namespace SelreRen.Helper {
         public static string ReturnDateServer(sacEntities context)
         {
             var query = ServerTime(context).ToString();
-            return context.Database.SqlQuery<string>(query.CompareTo("-") > 0 ? "select convert(float, getdate()) " : "select convert(float, getdate()) - ").FirstOrDefault();
+            return ToLocalDateTime(new DateTime(1900, 1, 1).AddDays(context.Database.SqlQuery<double>(query.CompareTo("-") > 0 ? "select convert(float, getdate()) " : "select convert(float, getdate()) - ").FirstOrDefault()));
         }
 
         public static int DiffDateShamsi(string FromDate, string ToDate)
