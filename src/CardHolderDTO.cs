@@ -1,6 +1,7 @@
 using System;
 using System.Data.Entity.Spatial;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 
 namespace SelreRen
@@ -41,5 +42,41 @@ namespace SelreRen
         /// </summary>
         [DataMember]
         public virtual ICollection<CardDTO> Cards { get; set; }
+
+        public CardHolderDTO()
+        {
+        }
+
+        /// <summary>
+        /// Copies a stored card holder with its cards, in the order they have.
+        /// </summary>
+        public CardHolderDTO(DataAccess.CardHolder holder)
+        {
+            CardHolderID = holder.CardHolderID;
+            ShowOrder = holder.ShowOrder;
+            Title = holder.Title;
+            CardType = holder.CardType;
+            Cards = holder.Cards.Select(c => new CardDTO
+            {
+                CardID = c.CardID,
+                CardHolderID = c.CardHolderID,
+                ShowOrder = c.ShowOrder,
+                shka = c.shka,
+                ImageURL = c.ImageURL,
+                ImageURLTablet = c.ImageURLTablet,
+                ImageURLMobile = c.ImageURLMobile,
+                Title = c.Title,
+                Link = c.Link,
+                BackgroundColor = c.BackgroundColor,
+                ButtonColor = c.ButtonColor,
+                ButtonTextColor = c.ButtonTextColor,
+                TextColor = c.TextColor,
+                Subtitle = c.Subtitle,
+                ButtonText = c.ButtonText,
+                IsFullBanner = c.IsFullBanner,
+                BrandId = c.BrandID,
+                KalaIDs = string.IsNullOrEmpty(c.KalaIDs) ? new List<int>() : c.KalaIDs.Split(',').Select(a => int.Parse(a)).ToList()
+            }).ToList();
+        }
     }
 }

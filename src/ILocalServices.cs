@@ -73,6 +73,9 @@ namespace SelreRen
         QuarazoResult DeviceInfo(string visitorId, SecurityToken token);
 
         [OperationContract]
+        List<FactorDetail> FactorDetailReport(string shMO, string beginDate, string endDate, SecurityToken token);
+
+        [OperationContract]
         QuarazoResult FilteredCountKa(SetInfo setInfo, SecurityToken token);
 
         [OperationContract]
@@ -173,6 +176,9 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult SetDeviceLocations(List<QuarazoLocation> locations, SecurityToken token);
+
+        [OperationContract]
+        string Version();
 
         [OperationContract]
         QuarazoResult VisitorMasir(string startIndex, string fetchNo, SecurityToken token);

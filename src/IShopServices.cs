@@ -13,6 +13,9 @@ namespace SelreRen
         CardDTO AddCard(CardDTO card, SecurityToken token);
 
         [OperationContract]
+        CardHolderDTO AddCardHolder(CardHolderDTO cardHolder, SecurityToken token);
+
+        [OperationContract]
         bool AddCards(List<CardDTO> cards, SecurityToken token);
 
         [OperationContract]
@@ -37,6 +40,12 @@ namespace SelreRen
         CardDTO EditCard(CardDTO card, SecurityToken token);
 
         [OperationContract]
+        CardHolder EditCardHolder(CardHolder cardHolder, SecurityToken token);
+
+        [OperationContract]
+        List<CardHolderDTO> GetCardHolders(SecurityToken token);
+
+        [OperationContract]
         List<FavoriteProductDTO> GetFavoriteProducts(string shMo, SecurityToken token);
 
         [OperationContract]
@@ -56,6 +65,9 @@ namespace SelreRen
 
         [OperationContract]
         bool ModifyCustomerCart(string shMo, string shKa, string quantity, SecurityToken token);
+
+        [OperationContract]
+        bool RemoveCardHolder(string cardHolderId, SecurityToken token);
 
         [OperationContract]
         bool RemoveFavoriteProduct(string shMo, string shKa, SecurityToken token);

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
+using System.Web;
+using System.Web.Hosting;
+
+namespace SelreRen.Host
+{
+    /// <summary>
+    /// Builds the ServiceHost that does IIS's part: basicHttpBinding (SOAP 1.1) endpoints for both
+    /// contracts, and HttpContext.Current set from the HTTP request headers for each call.
+    /// </summary>
+    public static class ServiceHostFactory
+    {
+        /// <summary>Returns the host for LocalServices at baseAddress, ready to Open.</summary>
+        public static ServiceHost Create(Uri baseAddress)
+        {
+            KeepProgramConfiguration();
+            var host = new ServiceHost(typeof(LocalServices), baseAddress);
+            // One binding instance per endpoint: under Mono, endpoints sharing one never answer on the second.
+            host.AddServiceEndpoint(typeof(ILocalServices), Binding(), "local");
+            host.AddServiceEndpoint(typeof(IShopServices), Binding(), "shop");
+            host.Description.Behaviors.Add(new HttpContextBehavior());
+            return host;
+        }
+
+        /// <summary>
+        /// Under Mono, System.Web's runtime (which Entity Framework touches) swaps in the web
+        /// configuration system, which cannot see this program's config file as IIS sees Web.config:
+        /// the runtime is started here and the program's own configuration put back.
+        /// </summary>
+        static void KeepProgramConfiguration()
+        {
+            var field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            var programConfiguration = field?.GetValue(null);
+            RuntimeHelpers.RunClassConstructor(typeof(HttpRuntime).TypeHandle);
+            if (programConfiguration != null && programConfiguration.GetType().Name == "ClientConfigurationSystem")
+                field.SetValue(null, programConfiguration);
+        }
+
+        static BasicHttpBinding Binding()
+        {
+            var binding = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue, MaxBufferSize = int.MaxValue };
+            binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+            binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
+            return binding;
+        }
+
+        /// <summary>Adds the HttpContext initializer to every operation of every endpoint.</summary>
+        class HttpContextBehavior : IServiceBehavior
+        {
+            public void AddBindingParameters(ServiceDescription description, ServiceHostBase host, Collection<ServiceEndpoint> endpoints, BindingParameterCollection parameters) { }
+
+            public void Validate(ServiceDescription description, ServiceHostBase host) { }
+
+            public void ApplyDispatchBehavior(ServiceDescription description, ServiceHostBase host)
+            {
+                foreach (var dispatcher in host.ChannelDispatchers.OfType<ChannelDispatcher>())
+                    foreach (var endpoint in dispatcher.Endpoints)
+                        foreach (var operation in endpoint.DispatchRuntime.Operations)
+                            operation.CallContextInitializers.Add(new HttpContextInitializer());
+            }
+        }
+
+        /// <summary>Sets HttpContext.Current from the call's HTTP headers, as IIS with ASP.NET compatibility would.</summary>
+        class HttpContextInitializer : ICallContextInitializer
+        {
+            public object BeforeInvoke(InstanceContext instanceContext, IClientChannel channel, Message message)
+            {
+                object property;
+                var headers = message.Properties.TryGetValue(HttpRequestMessageProperty.Name, out property)
+                    ? ((HttpRequestMessageProperty)property).Headers
+                    : new WebHeaderCollection();
+                HttpContext.Current = new HttpContext(new Request(headers));
+                return null;
+            }
+
+            public void AfterInvoke(object correlationState)
+            {
+                HttpContext.Current = null;
+            }
+        }
+
+        /// <summary>A worker request that answers only the request headers.</summary>
+        class Request : SimpleWorkerRequest
+        {
+            readonly WebHeaderCollection headers;
+
+            // Empty paths throw in SimpleWorkerRequest, so the service's own page stands in.
+            public Request(WebHeaderCollection headers)
+                : base("/", AppDomain.CurrentDomain.BaseDirectory, "LocalServices.svc", "", TextWriter.Null)
+            {
+                this.headers = headers;
+            }
+
+            public override string GetKnownRequestHeader(int index)
+            {
+                return headers[GetKnownRequestHeaderName(index)];
+            }
+
+            public override string GetUnknownRequestHeader(string name)
+            {
+                return headers[name];
+            }
+
+            public override string[][] GetUnknownRequestHeaders()
+            {
+                return headers.AllKeys.Where(name => GetKnownRequestHeaderIndex(name) < 0)
+                    .Select(name => new[] { name, headers[name] }).ToArray();
+            }
+        }
+    }
+}
