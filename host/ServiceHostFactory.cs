@@ -55,7 +55,7 @@ namespace SelreRen.Host
             return binding;
         }
 
-        /// <summary>Adds the HttpContext initializer to every operation of every endpoint.</summary>
+        /// <summary>Adds the HttpContext initializer to every operation of every endpoint, and the fault pass-through.</summary>
         class HttpContextBehavior : IServiceBehavior
         {
             public void AddBindingParameters(ServiceDescription description, ServiceHostBase host, Collection<ServiceEndpoint> endpoints, BindingParameterCollection parameters) { }
@@ -65,9 +65,28 @@ namespace SelreRen.Host
             public void ApplyDispatchBehavior(ServiceDescription description, ServiceHostBase host)
             {
                 foreach (var dispatcher in host.ChannelDispatchers.OfType<ChannelDispatcher>())
+                {
+                    dispatcher.ErrorHandlers.Add(new FaultPassThrough());
                     foreach (var endpoint in dispatcher.Endpoints)
                         foreach (var operation in endpoint.DispatchRuntime.Operations)
                             operation.CallContextInitializers.Add(new HttpContextInitializer());
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sends a FaultException that an operation throws as that fault, as .NET's WCF does; Mono's
+        /// answers any fault not declared on the contract as an internal error.
+        /// </summary>
+        class FaultPassThrough : IErrorHandler
+        {
+            public bool HandleError(Exception error) => false;
+
+            public void ProvideFault(Exception error, MessageVersion version, ref Message fault)
+            {
+                var faultException = error as FaultException;
+                if (faultException != null)
+                    fault = Message.CreateMessage(version, faultException.CreateMessageFault(), faultException.Action);
             }
         }
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.ServiceModel;
-using System.ServiceModel.Web;
 
 namespace SelreRen.Helper
 {
@@ -18,27 +16,27 @@ namespace SelreRen.Helper
 
         public static FaultException NotFound()
         {
-            return new WebFaultException(HttpStatusCode.NotFound);
+            return new FaultException("Not Found", new FaultCode("NotFound"));
         }
 
         public static FaultException Unauthorized()
         {
-            return new WebFaultException(HttpStatusCode.Unauthorized);
+            return new FaultException("Unauthorized", new FaultCode("Unauthorized"));
         }
 
         public static FaultException Forbidden()
         {
-            return new WebFaultException(HttpStatusCode.Forbidden);
+            return new FaultException("Forbidden", new FaultCode("Forbidden"));
         }
 
         public static FaultException BadRequest(string message)
         {
-            return new WebFaultException<string>(message, HttpStatusCode.BadRequest);
+            return new FaultException(message, new FaultCode("BadRequest"));
         }
 
         public static FaultException NoStocks(List<ProductStock> stocks, string message)
         {
-            return new FaultException<List<ProductStock>>(stocks, message);
+            return new FaultException<List<ProductStock>>(stocks, message, new FaultCode("NoStocks"));
         }
     }
 }

@@ -40,5 +40,12 @@ namespace SelreRen.Tests
             Assert.True(service.Local.GetOptions());
             Assert.True(service.Local.GetOptionsV2());
         }
+
+        [Fact]
+        public void FaultsThatOperationsThrowReachTheCaller()
+        {
+            var notFound = Assert.Throws<System.ServiceModel.FaultException>(() => service.Local.CustomerMan("999", ServiceFixture.Token()));
+            Assert.Equal("Not Found", notFound.Message);
+        }
     }
 }
