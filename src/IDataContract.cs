@@ -39,6 +39,8 @@ namespace SelreRen
         public bool ShopAccess { get; set; }
         [DataMember]
         public string ExpirationDateShopAccess { get; set; }
+        [DataMember]
+        public bool? HloSMS { get; set; }
     }
 
     [DataContract(Name = "FavoriteProductDTO")]

@@ -31,6 +31,15 @@ namespace SelreRen
         QuarazoResult Anbars(SecurityToken token);
 
         [OperationContract]
+        Tuple<string, decimal> CalBasteBandi(long shka, sacEntities ctx);
+
+        [OperationContract]
+        Tuple<decimal, decimal> CalTaxAvarez(long shka, sacEntities ctx);
+
+        [OperationContract]
+        decimal CalVahPrice(long shka, decimal TEDVAH, int? TEDJOZ, decimal JOZPRICE);
+
+        [OperationContract]
         QuarazoResult CheckSetInfo(SetInfo setInfo, SecurityToken token);
 
         [OperationContract]
@@ -82,6 +91,9 @@ namespace SelreRen
         QuarazoResult FilteredCountMo(SetInfo setInfo, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult FilteredCountMoWithMode(SetInfo setInfo, SecurityToken token);
+
+        [OperationContract]
         QuarazoResult FilteredCustGroups(SetInfo setInfo, SecurityToken token);
 
         [OperationContract]
@@ -89,6 +101,12 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult FilteredKaGroups(SetInfo setInfo, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult FilteredKalas(SetInfo setInfo, string startIndex, string fetchNo, SecurityToken token);
+
+        [OperationContract]
+        LastPrice FindLastPrice(int shmo, int shka);
 
         [OperationContract]
         decimal FindVisPer(int shmo, int shka);
@@ -104,6 +122,15 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult GetChecks(string startIndex, string fetchNo, SecurityToken token);
+
+        [OperationContract]
+        List<CustomerDTO> GetCustomer(SecurityToken token);
+
+        [OperationContract]
+        List<CustGroup> GetGroupCustomer(SecurityToken token);
+
+        [OperationContract]
+        List<SaleLine> GetLine(SecurityToken token);
 
         [OperationContract]
         QuarazoResult GetNotPaidFactors(string shMo, SecurityToken token);
@@ -139,10 +166,16 @@ namespace SelreRen
         QuarazoResult KalaAnbs(string startIndex, string fetchNo, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult KalaByShKa(string shKa, SecurityToken token);
+
+        [OperationContract]
         QuarazoResult Kalas(string startIndex, string fetchNo,SecurityToken token);
 
         [OperationContract]
         QuarazoResult KalasByGroupId(string groupId, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult LastForoshPrice(string shmo, string shka, SecurityToken token);
 
         [OperationContract]
         QuarazoResult LoginVisitor(VisitorLogin visitorLogin, SecurityToken token);

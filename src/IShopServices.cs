@@ -46,6 +46,9 @@ namespace SelreRen
         List<CardHolderDTO> GetCardHolders(SecurityToken token);
 
         [OperationContract]
+        CardDTO GetCartItem(string cardId,SecurityToken token);
+
+        [OperationContract]
         List<FavoriteProductDTO> GetFavoriteProducts(string shMo, SecurityToken token);
 
         [OperationContract]
@@ -67,6 +70,9 @@ namespace SelreRen
         bool ModifyCustomerCart(string shMo, string shKa, string quantity, SecurityToken token);
 
         [OperationContract]
+        bool RemoveCard(string cardId, SecurityToken token);
+
+        [OperationContract]
         bool RemoveCardHolder(string cardHolderId, SecurityToken token);
 
         [OperationContract]
@@ -74,6 +80,9 @@ namespace SelreRen
 
         [OperationContract]
         Results.QuarazoResult<QuarazoError> ServiceFaultOperation(Exception fault);
+
+        [OperationContract]
+        bool SetCustomerInfoAccess(SetCustomerInfoAccessDTO info, SecurityToken token);
 
         [OperationContract]
         MessageDTO UpdateMessage(MessageDTO Message, SecurityToken token);

@@ -161,7 +161,7 @@ namespace SelreRen
 
                 var userSys = db.sys_use.Where(a => a.UserID == token.UserId).Select(a=>a.SysID).ToList();
                 
-                var customerSys = db.sys_cus.Include(a => a.CUSTOMER).Where(a => userSys.Contains(a.SysID) && a.CUSTOMER.active == true && (a.CUSTOMER.black_list ?? 0) == 0 ).Select(a => new CustomerDTO
+                var customerSys = db.sys_cus.Include(a => a.CUSTOMER).Where(a => userSys.Contains(a.SysID) && a.CUSTOMER.active == "1" && (a.CUSTOMER.black_list ?? 0) == 0 ).Select(a => new CustomerDTO
                 {
                     Moname = a.CUSTOMER.MONAME,
                     Shmo = a.CUSTOMER.SHMO

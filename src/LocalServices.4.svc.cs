@@ -33,7 +33,7 @@ namespace SelreRen
                     try
                     {
                         var customers = db.CUSTOMERS
-                            .Where(x => info.Shmos.Contains(x.SHMO) && x.active == true)
+                            .Where(x => info.Shmos.Contains(x.SHMO) && x.active == "1")
                             .ToList();
                         customers.ForEach(c => c.DisableSubscriptionSms = info.HloSMS == true ? true : false);
                         db.SaveChanges();
@@ -67,7 +67,7 @@ namespace SelreRen
                 var seller = db.sys_cus
                     .Include(x => x.CUSTOMER)
                     .Include(x => x.CUSTOMER.custgroup)
-                    .Where(x => x.UserID == token.UserId && x.CUSTOMER.active == true&&
+                    .Where(x => x.UserID == token.UserId && x.CUSTOMER.active == "1"&&
                     (x.CUSTOMER.black_list??0)==0 &&
                     (x.CUSTOMER.custgroup.Active??true))
                     .Select(x => new CustGroup

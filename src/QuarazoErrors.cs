@@ -21,6 +21,8 @@ namespace SelreRen
         AlreadyActivatedWithDifferentCPUID = 12,
         CategoryTypeError = 13, //نوع گروه نامعتبر
         InvalidVisitor = 14, //مشخصات ویزیتور نامعتبر است
+        Timeout = 16,
+        SQLConnection = 17,
         
     }
 }

@@ -15,6 +15,8 @@ namespace SelreRen.DataAccess
         public bool IsProgram { get; set; }
         public bool IsTablet { get; set; }
         public bool IsSite { get; set; }
+        public string ImageExtension { get; set; }
+        public int version { get; set; }
     
         public virtual inventory inventory { get; set; }
     }

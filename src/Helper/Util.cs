@@ -193,6 +193,11 @@ namespace SelreRen.Helper {
             return _result;
         }
 
+        public static QuarazoResult BuildQuarazoFatalErrorResult(string message)
+        {
+            return BuildQuarazoResult(new QuarazoError { ErrorCode = (int)QuarazoErrors.CodeError, ErrorMessage = message }, 1, 0);
+        }
+
         public static bool HasAccess(sacEntities context)
         {
             System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace();
