@@ -39,7 +39,7 @@ namespace SelreRen
             // fetchNo "20" returns rows 41–60 by ShKa.
             var data = enty
                 .forosh_price
-                .Where(f => f.inventory.black_list == 0 && f.inventory.active.Equals("Y"))
+                .Where(f => f.inventory.black_list == 0 && f.inventory.active.Equals("1"))
                 .Select(f => new ForoshPrice()
                 {
                     ShKa = f.shka,
@@ -93,7 +93,7 @@ namespace SelreRen
             // no fixed order within a page.
             var data = enty
                 .inventory_anbars
-                .Where(a => a.inventory.black_list == 0 && a.inventory.active.Equals("Y"))
+                .Where(a => a.inventory.black_list == 0 && a.inventory.active.Equals("1"))
                 .Select(a => new KalaAnb()
                 {
                     ShKa = a.shka,

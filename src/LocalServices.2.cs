@@ -46,7 +46,7 @@ namespace SelreRen
                 var customers = dbc.CUSTOMERS.Join(dbc.sys_cus,
                     c => c.SHMO,
                     s => s.Shmo,
-                    (c, s) => new { c, s }).Where(x => x.c.active.Equals("1") && x.c.special.Equals("1") && x.c.black_list == 0 && x.s.SysID.Equals(sysId))
+                    (c, s) => new { c, s }).Where(x => x.c.active.Equals("1") && x.c.special.Equals("0") && x.c.black_list == 0 && x.s.SysID.Equals(sysId))
                     .Select(x => new Customer
                     {
                         Active_ = x.c.active,

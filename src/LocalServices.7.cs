@@ -52,7 +52,7 @@ namespace SelreRen
                     .Select(l => new { shka = l.Key });
                 var kalas = inventories.Join(ss, l => l.shka, l => l.shka,
                     (k, s) => new { k, s })
-                    .Where(l => l.k.black_list == 0 && (l.k.active.Equals("true") || l.k.active.Equals("True")));
+                    .Where(l => l.k.black_list == 0 && l.k.active.Equals("1"));
 
                 var k2 = context.VW_InventoryAnbars.AsNoTracking();
                 var images = context.Kala_Image.AsNoTracking();

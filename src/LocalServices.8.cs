@@ -55,7 +55,7 @@ namespace SelreRen
                 // The left join via DefaultIfEmpty keeps products with no matching promotion; for
                 // those, p is null and PromotionText comes back null.
                 var query = baseQuery.Where(inv => inv.black_list == 0
-                                                    && inv.active.Equals("Y")).SelectMany(inv => ctx.promotions.Where(p => p.Shkala==inv.shka).DefaultIfEmpty(),            
+                                                    && inv.active.Equals("1")).SelectMany(inv => ctx.promotions.Where(p => p.Shkala==inv.shka).DefaultIfEmpty(),            
                                                         (inv, p) => new Kala {
                                                         NaKa=inv.naka,                                    
                                                         Coka=inv.coka,

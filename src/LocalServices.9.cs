@@ -40,7 +40,7 @@ namespace SelreRen
             // The left join keeps items with no promotion, and their PromotionText is null; an
             // item matching two promotions appears twice.
             var kalas = from inv in ctx.inventories.AsNoTracking()
-                        where inv.black_list == 0 && inv.active.Equals("yes") && inv.group_rdf == groupRdf
+                        where inv.black_list == 0 && inv.active.Equals("1") && inv.group_rdf == groupRdf
                         from pr in ctx.promotions.Where(x => x.Shkala == inv.shka).DefaultIfEmpty()
                         select new Kala()
                         {
