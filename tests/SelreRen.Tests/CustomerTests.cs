@@ -66,5 +66,23 @@ namespace SelreRen.Tests
                 Assert.Equal(35.7, db.CUSTOMERS.Find(11).Lat);
             }
         }
+
+        [Fact]
+        public void UnknownCustomersAndBadNumbersAreAnsweredAsErrors()
+        {
+            var token = ServiceFixture.Token();
+            Assert.Equal("null", service.Local.CustomerByShMo("99", token).Result);
+            Assert.Throws<System.ServiceModel.FaultException>(() => service.Local.CustomerByShMo("abc", token));
+            Assert.Contains("\"ErrorCode\":10", service.Local.SetCustomerLocation(new QuarazoLocation { ShMo = 99 }, token).Result);
+            Assert.Contains("\"ErrorCode\":10", service.Local.Customers("0", "ten", token).Result);
+            Assert.Contains("\"ErrorCode\":10", service.Local.FilteredCustomers(new SetInfo { _ownerNum = "7-" }, "0", "10", token).Result);
+            var fatal = service.Local.FilteredCountMoWithMode(new SetInfo { _ownerNum = "x" }, token);
+            Assert.Equal(0, fatal.Status);
+            Assert.Contains("\"ErrorCode\":10", fatal.Result);
+            var stranger = ServiceFixture.Token();
+            stranger.GUID = "other";
+            stranger.UserId = 1;
+            Assert.Throws<System.ServiceModel.FaultException>(() => service.Local.GetCustomer(stranger));
+        }
     }
 }

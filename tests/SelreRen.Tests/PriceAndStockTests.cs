@@ -56,5 +56,16 @@ namespace SelreRen.Tests
                 Assert.Equal(Tuple.Create(6m, 3m), new LocalServices().CalTaxAvarez(100, db));
             }
         }
+
+        [Fact]
+        public void UnknownProductsPagingAndBadNumbers()
+        {
+            var token = ServiceFixture.Token();
+            Assert.Equal("[]", service.Local.KalaAnbByShKa("999", token).Result);
+            Assert.Equal("[]", service.Local.ForoshPrices("1", "10", token).Result);
+            Assert.Throws<System.ServiceModel.FaultException>(() => service.Local.ForoshPrices("0", "many", token));
+            Assert.Contains("\"ErrorCode\":10", service.Local.LastForoshPrice("ten", "100", token).Result);
+            Assert.Equal(0m, service.Local.FindVisPer(99, 100));
+        }
     }
 }

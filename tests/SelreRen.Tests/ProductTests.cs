@@ -51,5 +51,16 @@ namespace SelreRen.Tests
             Assert.Equal("2", service.Local.CountKa(token).Result);
             Assert.Equal("2", service.Local.FilteredCountKa(new SetInfo { _QuarazoNum = "3-4" }, token).Result);
         }
+
+        [Fact]
+        public void UnknownProductsPagingAndBadNumbers()
+        {
+            var token = ServiceFixture.Token();
+            Assert.Equal("null", service.Local.KalaByShKa("999", token).Result);
+            Assert.Equal("[]", service.Local.Kalas("5", "10", token).Result);
+            Assert.DoesNotContain("Cola", service.Local.Kalas("1", "10", token).Result);
+            Assert.Throws<System.ServiceModel.FaultException>(() => service.Local.KalasByGroupId("drinks", token));
+            Assert.Contains("\"ErrorCode\":10", service.Local.FilteredKalas(new SetInfo { _QuarazoNum = "3-" }, "0", "10", token).Result);
+        }
     }
 }
