@@ -199,6 +199,9 @@ namespace SelreRen
         QuarazoResult RegisterDeviceAppId(string AppId, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult SaleFactReport(string shMO, string beginDate, string endDate, SecurityToken token);
+
+        [OperationContract]
         QuarazoResult SaleLine(string sysid, SecurityToken token);
 
         [OperationContract]

@@ -25,6 +25,12 @@ namespace SelreRen
         bool AddToCustomerCart(string shMo, string shKa, string quantity, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult ChangeCustomerPassword(CustomerLogin customerLogin, SecurityToken token);
+
+        [OperationContract]
+        Customer ChangeCustomerPasswordV2(CustomerLogin customerLogin, SecurityToken token);
+
+        [OperationContract]
         ResultAuthentication CheckForCellNumber(string CellNumber, SecurityToken token);
 
         [OperationContract]
@@ -32,6 +38,9 @@ namespace SelreRen
 
         [OperationContract]
         bool DeleteMessage(string id, SecurityToken token);
+
+        [OperationContract]
+        bool DeleteRequestType(string id, SecurityToken token);
 
         [OperationContract]
         bool DontShowMessage(string id, string messageID, SecurityToken token);
@@ -43,13 +52,34 @@ namespace SelreRen
         CardHolder EditCardHolder(CardHolder cardHolder, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult EditCustomerProfile(CustomerLogin customerLogin, SecurityToken token);
+
+        [OperationContract]
+        Customer EditCustomerProfileV2(CustomerLogin customerLogin, SecurityToken token);
+
+        [OperationContract]
         List<CardHolderDTO> GetCardHolders(SecurityToken token);
 
         [OperationContract]
         CardDTO GetCartItem(string cardId,SecurityToken token);
 
         [OperationContract]
+        QuarazoResult GetCustomerByLogin(CustomerLogin customerLogin,SecurityToken token);
+
+        [OperationContract]
+        Customer GetCustomerByLoginV2(CustomerLogin customerLogin, SecurityToken token);
+
+        [OperationContract]
+        List<CustomerInfoAccessDTO> GetCustomerInfoAccess(SecurityToken token);
+
+        [OperationContract]
         List<FavoriteProductDTO> GetFavoriteProducts(string shMo, SecurityToken token);
+
+        [OperationContract(Name = "GetForoshPriceHistory")]
+        List<ForoshPriceHistoryDTO> GetForoshPriceHistory(string shMo, SecurityToken token);
+
+        [OperationContract(Name = "GetForoshPriceHistory2")]
+        List<ForoshPriceHistoryDTO> GetForoshPriceHistory(long ForoshPriceNumber, int RowIndex, int MaxRows);
 
         [OperationContract]
         List<MessageDTO> GetMessage(string id, SecurityToken token);
@@ -64,10 +94,25 @@ namespace SelreRen
         List<QuestionDTO> GetQuestionByPollId(string id, SecurityToken token);
 
         [OperationContract]
+        List<RequestTypeDTO> GetRequestTypes(SecurityToken token);
+
+        [OperationContract]
+        List<RequestDTO> GetRequests(SecurityToken token);
+
+        [OperationContract]
         Results.QuarazoResult<QuarazoError> HamrahanFaultOperation(QuarazoError fault);
 
         [OperationContract]
+        RequestDTO InsertRequest(RequestDTO Request, SecurityToken token);
+
+        [OperationContract]
+        RequestTypeDTO InsertRequestType(string RequestType, SecurityToken token);
+
+        [OperationContract]
         bool ModifyCustomerCart(string shMo, string shKa, string quantity, SecurityToken token);
+
+        [OperationContract]
+        KgCustomer PreRegister(KgCustomer customer, SecurityToken token);
 
         [OperationContract]
         bool RemoveCard(string cardId, SecurityToken token);
@@ -86,5 +131,8 @@ namespace SelreRen
 
         [OperationContract]
         MessageDTO UpdateMessage(MessageDTO Message, SecurityToken token);
+
+        [OperationContract]
+        RequestTypeDTO UpdateRequestType(RequestTypeDTO RequestType, SecurityToken token);
     }
 }

@@ -19,7 +19,7 @@ namespace SelreRen
                 Util.CheckToken(token);
                 string passDb = "";
                 var customerDetails = (context.CUSTOMERS.Include(x => x.custgroup)
-                    .Where(x => x.Username == customerLogin.Username && x.active == true &&
+                    .Where(x => x.Username == customerLogin.Username && x.active == "1" &&
                     (x.black_list ?? 0) == 0)
                     .Select(x => new 
                     {
@@ -64,7 +64,7 @@ namespace SelreRen
                     if (expireDays > 0)
                     {
                         var docFactorRows = context.sailfact_pish.Where(
-                        e => e.shmo == cs.Shmo && e.FactorType == 5 && e.active == true).ToList();
+                        e => e.shmo == cs.Shmo && e.FactorType == 5 && e.active == "1").ToList();
                         string lastDate;
                         if (docFactorRows == null || !docFactorRows.Any())
                         {

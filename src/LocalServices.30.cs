@@ -99,7 +99,7 @@ namespace SelreRen {
                 }
 
                 var userName = customer.Username;
-                var isusernNameExist = dbContext.CUSTOMERS.AsNoTracking().Any(u => u.active && u.Username == userName);
+                var isusernNameExist = dbContext.CUSTOMERS.AsNoTracking().Any(u => u.active == "1" && u.Username == userName);
                 if (!isusernNameExist) {
                     isusernNameExist = dbContext.KGCustomers
                         .AsNoTracking()

@@ -27,7 +27,7 @@ namespace SelreRen
         {
             // The context is disposed on return, which is safe only because ToList below fully
             // materializes the result first.
-            using (sacEntities ctx = new sacEntities())
+            using (sacEntities ctx = sacEntities.Context())
             {
 
                 // The self-join pairs each history row with every history row of the same shka, so

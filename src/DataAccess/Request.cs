@@ -9,7 +9,7 @@ namespace SelreRen.DataAccess
         public string Mobile { get; set; }
         public string Enail { get; set; }
         public string Text { get; set; }
-        public Nullable<DateTime> DateTime { get; set; }
+        public string DateTime { get; set; }
         public int RequestTypeID { get; set; }
 
         public virtual RequestType RequestType { get; set; }

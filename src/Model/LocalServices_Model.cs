@@ -473,6 +473,78 @@ namespace SelreRen.Model
         public decimal Cur { get; set; }
         [DataMember]
         public string Fer { get; set; }
+        [DataMember]
+        public int RowID { get; set; }
+        [DataMember]
+        public long Shka { get; set; }
+        [DataMember]
+        public decimal ForoshPrice1 { get; set; }
+        [DataMember]
+        public decimal ForoshPrice2 { get; set; }
+        [DataMember]
+        public decimal ForoshPrice3 { get; set; }
+        [DataMember]
+        public decimal ForoshPrice4 { get; set; }
+        [DataMember]
+        public decimal ForoshPrice5 { get; set; }
+        [DataMember]
+        public decimal BForoshPrice1 { get; set; }
+        [DataMember]
+        public decimal BForoshPrice2 { get; set; }
+        [DataMember]
+        public decimal BForoshPrice3 { get; set; }
+        [DataMember]
+        public decimal BForoshPrice4 { get; set; }
+        [DataMember]
+        public decimal BForoshPrice5 { get; set; }
+        public DateTime creator_time { get; set; }
+        public DateTime editor_time { get; set; }
+        public int bokte { get; set; }
+        public long shb { get; set; }
+
+        public ForoshPriceHistoryDTO() { }
+
+        /// <summary>A history row of a good with its name; shb is the good, bokte its black_list.</summary>
+        public ForoshPriceHistoryDTO(ForoshPriceHistory f, inventory i)
+        {
+            RowID = f.RowID; Date = f.Date; Time = f.DoneDate.ToString("HH:mm"); creator_time = editor_time = f.DoneDate;
+            ForoshPrice1 = f.forosh1; ForoshPrice2 = f.forosh2; ForoshPrice3 = f.forosh3; ForoshPrice4 = f.forosh4; ForoshPrice5 = f.forosh5;
+            Shka = shb = i.shka; NaKa = i.naka; bokte = i.black_list ?? 0;
+        }
+    }
+
+    #endregion
+
+    #region Request
+
+    [DataContract]
+    public class RequestTypeDTO
+    {
+        [DataMember]
+        public int ID { get; set; }
+        [DataMember]
+        public string Name { get; set; }
+    }
+
+    [DataContract]
+    public class RequestDTO
+    {
+        [DataMember]
+        public int ID { get; set; }
+        [DataMember]
+        public int RequestTypeID { get; set; }
+        [DataMember]
+        public string RequestType { get; set; }
+        [DataMember]
+        public string Name { get; set; }
+        [DataMember]
+        public string Mobile { get; set; }
+        [DataMember]
+        public string Enail { get; set; }
+        [DataMember]
+        public string Text { get; set; }
+        [DataMember]
+        public string DateTime { get; set; }
     }
 
     #endregion
