@@ -11,7 +11,7 @@ namespace SelreRen.Helper
     {
         public static FaultException Exception(Exception ex)
         {
-            return ex as FaultException ?? new FaultException(Util.GenerateErrorMessageFromException(ex));
+            return ex as FaultException ?? new FaultException(Util.GenerateErrorMessageFromException(ex), new FaultCode("Sender"));
         }
 
         public static FaultException NotFound()
