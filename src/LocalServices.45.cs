@@ -57,12 +57,12 @@ namespace SelreRen
                 // Grouping by RowID collapses the self-join back to one group per history row.
                 var q4 = from q in q3
                          group q by q.f3.f.RowID;
-                // For each grouped row the first joined history entry is paired with its inventory
+                // For each grouped row its own history entry is paired with its inventory
                 // row, duplicates are dropped, entries with bokte above zero are skipped, and the
-                // newest by creator_time then editor_time is kept per shb price group.
+                // newest by creator_time then editor_time is kept per good (shb).
                 List<ForoshPriceHistoryDTO> l = (from q in q4.ToList().Select(x => new 
                         {
-                            fph = x.FirstOrDefault().f2,
+                            fph = x.FirstOrDefault().f3.f,
                             inv = x.FirstOrDefault().f3.i
                         }).Select(x => new ForoshPriceHistoryDTO (x.fph, x.inv)).Distinct()
                                                  orderby q.creator_time descending,q.editor_time descending
