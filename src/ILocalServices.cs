@@ -16,7 +16,19 @@ namespace SelreRen
         QuarazoResult AddCustomer(TabletCustomer customer, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult AddOnlineOrder(Visit visit, SecurityToken token);
+
+        [OperationContract]
+        VisitResult AddOnlineOrderV2(OnlineOrder onlineOrder, SecurityToken token);
+
+        [OperationContract]
         QuarazoResult AddPishDaryaft(PishDaryaftDTO pishDaryaftDTO, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult AddVisit(Visit visit, SecurityToken token);
+
+        [OperationContract]
+        List<VisitResult> AddVisitV2(Visit visit, SecurityToken token);
 
         [OperationContract]
         QuarazoResult AdminSaleReport(string type, string beginDate, string endDate, SecurityToken token);
@@ -29,6 +41,15 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult Anbars(SecurityToken token);
+
+        [OperationContract]
+        Tuple<string, decimal> CalBasteBandi(long shka, sacEntities ctx);
+
+        [OperationContract]
+        Tuple<decimal, decimal> CalTaxAvarez(long shka, sacEntities ctx);
+
+        [OperationContract]
+        decimal CalVahPrice(long shka, decimal TEDVAH, int? TEDJOZ, decimal JOZPRICE);
 
         [OperationContract]
         QuarazoResult CheckSetInfo(SetInfo setInfo, SecurityToken token);
@@ -47,6 +68,9 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult CustActs(string minRdf, string shMO, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult CustActsReport(string shMO, string beginDate, string endDate, SecurityToken token);
 
         [OperationContract]
         System.Collections.Generic.List<CustomerAct> CustActsReportV2(string shMO, string beginDate, string endDate, SecurityToken token);
@@ -89,6 +113,9 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult FilteredKaGroups(SetInfo setInfo, SecurityToken token);
+
+        [OperationContract]
+        LastPrice FindLastPrice(int shmo, int shka);
 
         [OperationContract]
         decimal FindVisPer(int shmo, int shka);
@@ -145,6 +172,9 @@ namespace SelreRen
         QuarazoResult KalasByGroupId(string groupId, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult LastForoshPrice(string shmo, string shka, SecurityToken token);
+
+        [OperationContract]
         QuarazoResult LoginVisitor(VisitorLogin visitorLogin, SecurityToken token);
 
         [OperationContract]
@@ -164,6 +194,12 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult RegisterDeviceAppId(string AppId, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult SaleFactNewReport(string shMO, string beginDate, string endDate, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult SaleFactPishReport(string shMO, string beginDate, string endDate, SecurityToken token);
 
         [OperationContract]
         QuarazoResult SaleLine(string sysid, SecurityToken token);

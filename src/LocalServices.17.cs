@@ -40,7 +40,7 @@ namespace SelreRen
                     telTend = ctx.overal_setting.Where(p => p.id == 78).Select(p => p.value).First();
                     forandeHasTahwil = (ctx.LineManagements.FirstOrDefault(p => p.Kind == 4 && p.LineID == (visit.SysID == 0 ? 1 : visit.SysID))?.Active ?? false);
 
-                    Visit v = new Visit();
+                    DataAccess.Visit v = new DataAccess.Visit();
                     v.Created = visit.Created;
                     v.Description = visit.Description;
                     v.Duration = visit.Duration;
@@ -75,12 +75,12 @@ namespace SelreRen
 
 
                         spish.gainall = 0;
-                        spish.ismodify = false;
-                        spish.isret = false;
+                        spish.ismodify = "0";
+                        spish.isret = "0";
                         spish.modpar = 0;
                         spish.ted_rooz = (int)(long.Parse(ctx.overal_setting.Where(p => p.id == 38).Select(p => p.value).First().ToString()));
-                        spish.active = !(visit.Description == "قبض تسویه پورسانت");
-                        spish.panevis = false;
+                        spish.active = visit.Description == "قبض تسویه پورسانت" ? "0" : "1";
+                        spish.panevis = "0";
                         spish.man_gh = 0;
                         spish.sh_f = 0;
                         spish.taeed = 0;
@@ -178,13 +178,13 @@ namespace SelreRen
                             totTax += ssp.Tax.Value;
 
                             ssp.LINEGAIN = 0;
-                            ssp.ISRET = false;
+                            ssp.ISRET = "0";
                             ssp.PERTAFIF = detail.discountPercent;
                             ssp.jozgain = 0;
                             ssp.PERVIS = FindVisPer(visit.Shmo, detail.ProductID);
                             ssp.litakhma = detail.DiscountPrice;
                             totDrop += ssp.litakhma;
-                            ssp.active = true;
+                            ssp.active = "1";
                             ssp.amani = false;
 
                             ssp.RDF = detailRDF;

@@ -119,5 +119,11 @@ namespace SelreRen
                     };
 
         }
+
+        class ev
+        {
+            public int shmo;
+            public string begd, endd;
+        }
     }
 }

@@ -83,7 +83,7 @@ namespace SelreRen
                 result.Result = ser.Serialize(list);
                 // The JSON text is replaced by its compressed form, so callers must decompress
                 // before parsing.
-                result.Result = helper.GZip.Compress3(result.Result);
+                result.Result = GZip.Compress3(result.Result);
 
             }
             catch (Exception ex)

@@ -107,7 +107,7 @@ namespace SelreRen
                         decimal avarez = 0;
                         decimal totalDiscount = 0;
 
-                        var productsId = factor.Details.Select(p => p.ProductID);
+                        var productsId = factor.Details.Select(p => (long)p.ProductID);
                         var q = shopdb.inventory_anbars.Include(p => p.inventory).Where(p => productsId.Contains(p.shka) ).ToList();
                         var listOfNoStock = new List<NoStackInfo>();
                         var listOfNoStockProductIdAndStock = new List<ProductStock>();

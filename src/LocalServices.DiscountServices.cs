@@ -85,7 +85,7 @@ namespace SelreRen
                                             from t in ctx.subsailfacts
                                             where t.sailfact.shmo == shmo
                                              && t.SHKA == shka
-                                             && t.sailfact.active == 1
+                                             && t.sailfact.active == "1"
                                             select t
                                             );
                 if (lastSailPerchaseFact.Count() > 0)
@@ -102,7 +102,7 @@ namespace SelreRen
                 else
                 {
                     //مشتری تاکنون این کالا را دریافت نکسده است
-                    res.Date = System.DateTime.Now;
+                    res.Date = Util.GetCurrentShamsiDate();
                     res.DiscountPer = 0.0f;
                     res.Price = decimal.Zero;
                     res.Shka = 0;
