@@ -36,9 +36,6 @@ namespace SelreRen
                 visit.Orders.Add(order);
                 
 
-                // VisRdf is set here from setting 99, but line 50 always overwrites it with 1, so
-                // this parse only matters for its side effect of throwing when setting 99 is
-                // missing or not numeric.
                 visit.VisRdf = int.Parse(overalSetting.value.ToString());
                 // When setting 125 has no row, FirstOrDefault yields null or zero depending on the
                 // column type, so the cast either throws or stores SysID 0.
@@ -51,7 +48,6 @@ namespace SelreRen
                 visit.RdfAnbar = onlineOrder.RdfAnbar;
                 visit.Shmo = onlineOrder.Shmo;
                 visit.Created = onlineOrder.Created;
-                visit.VisRdf = 1;
                 visit.IsBriraRex = true;
 
                 // AddVisitV2 handles a list of results; only the first is returned, which is null
