@@ -30,10 +30,10 @@ namespace SelreRen
 
             // Throws on a non-numeric or null shMO; the method has no handling for that.
             int shmo1 = int.Parse(shMO);
-            // Dates arrive as eight digits yyyyMMdd; 20230105 becomes "2023-01-05". Shorter input
+            // Dates arrive as eight digits yyyyMMdd; 20230105 becomes "2023/01/05". Shorter input
             // throws.
-            string begd = beginDate.Substring(0, 4) + "-" + beginDate.Substring(4, 2) + "-" + beginDate.Substring(6, 2);
-            string endd = endDate.Substring(0, 4) + "-" + endDate.Substring(4, 2) + "-" + endDate.Substring(6, 2);
+            string begd = beginDate.Substring(0, 4) + "/" + beginDate.Substring(4, 2) + "/" + beginDate.Substring(6, 2);
+            string endd = endDate.Substring(0, 4) + "/" + endDate.Substring(4, 2) + "/" + endDate.Substring(6, 2);
 
             sacEntities context = sacEntities.Context();
             if (!Util.HasAccess(context))
