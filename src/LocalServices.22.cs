@@ -88,8 +88,8 @@ namespace SelreRen
 
         public QuarazoResult GetAllChecks(SecurityToken token)
         {           
-            // Both filters are passed as empty strings to mean all cheques.
-            return GetChecks("", "", token);
+            // All cheques: from the first, as many as there are.
+            return GetChecks("0", int.MaxValue.ToString(), token);
                
         }
     }
