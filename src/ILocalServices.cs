@@ -16,7 +16,21 @@ namespace SelreRen
         QuarazoResult AddCustomer(TabletCustomer customer, SecurityToken token);
 
         [OperationContract]
+        QuarazoResult AddOnlineOrder(Visit visit, SecurityToken token);
+
+        [OperationContract]
+        [FaultContract(typeof(List<ProductStock>))]
+        VisitResult AddOnlineOrderV2(OnlineOrder onlineOrder, SecurityToken token);
+
+        [OperationContract]
         QuarazoResult AddPishDaryaft(PishDaryaftDTO pishDaryaftDTO, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult AddVisit(Visit visit, SecurityToken token);
+
+        [OperationContract]
+        [FaultContract(typeof(List<ProductStock>))]
+        List<VisitResult> AddVisitV2(Visit visit, SecurityToken token);
 
         [OperationContract]
         QuarazoResult AdminSaleReport(string type, string beginDate, string endDate, SecurityToken token);
@@ -56,6 +70,9 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult CustActs(string minRdf, string shMO, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult CustActsReport(string shMO, string beginDate, string endDate, SecurityToken token);
 
         [OperationContract]
         System.Collections.Generic.List<CustomerAct> CustActsReportV2(string shMO, string beginDate, string endDate, SecurityToken token);
@@ -197,6 +214,12 @@ namespace SelreRen
 
         [OperationContract]
         QuarazoResult RegisterDeviceAppId(string AppId, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult SaleFactNewReport(string shMO, string beginDate, string endDate, SecurityToken token);
+
+        [OperationContract]
+        QuarazoResult SaleFactPishReport(string shMO, string beginDate, string endDate, SecurityToken token);
 
         [OperationContract]
         QuarazoResult SaleFactReport(string shMO, string beginDate, string endDate, SecurityToken token);

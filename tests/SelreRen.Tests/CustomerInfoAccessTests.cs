@@ -30,10 +30,10 @@ namespace SelreRen.Tests
                     if (c.Item1 != 2)
                         db.CUSTOMERS.Add(new CUSTOMER { SHMO = c.Item2, MONAME = "C" + c.Item2, active = c.Item3, man = c.Item4, ShopAccess = c.Item2 == 21 ? false : (bool?)null, ExpirationDateShopAccess = c.Item2 == 21 ? "1403/02/01" : null });
                 }
-                db.sailfact_pish.Add(new sailfact_pish { rdf__ = 1, shmo = 20, active = "1", FactorType = 5, done_date = "1403/01/10" });
-                db.sailfact_pish.Add(new sailfact_pish { rdf__ = 2, shmo = 20, active = "1", FactorType = 5, done_date = "1403/03/10" });
-                db.sailfact_pish.Add(new sailfact_pish { rdf__ = 3, shmo = 20, active = "1", FactorType = 1, done_date = "1403/05/10" });
-                db.sailfact_pish.Add(new sailfact_pish { rdf__ = 4, shmo = 21, active = "0", FactorType = 5, done_date = "1403/04/10" });
+                db.sailfact_pish.Add(new sailfact_pish { rdf__ = 1, shfacfo = 1, shmo = 20, active = "1", FactorType = 5, done_date = "1403/01/10" });
+                db.sailfact_pish.Add(new sailfact_pish { rdf__ = 2, shfacfo = 2, shmo = 20, active = "1", FactorType = 5, done_date = "1403/03/10" });
+                db.sailfact_pish.Add(new sailfact_pish { rdf__ = 3, shfacfo = 3, shmo = 20, active = "1", FactorType = 1, done_date = "1403/05/10" });
+                db.sailfact_pish.Add(new sailfact_pish { rdf__ = 4, shfacfo = 4, shmo = 21, active = "0", FactorType = 5, done_date = "1403/04/10" });
             });
 
             var list = service.Shop.GetCustomerInfoAccess(new SecurityToken { Key = ServiceFixture.Token().Key, GUID = "g-4", UserId = 4 }).OrderBy(c => c.Shmo).ToList();
