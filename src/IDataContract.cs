@@ -125,6 +125,14 @@ namespace SelreRen
         /// </summary>
         [DataMember(Name = "Publish")]
         public bool Ready { get; set; }
+        [DataMember]
+        public string Description { get; set; }
+        [DataMember]
+        public int PollTypeID { get; set; }
+        [DataMember]
+        public List<QuestionDTO> PollQuestions { get; set; }
+        [DataMember]
+        public Error Error { get; set; }
     }
     /// <summary>
     /// Reuses the contract name "PollDTO" while holding a PollDTO plus its questions, so two
@@ -177,6 +185,12 @@ namespace SelreRen
         public bool Ready { get; set; }
         [DataMember]
         public List<CustomerPollAnswerDTO> Answers { get; set; }
+        [DataMember]
+        public string SendOption { get; set; }
+        [DataMember]
+        public string ResonceOption { get; set; }
+        [DataMember]
+        public int shmo { get; set; }
     }
     /// <summary>
     /// The spelling "AcswerQuestionDTO" is part of the contract name, so correcting it breaks
@@ -210,6 +224,10 @@ namespace SelreRen
         public int CountIsAnswer { get; set; }
         [DataMember]
         public System.Collections.Generic.List<string> CustomerAnswer { get; set; }
+        [DataMember]
+        public bool Active { get; set; }
+        [DataMember]
+        public bool IsAnswer { get; set; }
     }
     [DataContract(Name = "QuestionTypeDTO")]
     [Serializable]
@@ -219,6 +237,49 @@ namespace SelreRen
         public int ID { get; set; }
         [DataMember]
         public string Name { get; set; }
+        [DataMember]
+        public string Description { get; set; }
+    }
+    public class DateFromTo
+    {
+        public string From { get; set; }
+        public string TO { get; set; }
+    }
+    public class Error
+    {
+        public bool Successfull { get; set; }
+        public string ErrorMessage { get; set; }
+    }
+    public class NormalResDTO
+    {
+        public Error Error { get; set; }
+    }
+    public class SurveryModel
+    {
+        public Error Error { get; set; }
+    }
+    public class SurveryListDTO
+    {
+        public List<PollDTO> Content { get; set; }
+        public int Maxversion { get; set; }
+        public Error Error { get; set; }
+    }
+    public class GetPastSurveyModel
+    {
+        public bool acceptOrreject { get; set; }
+    }
+    public class GetPollResult
+    {
+        public int PollID { get; set; }
+    }
+    public class TblCustomerPollAnswerDTO
+    {
+        public int PollID { get; set; }
+        public string BS1 { get; set; }
+        public string BS2 { get; set; }
+        public string BS3 { get; set; }
+        public string BS4 { get; set; }
+        public string comment { get; set; }
     }
     #endregion
 }

@@ -22,6 +22,9 @@ namespace SelreRen
         bool AddFavoriteProduct(string shMo, string shKa, SecurityToken token);
 
         [OperationContract]
+        NewsAddDTO AddNews(NewsAddDTO news, SecurityToken token);
+
+        [OperationContract]
         bool AddToCustomerCart(string shMo, string shKa, string quantity, SecurityToken token);
 
         [OperationContract]
@@ -29,6 +32,9 @@ namespace SelreRen
 
         [OperationContract]
         bool ClearAllFavoriteProducts(string shMo, SecurityToken token);
+
+        [OperationContract]
+        SurveryModel CustomerPollAnswer(SecurityToken token, TblCustomerPollAnswerDTO entry);
 
         [OperationContract]
         bool DeleteMessage(string id, SecurityToken token);
@@ -43,6 +49,15 @@ namespace SelreRen
         CardHolder EditCardHolder(CardHolder cardHolder, SecurityToken token);
 
         [OperationContract]
+        NewsAddDTO EditNews(NewsAddDTO news, SecurityToken token);
+
+        [OperationContract]
+        List<NewsDTO> GetAllNews(SecurityToken token);
+
+        [OperationContract]
+        SurveryListDTO GetAllSurvay(SecurityToken token, GetPastSurveyModel entry);
+
+        [OperationContract]
         List<CardHolderDTO> GetCardHolders(SecurityToken token);
 
         [OperationContract]
@@ -52,19 +67,94 @@ namespace SelreRen
         List<MessageDTO> GetMessage(string id, SecurityToken token);
 
         [OperationContract]
+        List<MessageDTO> GetMessageAll(SecurityToken token);
+
+        [OperationContract]
+        MessageDTO GetMessageByID(string id, SecurityToken token);
+
+        [OperationContract]
+        List<MessageDTO> GetMessageHistory(string id, SecurityToken token);
+
+        [OperationContract]
+        List<NewsDTO> GetNews(string shMo, string skip, string take, SecurityToken token);
+
+        [OperationContract]
         int GetNewsCount(string shMo, SecurityToken token);
+
+        [OperationContract]
+        NewsAddDTO GetNewsItem(string newsId, SecurityToken token);
+
+        [OperationContract]
+        List<PollDTO> GetPoll(DateFromTo dateFromTo, SecurityToken token);
+
+        [OperationContract]
+        PollDTO GetPollByID(SecurityToken token, int PollID);
+
+        [OperationContract]
+        PollDTO GetPollById(string id, SecurityToken token);
 
         [OperationContract]
         List<PollDTO> GetPollCustomer(string shMo, SecurityToken token);
 
         [OperationContract]
+        PollDTO GetPollResultByID(SecurityToken token, GetPollResult entry);
+
+        [OperationContract]
+        PollByQuestionDTO GetPollWithQuestion(string id, SecurityToken token);
+
+        [OperationContract]
+        PollByQuestionDTO GetPollWithQuestionCustomer(string id, string shMo, SecurityToken token);
+
+        [OperationContract]
+        List<QuestionDTO> GetQuestion(SecurityToken token);
+
+        [OperationContract]
+        QuestionDTO GetQuestionById(string id, SecurityToken token);
+
+        [OperationContract]
         List<QuestionDTO> GetQuestionByPollId(string id, SecurityToken token);
+
+        [OperationContract]
+        List<QuestionTypeDTO> GetTypeQuestion(SecurityToken token);
 
         [OperationContract]
         Results.QuarazoResult<QuarazoError> HamrahanFaultOperation(QuarazoError fault);
 
         [OperationContract]
+        MessageDTO InsertMessage(MessageDTO Message, SecurityToken token);
+
+        [OperationContract]
+        List<NewsDTO> LatestNews(string shMo, SecurityToken token);
+
+        [OperationContract]
         bool ModifyCustomerCart(string shMo, string shKa, string quantity, SecurityToken token);
+
+        [OperationContract]
+        NewsAddDTO NewsItemAdmin(string newsId, SecurityToken token);
+
+        [OperationContract]
+        bool PostDeletePoll(string id, SecurityToken token);
+
+        [OperationContract]
+        bool PostDeleteQuestion(string id, SecurityToken token);
+
+        [OperationContract]
+        bool PostInsertAnswerQuestion(string shMo, List<AcswerQuestionDTO> answerQuestion, SecurityToken token);
+
+        [OperationContract]
+        PollDTO PostInsertPoll(PollDTO poll, SecurityToken token);
+
+        [OperationContract]
+        QuestionDTO PostInsertQuestion(QuestionDTO question, SecurityToken token);
+
+        [OperationContract]
+        bool PostPublishPoll(string id, SecurityToken token);
+
+        [OperationContract]
+        PollDTO PostUpdatePoll(string id, PollDTO poll, SecurityToken token);
+
+        [OperationContract]
+        QuestionDTO PostUpdateQuestion(string id, QuestionDTO question, SecurityToken token);
 
         [OperationContract]
         bool RemoveCardHolder(string cardHolderId, SecurityToken token);
@@ -73,7 +163,16 @@ namespace SelreRen
         bool RemoveFavoriteProduct(string shMo, string shKa, SecurityToken token);
 
         [OperationContract]
+        bool RemoveNews(string newsId, SecurityToken token);
+
+        [OperationContract]
+        List<NewsDTO> SearchNews(string shMo, string skip, string take, SearchNews searchNews, SecurityToken token);
+
+        [OperationContract]
         Results.QuarazoResult<QuarazoError> ServiceFaultOperation(Exception fault);
+
+        [OperationContract]
+        NormalResDTO SubmitAnswer(SecurityToken token, PollDTO entry);
 
         [OperationContract]
         MessageDTO UpdateMessage(MessageDTO Message, SecurityToken token);

@@ -48,7 +48,7 @@ namespace SelreRen
                     IsForAll = n.IsForAll,
                     IsShop = n.BrandId.HasValue,
                     BrandId = n.BrandId,
-                    KalaIDs = !string.IsNullOrEmpty(n.KalaIDs) ? n.KalaIDs.Split(',').Select(id => Convert.ToInt32(id)).ToArray() : null,
+                    KalaIDs = !string.IsNullOrEmpty(n.KalaIDs) ? n.KalaIDs.Split(',').Select(id => Convert.ToInt32(id)).ToList() : null,
                     Lines = n.LineNews.Select(ln => ln.SysID).ToList(),
                     Customers = n.CustomerNews.Select(cn => cn.Shmo).ToList(),
                     Groups = n.GroupNews.Select(gn => gn.GroupRdfCustomer).ToList()

@@ -50,8 +50,8 @@ namespace SelreRen
                     _Question = res.Questions.Where(x => x.SendOption != null || x.SendOption == "").Select(x => new QuestionDTO
                     {
                         ID = x.ID,
-                        Name = x.Name,
-                        AnswerDescriprion = x.AnswerDescriprion,
+                        Text = x.Text,
+                        Description = x.Description,
                         SendOption = x.SendOption,
                         PollID = x.PollID,
                         ResonceOption = x.ResonceOption
@@ -101,8 +101,8 @@ namespace SelreRen
                     _Question = res.Questions.Where(x => x.SendOption != null || x.SendOption == "").Select(x => new QuestionDTO
                     {
                         ID = x.ID,
-                        Name = x.Name,
-                        AnswerDescriprion = x.AnswerDescriprion,
+                        Text = x.Text,
+                        Description = x.Description,
                         SendOption = x.SendOption,
                         PollID = x.PollID,
                         ResonceOption = x.ResonceOption

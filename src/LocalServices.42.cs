@@ -54,7 +54,7 @@ namespace SelreRen
                     Text = question.Text,
                     Priority = question.Priority,
                     _options = question.Options
-              .Where(e => !e.HasMove)
+              .Where(e => e.Active)
               .Select(e =>
               {
                   return new OptionDTO

@@ -45,10 +45,9 @@ namespace SelreRen
                     Active = true,
                     Options = question._options.Select(n => new Option
                     {
-                        PollOptionID = n.PollOptionID,
                         QuestionID = n.QuestionID,
-                        Title = n.Title,
-                        Value = n.Value,
+                        Text = n.Text,
+                        Priority = n.Priority,
                         Active = true
                     }).ToList()
 
@@ -86,14 +85,13 @@ namespace SelreRen
 
                 var options = context.Options.Where(n => n.QuestionID == QuestionID).ToList();
                 options.ForEach(n => n.Active = false);
-                if (question._options.Any(n => n.PollOptionID != null))
+                if (question._options.Any(n => n.ID != 0))
                 {
-                    var newOptions = question._options.Where(n => n.PollOptionID == null).Select(n => new Option
+                    var newOptions = question._options.Where(n => n.ID == 0).Select(n => new Option
                     {
-                        PollOptionID = n.PollOptionID,
                         QuestionID = QuestionID,
-                        Title = n.Title,
-                        Value = n.Value,
+                        Text = n.Text,
+                        Priority = n.Priority,
                         Active = true
                     }).ToList();
 
@@ -151,10 +149,9 @@ namespace SelreRen
 
                 var newAnswers = answerQuestion.Select(n => new CustomerPollAnswer
                 {
-                    PollID = n.PollID,
                     QuestionID = n.QuestionID,
-                    shMoshtari = shmos,
-                    Answer = n.Answer
+                    shmo = shmos,
+                    Response = n.Answer
                 }).ToList();
 
                 context.CustomerPollAnswers.AddRange(newAnswers);

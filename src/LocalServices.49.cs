@@ -31,7 +31,7 @@ namespace SelreRen
             {
                 int shmo = Authenticate(token);
 
-                var ctx = new sacEntities();
+                var ctx = sacEntities.Context();
 
                 var first = ctx.TBL_CustomerPollAnswer.FirstOrDefault(s => s.shmo == shmo && s.PollID == entry.PollID);
 
@@ -84,10 +84,10 @@ namespace SelreRen
             try
             {
                 int shmo = Authenticate(token);
-                var context = new sacEntities();
+                var context = sacEntities.Context();
 
                
-                string dateToday = Utility.ToPersianDateTime(DateTime.Now).ToString();
+                string dateToday = Helper.Util.GetCurrentShamsiDate();
                 List<int> ParticipationPollID = context.TBL_CustomerPollAnswer.Where(s => s.shmo == shmo && s.done == true).Select(s => s.PollID).ToList();
 
 
@@ -99,8 +99,8 @@ namespace SelreRen
                        s =>
                            s.Ready == true && s.IsDefault == false && s.IsExamination == true && s.Active == true &&
                            s.PollTypeID == Convert.ToInt32(PollType.Normal) &&
-                           s.ExpireDate.CompareTo(dateToday) > 0 &&
-                           s.BeginDate.CompareTo(dateToday) < 0
+                           s.ExpierDate.CompareTo(dateToday) > 0 &&
+                           s.StartDate.CompareTo(dateToday) < 0
 
 
                                  ).AsEnumerable()
@@ -120,12 +120,12 @@ namespace SelreRen
 
                         var x = new PollDTO();
 
-                        x.PollID = w.ID;
-                        x.PollName = w.Name;
+                        x.ID = w.ID;
+                        x.Name = w.Name;
                         x.Description = w.Description;
                         x.PollTypeID = w.PollTypeID;
-                        x.BeginDate = w.BeginDate;
-                        x.EndDate = w.ExpireDate;
+                        x.StartDate = w.StartDate;
+                        x.ExpierDate = w.ExpierDate;
 
                         var Questions = context.Questions
                          .Include(s => s.QuestionType)
@@ -185,7 +185,7 @@ namespace SelreRen
 
                         if (result3.Count == 0)
                         {
-                            var first = context.TBL_CustomerPollAnswer.FirstOrDefault(s => s.shmo == shmo && s.PollID == x.PollID);
+                            var first = context.TBL_CustomerPollAnswer.FirstOrDefault(s => s.shmo == shmo && s.PollID == x.ID);
 
                             if (first != null)
                             {
@@ -201,7 +201,7 @@ namespace SelreRen
 
                     });
 
-                    var semode = SendList.OrderByDescending(s => s.PollID).ToList();
+                    var semode = SendList.OrderByDescending(s => s.ID).ToList();
 
                     return new SurveryListDTO()
                     {
@@ -248,9 +248,9 @@ namespace SelreRen
             try
             {
                 int shmo = Authenticate(token);
-                var context = new sacEntities();
+                var context = sacEntities.Context();
 
-                string dateToday = Utility.ToPersianDateTime(DateTime.Now).ToString();
+                string dateToday = Helper.Util.GetCurrentShamsiDate();
                 List<int> ParticipationPollID = context.TBL_CustomerPollAnswer.Where(s => s.shmo == shmo && s.done == true).Select(s => s.PollID).ToList();
                 List<CustomerPollAnswer> ParticipationQuestion = context.CustomerPollAnswers.Where(s => s.shmo == shmo).ToList();
 
@@ -307,12 +307,12 @@ namespace SelreRen
 
                     return new PollDTO()
                     {
-                        PollID = res.ID,
-                        BeginDate = res.BeginDate,
+                        ID = res.ID,
+                        StartDate = res.StartDate,
                         Description = res.Description,
-                        PollName = res.Name,
+                        Name = res.Name,
                         PollTypeID = res.PollTypeID,
-                        EndDate = res.ExpireDate,
+                        ExpierDate = res.ExpierDate,
                         PollQuestions = Questions.ToList(),
                     };
 
@@ -346,30 +346,30 @@ namespace SelreRen
             InsertLog(new WebServiceLog()
             {
                 EntryDate = DateTime.Now,
-                APIName = "SubmitAnswer | SubmitAnswer-PollID: " + entry.PollID + " -QID: " + entry.PollQuestions.FirstOrDefault().ID + " -Response: " + entry.PollQuestions.FirstOrDefault().Answer
+                APIName = "SubmitAnswer | SubmitAnswer-PollID: " + entry.ID + " -QID: " + entry.PollQuestions.FirstOrDefault().ID + " -Response: " + entry.PollQuestions.FirstOrDefault().Answer
             });
             try
             {
                 int shmo = Authenticate(token);
-                var context = new sacEntities();
+                var context = sacEntities.Context();
 
 
 
-                string dateToday = Utility.ToPersianDateTime(DateTime.Now).ToString();
+                string dateToday = Helper.Util.GetCurrentShamsiDate();
                 List<int> ParticipationPollID = context.TBL_CustomerPollAnswer.Where(s => s.shmo == shmo && s.done == true).Select(s => s.PollID).ToList();
 
                 var res = context.Polls.FirstOrDefault(s =>
-                   s.ID == entry.PollID && s.Ready == true && s.IsDefault == false && s.IsExamination == true && s.Active == true &&
+                   s.ID == entry.ID && s.Ready == true && s.IsDefault == false && s.IsExamination == true && s.Active == true &&
                    s.PollTypeID == Convert.ToInt32(PollType.Normal) &&
-                   s.ExpireDate.CompareTo(dateToday) > 0 &&
-                   s.BeginDate.CompareTo(dateToday) < 0
+                   s.ExpierDate.CompareTo(dateToday) > 0 &&
+                   s.StartDate.CompareTo(dateToday) < 0
                    && !ParticipationPollID.Contains(s.ID)
                 );
 
                 if (res != null)
                 {
                     List<AcswerQuestionDTO> answerObj = JsonConvert.DeserializeObject<List<AcswerQuestionDTO>>(entry.PollQuestions.FirstOrDefault().Answer);
-                    var tblCustomerPollAnswer = new TBL_CustomerPollAnswer() { shmo = shmo, PollID = res.ID, done = false, AddDate = DateTime.Now };
+                    var tblCustomerPollAnswer = new TBL_CustomerPollAnswer() { shmo = shmo, ID = res.ID, done = false, AddDate = DateTime.Now };
                     context.TBL_CustomerPollAnswer.Add(tblCustomerPollAnswer);
                     context.SaveChanges();
 
@@ -410,7 +410,7 @@ namespace SelreRen
             try
             {
                 int shmo = Authenticate(token);
-                var context = new sacEntities();
+                var context = sacEntities.Context();
 
 
                 var res = context.Polls.FirstOrDefault(s =>
@@ -462,10 +462,10 @@ namespace SelreRen
 
                     return new PollDTO()
                     {
-                        PollID = res.ID,
+                        ID = res.ID,
                         Description = res.Description,
-                        PollName = res.Name,
-                        EndDate = res.ExpireDate,
+                        Name = res.Name,
+                        ExpierDate = res.ExpierDate,
                         PollQuestions = Questions.ToList(),
                         Error = new Error() { Successfull = true },
                     };

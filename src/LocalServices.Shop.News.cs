@@ -44,7 +44,7 @@ namespace SelreRen
 
                 // The title filter runs after Skip and Take, so a page can hold fewer than take
                 // items, even none.
-                var newsList = listAll.OrderByDescending(n => n.Date).Skip(skeep).Take(takee).ToList().Select(n => n.ToDto()).Where(n => n.Title.Contains(searchNews.Shm == null ? "" : $"{searchNews.Shm}")).ToList();
+                var newsList = listAll.OrderByDescending(n => n.Date).Skip(skeep).Take(takee).ToList().Select(n => new NewsDTO().Set(n)).Where(n => n.Title.Contains(searchNews.SearchString == null ? "" : $"{searchNews.SearchString}")).ToList();
  
                 return newsList;
             }

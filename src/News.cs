@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 
@@ -32,6 +33,14 @@ namespace SelreRen
         public int? BrandId { get; set; }
         [DataMember]
         public List<int> KalaIDs { get; set; }
+
+        public NewsDTO Set(DataAccess.News n)
+        {
+            NewsID = n.NewsID; Title = n.Title; Date = n.Date; ShowDate = n.ShowDate; Description = n.Description;
+            Link = n.Link; Image = n.Image; ExpireDate = n.ExpireDate; BrandId = n.BrandId;
+            KalaIDs = string.IsNullOrEmpty(n.KalaIDs) ? null : n.KalaIDs.Split(',').Select(int.Parse).ToList();
+            return this;
+        }
     }
 
     [Serializable]
@@ -63,6 +72,8 @@ namespace SelreRen
         public string ExpireDate { get; set; }
         [DataMember]
         public bool IsForAll { get; set; }
+        [DataMember]
+        public bool IsShop { get; set; }
         /// <summary>
         /// These lists have no initializer and stay null unless the sender fills them.
         /// </summary>

@@ -56,7 +56,7 @@ namespace SelreRen
 
                 // Skip and Take run in the query. The DTO mapping runs in memory after ToList.
                 return
-                    result.Skip(skip).Take(take).ToList().Select(Logic.News.Convert.GetNewsDTO)
+                    result.Skip(skip).Take(take).ToList().Select(n => new NewsDTO().Set(n))
                         .ToList();
             }
             catch (Exception ex)

@@ -7,6 +7,7 @@ namespace SelreRen.DataAccess
         public long QuestionID { get; set; }
         public int Priority { get; set; }
         public bool Active { get; set; }
+        public bool IsAnswer { get; set; }
     
         /// <summary>
         /// Entity Framework fills this from QuestionID, so the two must name the same question.

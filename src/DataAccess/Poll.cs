@@ -21,6 +21,10 @@ namespace SelreRen.DataAccess
         public string ExpierDate { get; set; }
         public bool Active { get; set; }
         public bool Ready { get; set; }
+        public string Description { get; set; }
+        public int PollTypeID { get; set; }
+        public bool IsDefault { get; set; }
+        public bool IsExamination { get; set; }
         public virtual ICollection<Question> Questions { get; set; }
     }
 }

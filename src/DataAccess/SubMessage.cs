@@ -31,6 +31,10 @@ namespace SelreRen.DataAccess
 			set;
 		}
 
+		public bool Active { get; set; }
+
+		public System.DateTime Date { get; set; }
+
 		public virtual Message Message
 		{
 			get;

@@ -89,6 +89,7 @@ namespace SelreRen.DataAccess
         public virtual DbSet<Poll> Polls { get; set; }
         public virtual DbSet<Question> Questions { get; set; }
         public virtual DbSet<QuestionType> QuestionTypes { get; set; }
+        public virtual DbSet<TBL_CustomerPollAnswer> TBL_CustomerPollAnswer { get; set; }
         public virtual DbSet<ForoshPriceHistory> ForoshPriceHistories { get; set; }
         public virtual DbSet<Request> Requests { get; set; }
         public virtual DbSet<RequestType> RequestTypes { get; set; }

@@ -329,6 +329,9 @@ namespace SelreRen.Model
 
         [DataMember]
         public List<long> shmo { get; set; }
+
+        [DataMember]
+        public int NumberOfRecipient { get; set; }
     }
 
     #endregion
