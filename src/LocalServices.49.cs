@@ -98,7 +98,7 @@ namespace SelreRen
                    context.Polls.Where(
                        s =>
                            s.Ready == true && s.IsDefault == false && s.IsExamination == true && s.Active == true &&
-                           s.PollTypeID == Convert.ToInt32(PollType.Normal) &&
+                           s.PollTypeID == (int)PollType.Normal &&
                            s.ExpierDate.CompareTo(dateToday) > 0 &&
                            s.StartDate.CompareTo(dateToday) < 0
 
@@ -126,6 +126,7 @@ namespace SelreRen
                         x.PollTypeID = w.PollTypeID;
                         x.StartDate = w.StartDate;
                         x.ExpierDate = w.ExpierDate;
+                        x.Ready = w.Ready;
 
                         var Questions = context.Questions
                          .Include(s => s.QuestionType)
@@ -360,7 +361,7 @@ namespace SelreRen
 
                 var res = context.Polls.FirstOrDefault(s =>
                    s.ID == entry.ID && s.Ready == true && s.IsDefault == false && s.IsExamination == true && s.Active == true &&
-                   s.PollTypeID == Convert.ToInt32(PollType.Normal) &&
+                   s.PollTypeID == (int)PollType.Normal &&
                    s.ExpierDate.CompareTo(dateToday) > 0 &&
                    s.StartDate.CompareTo(dateToday) < 0
                    && !ParticipationPollID.Contains(s.ID)
