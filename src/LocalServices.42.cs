@@ -15,7 +15,7 @@ namespace SelreRen
     {
 
         /// <summary>
-        /// Loads one active question for a checked session and maps it with its type, its unmoved
+        /// Loads one active question for a checked session and maps it with its type, its active
         /// options and its poll's readiness.
         /// </summary>
         public QuestionDTO GetQuestionById(string id, SecurityToken token)

@@ -370,7 +370,7 @@ namespace SelreRen
                 if (res != null)
                 {
                     List<AcswerQuestionDTO> answerObj = JsonConvert.DeserializeObject<List<AcswerQuestionDTO>>(entry.PollQuestions.FirstOrDefault().Answer);
-                    var tblCustomerPollAnswer = new TBL_CustomerPollAnswer() { shmo = shmo, ID = res.ID, done = false, AddDate = DateTime.Now };
+                    var tblCustomerPollAnswer = new TBL_CustomerPollAnswer() { shmo = shmo, PollID = res.ID, done = false, AddDate = DateTime.Now };
                     context.TBL_CustomerPollAnswer.Add(tblCustomerPollAnswer);
                     context.SaveChanges();
 

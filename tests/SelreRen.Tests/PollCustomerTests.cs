@@ -49,6 +49,8 @@ namespace SelreRen.Tests
             Assert.True(submitted.Error.Successfull);
             Assert.Equal("1", service.Shop.GetPollByID(token, 1).PollQuestions.Single().Answer);
             Assert.True(service.Shop.CustomerPollAnswer(token, new TblCustomerPollAnswerDTO { PollID = 1, BS1 = "5", comment = "ok" }).Error.Successfull);
+            using (var db = sacEntities.Context())
+                Assert.Equal("1 True 5", db.TBL_CustomerPollAnswer.ToList().Select(a => a.PollID + " " + a.done + " " + a.BS1).Single());
             Assert.Null(service.Shop.GetAllSurvay(token, new GetPastSurveyModel { acceptOrreject = true }).Content);
             Assert.False(service.Shop.SubmitAnswer(token, new PollDTO { ID = 1, PollQuestions = new[] { new QuestionDTO { Answer = answer } }.ToList() }).Error.Successfull);
 
