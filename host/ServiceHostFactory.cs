@@ -30,6 +30,9 @@ namespace SelreRen.Host
             host.AddServiceEndpoint(typeof(ILocalServices), Binding(), "local");
             host.AddServiceEndpoint(typeof(IShopServices), Binding(), "shop");
             host.Description.Behaviors.Add(new HttpContextBehavior());
+            foreach (var operation in host.Description.Endpoints.SelectMany(e => e.Contract.Operations))
+                if (operation.SyncMethod?.ReturnType == typeof(object))
+                    operation.Behaviors.Add(new JsonAsText());
             return host;
         }
 
@@ -106,6 +109,33 @@ namespace SelreRen.Host
             public void AfterInvoke(object correlationState)
             {
                 HttpContext.Current = null;
+            }
+        }
+
+        /// <summary>
+        /// Operations answering `object` (the Touch API's JSON, a JObject or JArray) answer the JSON text: the
+        /// data contract serializer cannot write Json.NET's objects, and IIS's webHttp JSON is not served here.
+        /// </summary>
+        class JsonAsText : IOperationBehavior
+        {
+            public void AddBindingParameters(OperationDescription operation, BindingParameterCollection parameters) { }
+            public void ApplyClientBehavior(OperationDescription operation, ClientOperation client) { }
+            public void Validate(OperationDescription operation) { }
+
+            public void ApplyDispatchBehavior(OperationDescription operation, DispatchOperation dispatch)
+            {
+                dispatch.Formatter = new Formatter(dispatch.Formatter);
+            }
+
+            class Formatter : IDispatchMessageFormatter
+            {
+                readonly IDispatchMessageFormatter inner;
+                public Formatter(IDispatchMessageFormatter inner) { this.inner = inner; }
+
+                public void DeserializeRequest(Message message, object[] parameters) => inner.DeserializeRequest(message, parameters);
+
+                public Message SerializeReply(MessageVersion version, object[] parameters, object result) =>
+                    inner.SerializeReply(version, parameters, result is Newtonsoft.Json.Linq.JToken json ? json.ToString(Newtonsoft.Json.Formatting.None) : result);
             }
         }
 

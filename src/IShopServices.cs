@@ -22,6 +22,15 @@ namespace SelreRen
         bool AddFavoriteProduct(string shMo, string shKa, SecurityToken token);
 
         [OperationContract]
+        ResultDTO<bool> AddMessage(MessageDTO Message);
+
+        [OperationContract]
+        int AddPoll(PollDTO Poll);
+
+        [OperationContract]
+        bool AddQuestion(QuestionDTO Question);
+
+        [OperationContract]
         bool AddToCustomerCart(string shMo, string shKa, string quantity, SecurityToken token);
 
         [OperationContract]
@@ -32,6 +41,9 @@ namespace SelreRen
 
         [OperationContract]
         ResultAuthentication CheckForCellNumber(string CellNumber, SecurityToken token);
+
+        [OperationContract]
+        ResultDTO<bool> CheckUpdate(string Version);
 
         [OperationContract]
         bool ClearAllFavoriteProducts(string shMo, SecurityToken token);
@@ -58,6 +70,15 @@ namespace SelreRen
         Customer EditCustomerProfileV2(CustomerLogin customerLogin, SecurityToken token);
 
         [OperationContract]
+        ResultDTO<bool> ForoshPriceHistoryImport(int shmo, List<ForoshPriceHistoryDTO> ForoshPriceHistory);
+
+        [OperationContract]
+        ResultDTO<List<ApplicationRoleTransDTO>> GetAllApplicationRoles(List<int> accesLine);
+
+        [OperationContract]
+        List<ApplicationRoleTransDTO> GetAllApplicationRolesCustomer();
+
+        [OperationContract]
         List<CardHolderDTO> GetCardHolders(SecurityToken token);
 
         [OperationContract]
@@ -73,6 +94,12 @@ namespace SelreRen
         List<CustomerInfoAccessDTO> GetCustomerInfoAccess(SecurityToken token);
 
         [OperationContract]
+        ResultDTO<QuestionDTO> GetCustomerPollQuestions(int QuestionId);
+
+        [OperationContract]
+        ResultDTO<List<CustomerPollDTO>> GetCustomerPolls();
+
+        [OperationContract]
         List<FavoriteProductDTO> GetFavoriteProducts(string shMo, SecurityToken token);
 
         [OperationContract(Name = "GetForoshPriceHistory")]
@@ -82,13 +109,31 @@ namespace SelreRen
         List<ForoshPriceHistoryDTO> GetForoshPriceHistory(long ForoshPriceNumber, int RowIndex, int MaxRows);
 
         [OperationContract]
+        List<CardHolderDTO> GetHomePollCardsList();
+
+        [OperationContract]
+        object GetLanding();
+
+        [OperationContract(Name = "GetMessage")]
         List<MessageDTO> GetMessage(string id, SecurityToken token);
+
+        [OperationContract(Name = "GetMessage2")]
+        ResultDTO<MessageDTO> GetMessage();
+
+        [OperationContract]
+        ResultDTO<List<MessageDTO>> GetMessages();
 
         [OperationContract]
         int GetNewsCount(string shMo, SecurityToken token);
 
         [OperationContract]
         List<PollDTO> GetPollCustomer(string shMo, SecurityToken token);
+
+        [OperationContract]
+        List<QuestionDTO> GetPollQuestion_Touch(int PollID);
+
+        [OperationContract]
+        List<CardHolderDTO> GetProductPollCardsList();
 
         [OperationContract]
         List<QuestionDTO> GetQuestionByPollId(string id, SecurityToken token);
@@ -98,6 +143,9 @@ namespace SelreRen
 
         [OperationContract]
         List<RequestDTO> GetRequests(SecurityToken token);
+
+        [OperationContract]
+        object GetStaticMenu();
 
         [OperationContract]
         Results.QuarazoResult<QuarazoError> HamrahanFaultOperation(QuarazoError fault);
@@ -124,15 +172,36 @@ namespace SelreRen
         bool RemoveFavoriteProduct(string shMo, string shKa, SecurityToken token);
 
         [OperationContract]
+        bool SaveCustomerPollQuestions(List<OptionDTO> Options, string Text, long QuestionID);
+
+        [OperationContract]
+        ResultDTO<bool> SendActiveCode(string CellNumber);
+
+        [OperationContract]
         Results.QuarazoResult<QuarazoError> ServiceFaultOperation(Exception fault);
 
         [OperationContract]
         bool SetCustomerInfoAccess(SetCustomerInfoAccessDTO info, SecurityToken token);
 
-        [OperationContract]
+        [OperationContract(Name = "UpdateMessage")]
         MessageDTO UpdateMessage(MessageDTO Message, SecurityToken token);
+
+        [OperationContract(Name = "UpdateMessage2")]
+        ResultDTO<bool> UpdateMessage(MessageDTO Message);
+
+        [OperationContract]
+        ResultDTO<bool> UpdatePoll(PollDTO Poll);
+
+        [OperationContract]
+        bool UpdateQuestion(QuestionDTO Question);
 
         [OperationContract]
         RequestTypeDTO UpdateRequestType(RequestTypeDTO RequestType, SecurityToken token);
+
+        [OperationContract]
+        ResultDTO<string> VerifyActiveCode(string CellNumber, string Code);
+
+        [OperationContract]
+        CustomerSideMenu_Touch getCustomerSideMenu();
     }
 }

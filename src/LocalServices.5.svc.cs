@@ -9,6 +9,7 @@ using System.ServiceModel.Activation;
 using System.Web;
 using SelreRen.DataAccess;
 using SelreRen.Model;
+using SelreRen.methods;
 using Newtonsoft.Json;
 using RestSharp;
 using static SelreRen.enums;
@@ -369,7 +370,7 @@ namespace SelreRen
         #region Menu
         public CustomerSideMenu_Touch getCustomerSideMenu()
         {
-            SelreRen.methods.Customer.CustomerSessionModel_Touch currentUser = Customer.CurrentCustomer;
+            SelreRen.methods.Customer.CustomerSessionModel_Touch currentUser = methods.Customer.CurrentCustomer;
             if (currentUser == null)
                 return new CustomerSideMenu_Touch();
 
@@ -581,7 +582,7 @@ namespace SelreRen
                             PollID = p.PollID,
                             Text = p.Text,
                             Priority = p.Priority,
-                            _options = p._options.Where(w => w.Active).Select(s =>
+                            _options = p.Options.Where(w => w.Active).Select(s =>
                                 new OptionDTO()
                                 {
                                     ID = s.ID,
@@ -589,10 +590,10 @@ namespace SelreRen
                                     QuestionID = s.QuestionID,
                                     Priority = s.Priority,
                                 }).ToList(),
-                            _type = p._type == null ? null : new QuestionTypeDTO()
+                            _type = p.QuestionType == null ? null : new QuestionTypeDTO()
                             {
-                                ID = p._type.ID,
-                                Name = p._type.Name
+                                ID = p.QuestionType.ID,
+                                Name = p.QuestionType.Name
                             },
                             NumberOfReplies = answer == null ? 0 : answer.answer.Count(),
                             Answers = answer == null ? null : answer.answer
@@ -656,7 +657,7 @@ namespace SelreRen
                             PollID = p.PollID,
                             Text = p.Text,
                             Priority = p.Priority,
-                            _options = p._options.Where(w => w.Active).Select(s =>
+                            _options = p.Options.Where(w => w.Active).Select(s =>
                                 new OptionDTO()
                                 {
                                     ID = s.ID,
@@ -664,10 +665,10 @@ namespace SelreRen
                                     QuestionID = s.QuestionID,
                                     Text = s.Text,
                                 }).ToList(),
-                            _type = p._type == null ? null : new QuestionTypeDTO()
+                            _type = p.QuestionType == null ? null : new QuestionTypeDTO()
                             {
-                                ID = p._type.ID,
-                                Name = p._type.Name
+                                ID = p.QuestionType.ID,
+                                Name = p.QuestionType.Name
                             },
                             NumberOfReplies = answer == null ? 0 : answer.answer.Count(),
                             Answers = answer == null ? null : answer.answer
@@ -763,7 +764,7 @@ namespace SelreRen
             {
                 var question = new SelreRen.DataAccess.Question
                 {
-                    _options = Question._options.Select(s => new SelreRen.DataAccess.Option
+                    Options = Question._options.Select(s => new SelreRen.DataAccess.Option
                         {
                             Priority = s.Priority,
                             Text = s.Text,
@@ -833,12 +834,12 @@ namespace SelreRen
                                 QuestionID = optionDto.QuestionID,
                                 Text = optionDto.Text,
                             };
-                            question._options.Add(addoption);
+                            question.Options.Add(addoption);
                                 
                         }
                         else
                         {
-                            var option = question._options.FirstOrDefault(o => o.ID == optionDto.ID);
+                            var option = question.Options.FirstOrDefault(o => o.ID == optionDto.ID);
                             if (option != null)
                             {
                                 option.Priority = optionDto.Priority;
@@ -998,6 +999,7 @@ namespace SelreRen
                     var newSubMessages = shomaAdd.Select(s => new SubMessage()
                     {
                         shmo = s,
+                        MessageID = message.ID,
                     }).ToList();
                     db.SubMessages.AddRange(newSubMessages);
                 }

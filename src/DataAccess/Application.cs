@@ -2,5 +2,6 @@ namespace SelreRen.DataAccess
 {
     public class Application
     {
+        public int ID { get; set; }
     }
 }

@@ -2,5 +2,7 @@ namespace SelreRen.DataAccess
 {
     public class ApplicationRole1
     {
+        public int ID { get; set; }
+        public int? ParentID { get; set; }
     }
 }

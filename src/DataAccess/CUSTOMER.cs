@@ -30,6 +30,9 @@ namespace SelreRen.DataAccess
         public Nullable<bool> ShopAccess { get; set; }
         public string ExpirationDateShopAccess { get; set; }
         public Nullable<bool> DisableSubscriptionSms { get; set; }
+        public string Mobile { get; set; }
+        public Nullable<bool> Approved { get; set; }
+        public Nullable<int> RDFSecurityToken { get; set; }
 
         public virtual custgroup custgroup { get; set; }
     }

@@ -7,6 +7,7 @@ namespace SelreRen.DataAccess
         public int shmo { get; set; }
         public long QuestionID { get; set; }
         public string Response { get; set; }
+        public long? OptionID { get; set; }
     
         /// <summary>
         /// Virtual, so Entity Framework can lazy-load the related customer and question.

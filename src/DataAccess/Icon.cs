@@ -2,5 +2,6 @@ namespace SelreRen.DataAccess
 {
     public class Icon
     {
+        public int ID { get; set; }
     }
 }

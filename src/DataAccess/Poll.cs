@@ -21,6 +21,7 @@ namespace SelreRen.DataAccess
         public string ExpierDate { get; set; }
         public bool Active { get; set; }
         public bool Ready { get; set; }
+        public int CountQuestion { get; set; }
         public virtual ICollection<Question> Questions { get; set; }
     }
 }

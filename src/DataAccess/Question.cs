@@ -29,6 +29,7 @@ namespace SelreRen.DataAccess
         /// A question has its own Active flag, separate from the Active flag of its Poll.
         /// </summary>
         public bool Active { get; set; }
+        public bool Ready { get; set; }
         public virtual ICollection<CustomerPollAnswer> CustomerPollAnswers { get; set; }
         public virtual ICollection<Option> Options { get; set; }
         public virtual Poll Poll { get; set; }

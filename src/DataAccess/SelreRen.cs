@@ -262,6 +262,7 @@ namespace SelreRen.DataAccess
         /// </summary>
         public int NewID { get => _newID; set => _newID = value; }
         public int GroupRdfCustomer { get => _groupRdfCustomer; set => _groupRdfCustomer = value; }
+        public int FirstLevelGroupID { get; set; }
         /// <summary>
         /// Virtual so that Entity Framework proxies can load the related row on first access. That
         /// load works only while the context that produced this object is still alive.

@@ -164,9 +164,9 @@ namespace SelreRen.Model
 
         [DataMember] public System.String Name { get; set; }
 
-        [DataMember] public System.DateTime StartDate { get; set; }
+        [DataMember] public System.String StartDate { get; set; }
 
-        [DataMember] public System.DateTime ExpierDate { get; set; }
+        [DataMember] public System.String ExpierDate { get; set; }
 
         [DataMember] public System.Int32 CountQuestion { get; set; }
         [DataMember]

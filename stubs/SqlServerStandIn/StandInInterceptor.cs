@@ -1,4 +1,4 @@
-// Stand-in for SQL Server (SQLite through Mono.Data.Sqlite): makes the model's tables in an empty database and rewrites each command for SQLite.
+// Stand-in for SQL Server (SQLite through Mono.Data.Sqlite): makes the tables of each model that the database lacks and rewrites each command for SQLite.
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -18,6 +18,14 @@ namespace SelreRen.Stubs.SqlServerStandIn
 
         // Tables that the code reads by raw SQL only (views of the real database that the model does not hold).
         const string RawOnlyTables = "CREATE TABLE IF NOT EXISTS \"Getgol\" (\"shmo\" bigint, \"etebar\" decimal(18,4));";
+
+        // Columns that raw SQL writes beside the model's in a table the model holds (the Touch API's price-history import,
+        // from another database of the same table name); there the model's columns stay nullable, as that SQL leaves them out.
+        static readonly Dictionary<string, string> RawColumns = new Dictionary<string, string>
+        {
+            ["ForoshPriceHistory"] = "\"Time\" nvarchar, \"MotID\" int, \"pmon\" nvarchar, \"Price1\" smallint, \"Price2\" smallint, \"DPrice\" nvarchar, "
+                + "\"MUser\" nvarchar, \"Cur\" decimal(18,4), \"Fer\" nvarchar, \"PriceType\" nvarchar",
+        };
 
         public override void NonQueryExecuting(DbCommand command, DbCommandInterceptionContext<int> context) => Prepare(command, context);
         public override void ScalarExecuting(DbCommand command, DbCommandInterceptionContext<object> context) => Prepare(command, context);
@@ -45,18 +53,20 @@ namespace SelreRen.Stubs.SqlServerStandIn
             if (time) timeCommands.Add(command, null);
         }
 
-        /// <summary>An empty database gets a table for each entity set of the store model (SSDL), with SQL Server's type
+        /// <summary>The database gets a table for each entity set of the store model (SSDL) that it lacks (each model it meets), with SQL Server's type
         /// names as declared types (so Mono.Data.Sqlite reads them back as int, bit, decimal, datetime...).</summary>
         static void CreateTables(DbCommand command, MetadataWorkspace workspace)
         {
             using (var check = command.Connection.CreateCommand())
             {
                 check.Transaction = command.Transaction;
-                check.CommandText = "SELECT count(*) FROM sqlite_master WHERE type = 'table'";
-                if (Convert.ToInt64(check.ExecuteScalar()) > 0) return;
+                check.CommandText = "SELECT name FROM sqlite_master WHERE type = 'table'";
+                var tables = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                using (var reader = check.ExecuteReader())
+                    while (reader.Read()) tables.Add(reader.GetString(0));
                 var ddl = new StringBuilder();
                 foreach (var container in workspace.GetItems<EntityContainer>(DataSpace.SSpace))
-                    foreach (var set in container.BaseEntitySets.OfType<EntitySet>())
+                    foreach (var set in container.BaseEntitySets.OfType<EntitySet>().Where(s => !tables.Contains(s.Table ?? s.Name)))
                         ddl.Append(CreateTable(set)).Append('\n');
                 ddl.Append(RawOnlyTables);
                 check.CommandText = ddl.ToString();
@@ -68,6 +78,7 @@ namespace SelreRen.Stubs.SqlServerStandIn
         {
             var type = set.ElementType;
             var keys = type.KeyMembers.Select(k => k.Name).ToList();
+            RawColumns.TryGetValue(set.Table ?? set.Name, out var raw);
             var columns = new List<string>();
             bool identity = false;
             foreach (var p in type.Properties)
@@ -80,10 +91,11 @@ namespace SelreRen.Stubs.SqlServerStandIn
                     continue;
                 }
                 if ((storeType == "decimal" || storeType == "numeric") && p.Precision != null) storeType += "(" + p.Precision + "," + p.Scale + ")";
-                var column = "\"" + p.Name + "\" " + storeType + (p.Nullable ? "" : " NOT NULL");
+                var column = "\"" + p.Name + "\" " + storeType + (p.Nullable || raw != null ? "" : " NOT NULL");
                 if (storeType.Contains("char") || storeType.EndsWith("text")) column += " COLLATE NOCASE";   // SQL Server's default collation ignores case
                 columns.Add(column);
             }
+            if (raw != null) columns.Add(raw);
             if (!identity && keys.Count > 0) columns.Add("PRIMARY KEY (" + string.Join(", ", keys.Select(k => "\"" + k + "\"")) + ")");
             return "CREATE TABLE IF NOT EXISTS \"" + (set.Table ?? set.Name) + "\" (" + string.Join(", ", columns) + ");";
         }

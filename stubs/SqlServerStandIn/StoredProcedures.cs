@@ -26,6 +26,16 @@ LEFT JOIN forosh_price f ON f.shka = i.shka
 LEFT JOIN kagroup g ON g.group_rdf = i.group_rdf
 WHERE @Shka IS NULL OR i.shka = @Shka
 ORDER BY i.ShowOrder, i.shka",
+            // The application roles of user @UserId among the comma list @AccesLine (all when it is empty).
+            ["GetAllApplicationRoles"] = @"
+SELECT * FROM ApplicationRole
+WHERE ifnull(@AccesLine, '') = '' OR (',' || @AccesLine || ',') LIKE ('%,' || ID || ',%')
+ORDER BY Priority, ID",
+            // Registers the customer of the verified cell number @Cell (code @Code) in group @GroupId, approved,
+            // named by the number; answers the customer's name.
+            ["SaveCustomerData"] = @"INSERT INTO CUSTOMER (SHMO, MONAME, cell, Mobile, group_rdf, vis_rdf, man, cred, Approved) SELECT
+  ifnull(max(SHMO), 0) + 1, @Cell, @Cell, @Cell, @GroupId, 0, 0, 0, 1 FROM CUSTOMER
+RETURNING MONAME",
         };
 
         /// <summary>The statement for a procedure named as SqlProviderServices writes it: [dbo].[SP_GetShop].</summary>
