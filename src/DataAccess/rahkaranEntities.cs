@@ -39,6 +39,8 @@ namespace SelreRen.DataAccess
         public virtual DbSet<Message> Messages { get; set; }
         public virtual DbSet<SubMessage> SubMessages { get; set; }
         public virtual DbSet<APPUpdate> APPUpdates { get; set; }
+        /// <summary>Written by raw SQL only (ForoshPriceHistoryImport); the set makes the stand-in create the table on a new database.</summary>
+        public virtual DbSet<ForoshPriceHistory> ForoshPriceHistories { get; set; }
 
         /// <summary>The application roles of the user among accesLine (all when empty), passed on as a comma list.</summary>
         public virtual ObjectResult<ApplicationRole> GetAllApplicationRoles(Nullable<int> userId, List<int> accesLine)
