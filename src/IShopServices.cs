@@ -22,7 +22,16 @@ namespace SelreRen
         bool AddFavoriteProduct(string shMo, string shKa, SecurityToken token);
 
         [OperationContract]
+        ResultDTO<bool> AddMessage(MessageDTO Message);
+
+        [OperationContract]
         NewsAddDTO AddNews(NewsAddDTO news, SecurityToken token);
+
+        [OperationContract]
+        int AddPoll(PollDTO Poll);
+
+        [OperationContract]
+        bool AddQuestion(QuestionDTO Question);
 
         [OperationContract]
         bool AddToCustomerCart(string shMo, string shKa, string quantity, SecurityToken token);
@@ -35,6 +44,9 @@ namespace SelreRen
 
         [OperationContract]
         ResultAuthentication CheckForCellNumber(string CellNumber, SecurityToken token);
+
+        [OperationContract]
+        ResultDTO<bool> CheckUpdate(string Version);
 
         [OperationContract]
         bool ClearAllFavoriteProducts(string shMo, SecurityToken token);
@@ -67,6 +79,15 @@ namespace SelreRen
         NewsAddDTO EditNews(NewsAddDTO news, SecurityToken token);
 
         [OperationContract]
+        ResultDTO<bool> ForoshPriceHistoryImport(int shmo, List<ForoshPriceHistoryDTO> ForoshPriceHistory);
+
+        [OperationContract]
+        ResultDTO<List<ApplicationRoleTransDTO>> GetAllApplicationRoles(List<int> accesLine);
+
+        [OperationContract]
+        List<ApplicationRoleTransDTO> GetAllApplicationRolesCustomer();
+
+        [OperationContract]
         List<NewsDTO> GetAllNews(SecurityToken token);
 
         [OperationContract]
@@ -88,6 +109,12 @@ namespace SelreRen
         List<CustomerInfoAccessDTO> GetCustomerInfoAccess(SecurityToken token);
 
         [OperationContract]
+        ResultDTO<QuestionDTO> GetCustomerPollQuestions(int QuestionId);
+
+        [OperationContract]
+        ResultDTO<List<CustomerPollDTO>> GetCustomerPolls();
+
+        [OperationContract]
         List<FavoriteProductDTO> GetFavoriteProducts(string shMo, SecurityToken token);
 
         [OperationContract(Name = "GetForoshPriceHistory")]
@@ -97,7 +124,16 @@ namespace SelreRen
         List<ForoshPriceHistoryDTO> GetForoshPriceHistory(long ForoshPriceNumber, int RowIndex, int MaxRows);
 
         [OperationContract]
+        List<CardHolderDTO> GetHomePollCardsList();
+
+        [OperationContract]
+        object GetLanding();
+
+        [OperationContract(Name = "GetMessage")]
         List<MessageDTO> GetMessage(string id, SecurityToken token);
+
+        [OperationContract(Name = "GetMessage2")]
+        ResultDTO<MessageDTO> GetMessage();
 
         [OperationContract]
         List<MessageDTO> GetMessageAll(SecurityToken token);
@@ -107,6 +143,9 @@ namespace SelreRen
 
         [OperationContract]
         List<MessageDTO> GetMessageHistory(string id, SecurityToken token);
+
+        [OperationContract]
+        ResultDTO<List<MessageDTO>> GetMessages();
 
         [OperationContract]
         List<NewsDTO> GetNews(string shMo, string skip, string take, SecurityToken token);
@@ -130,6 +169,9 @@ namespace SelreRen
         List<PollDTO> GetPollCustomer(string shMo, SecurityToken token);
 
         [OperationContract]
+        List<QuestionDTO> GetPollQuestion_Touch(int PollID);
+
+        [OperationContract]
         PollDTO GetPollResultByID(SecurityToken token, GetPollResult entry);
 
         [OperationContract]
@@ -137,6 +179,9 @@ namespace SelreRen
 
         [OperationContract]
         PollByQuestionDTO GetPollWithQuestionCustomer(string id, string shMo, SecurityToken token);
+
+        [OperationContract]
+        List<CardHolderDTO> GetProductPollCardsList();
 
         [OperationContract]
         List<QuestionDTO> GetQuestion(SecurityToken token);
@@ -152,6 +197,9 @@ namespace SelreRen
 
         [OperationContract]
         List<RequestDTO> GetRequests(SecurityToken token);
+
+        [OperationContract]
+        object GetStaticMenu();
 
         [OperationContract]
         List<QuestionTypeDTO> GetTypeQuestion(SecurityToken token);
@@ -217,7 +265,13 @@ namespace SelreRen
         bool RemoveNews(string newsId, SecurityToken token);
 
         [OperationContract]
+        bool SaveCustomerPollQuestions(List<OptionDTO> Options, string Text, long QuestionID);
+
+        [OperationContract]
         List<NewsDTO> SearchNews(string shMo, string skip, string take, SearchNews searchNews, SecurityToken token);
+
+        [OperationContract]
+        ResultDTO<bool> SendActiveCode(string CellNumber);
 
         [OperationContract]
         Results.QuarazoResult<QuarazoError> ServiceFaultOperation(Exception fault);
@@ -228,10 +282,25 @@ namespace SelreRen
         [OperationContract]
         NormalResDTO SubmitAnswer(SecurityToken token, PollDTO entry);
 
-        [OperationContract]
+        [OperationContract(Name = "UpdateMessage")]
         MessageDTO UpdateMessage(MessageDTO Message, SecurityToken token);
+
+        [OperationContract(Name = "UpdateMessage2")]
+        ResultDTO<bool> UpdateMessage(MessageDTO Message);
+
+        [OperationContract]
+        ResultDTO<bool> UpdatePoll(PollDTO Poll);
+
+        [OperationContract]
+        bool UpdateQuestion(QuestionDTO Question);
 
         [OperationContract]
         RequestTypeDTO UpdateRequestType(RequestTypeDTO RequestType, SecurityToken token);
+
+        [OperationContract]
+        ResultDTO<string> VerifyActiveCode(string CellNumber, string Code);
+
+        [OperationContract]
+        CustomerSideMenu_Touch getCustomerSideMenu();
     }
 }

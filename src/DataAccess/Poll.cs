@@ -25,6 +25,7 @@ namespace SelreRen.DataAccess
         public int PollTypeID { get; set; }
         public bool IsDefault { get; set; }
         public bool IsExamination { get; set; }
+        public int CountQuestion { get; set; }
         public virtual ICollection<Question> Questions { get; set; }
     }
 }

@@ -31,6 +31,7 @@ namespace SelreRen.DataAccess
         public bool Active { get; set; }
         public string SendOption { get; set; }
         public string ResonceOption { get; set; }
+        public bool Ready { get; set; }
         public virtual ICollection<CustomerPollAnswer> CustomerPollAnswers { get; set; }
         public virtual ICollection<Option> Options { get; set; }
         public virtual Poll Poll { get; set; }
