@@ -28,9 +28,11 @@ namespace SelreRen
                 // list changes which settings ToolBox receives for sizing images.
                 var resolutionSetting = context.overal_setting.Where(x => new List<int> { 324, 325, 326, 335, 336, 327 }.Contains(x.id)).ToList();
                 List<Card> cardList = new List<Card>();
+                int cardId = !context.Cards.Any() ? 1 : context.Cards.Max(c => c.CardID) + 1;
                 foreach (var card in cards)
                 {
                     var c = new Card();
+                    card.CardID = c.CardID = cardId++;
                     c.CardHolderID = card.CardHolderID;
                     c.ShowOrder = card.ShowOrder;
                     c.Link = card.Link;
