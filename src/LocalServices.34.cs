@@ -99,13 +99,12 @@ namespace SelreRen
             try
             {
                 var context = sacEntities.Context();
-                var dbCardHolder = new CardHolder();
+                var dbCardHolder = context.CardHolders.First(ch => ch.CardHolderID == cardHolder.CardHolderID);
                 dbCardHolder.ShowOrder = cardHolder.ShowOrder;
                 dbCardHolder.Title = cardHolder.Title;
                 dbCardHolder.CardType = cardHolder.CardType;
                 if (cardHolder.Cards != null && cardHolder.Cards.Any())
                 {
-                    dbCardHolder.Cards = new List<Card>();
                     foreach (var card in cardHolder.Cards)
                     {
                         dbCardHolder.Cards.Add(new DataAccess.Card()
@@ -126,9 +125,7 @@ namespace SelreRen
                         });
                     }
                 }
-                context.CardHolders.Add(dbCardHolder);
                 context.SaveChanges();
-                cardHolder.CardHolderID = dbCardHolder.CardHolderID;
                 return cardHolder;
             }
             catch (Exception exception)
