@@ -112,7 +112,7 @@ namespace SelreRen
 
 
                     //گرفتن جدیدترین شماره پیمایش جاری
-                    int maxversion = context.Polls.Where(s => s.Ready == true && s.IsDefault == false && s.PollTypeID == 3).Max(s => s.ID);
+                    int maxversion = context.Polls.Where(s => s.Ready == true && s.IsDefault == false && s.PollTypeID == 3).Max(s => (int?)s.ID) ?? 0;
 
 
                     res.ForEach(w =>
@@ -271,7 +271,7 @@ namespace SelreRen
                             Text = s.Text,
                             Description = s.Description,
                             TypeID = s.TypeID,
-                            _type = new QuestionTypeDTO { ID = s.QuestionType.ID, Name = s.QuestionType.Name },
+                            _type = new QuestionTypeDTO { ID = s.QuestionType.ID, Name = s.QuestionType.Name, Description = s.QuestionType.Description },
                             _options =
                                  s.Options.Where(o => o.Active).Select(c => new OptionDTO()
                                  {
