@@ -25,7 +25,7 @@ namespace SelreRen.Tests
             var banners = service.Shop.AddCardHolder(new CardHolderDTO { Title = "Main", ShowOrder = 2, CardType = CardType.MainBanners }, token);
             var offers = service.Shop.AddCardHolder(new CardHolderDTO { Title = "Offers", ShowOrder = 1, CardType = 1 }, token);
             var card = service.Shop.AddCard(new CardDTO { CardHolderID = banners.CardHolderID, Title = "B1", shka = 11, KalaIDs = new[] { 1, 2 }.ToList() }, admin);
-            Assert.True(service.Shop.AddCards(new[] { new CardDTO { CardHolderID = offers.CardHolderID, Title = "O1", shka = 21 }, new CardDTO { CardHolderID = offers.CardHolderID, Title = "O2", shka = 22 } }.ToList(), admin));
+            Assert.True(service.Shop.AddCards(new[] { new CardDTO { CardHolderID = offers.CardHolderID, Title = "O1", shka = 21, ImageFile = "AA==" }, new CardDTO { CardHolderID = offers.CardHolderID, Title = "O2", shka = 22, ImageFile = "AA==" } }.ToList(), admin));
             card.Title = "B1 new";
             Assert.Equal("B1 new", service.Shop.EditCard(card, admin).Title);
 
@@ -33,9 +33,14 @@ namespace SelreRen.Tests
             Assert.Equal(new[] { "Main", "Offers" }, holders.Select(h => h.Title));
             Assert.Equal(Enumerable.Repeat("B1 new", 4), holders[0].Cards.Select(c => c.Title));
             Assert.Equal(new[] { "O2", "O1" }, holders[1].Cards.Select(c => c.Title));
+            Assert.All(holders[1].Cards, c => Assert.EndsWith("/" + c.CardID + ".jpg", c.ImageURL));
 
-            var copy = service.Shop.EditCardHolder(new CardHolder { Title = "Side", ShowOrder = 0, CardType = 2 }, token);
-            Assert.True(service.Shop.RemoveCardHolder(copy.CardHolderID.ToString(), token));
+            var side = service.Shop.AddCardHolder(new CardHolderDTO { Title = "Side", CardType = 2 }, token);
+            service.Shop.EditCardHolder(new CardHolder { CardHolderID = offers.CardHolderID, Title = "Offers 2", ShowOrder = 1, CardType = 1, Cards = new[] { new Card { Title = "O3", shka = 23 } } }, token);
+            holders = service.Shop.GetCardHolders(token);
+            Assert.Equal(new[] { "Main", "Offers 2", "Side" }, holders.Select(h => h.Title));
+            Assert.Equal(new[] { "O3", "O2", "O1" }, holders[1].Cards.Select(c => c.Title));
+            Assert.True(service.Shop.RemoveCardHolder(side.CardHolderID.ToString(), token));
             Assert.Equal(2, service.Shop.GetCardHolders(token).Count);
         }
 

@@ -22,6 +22,10 @@ namespace SelreRen.Tests
                 db.Questions.Add(new Question { ID = 1, PollID = 1, Text = "Best?", TypeID = 1, Priority = 1, Active = true, SendOption = "1" });
                 db.Options.Add(new Option { ID = 1, QuestionID = 1, Text = "Yes", Priority = 1, Active = true });
                 db.Options.Add(new Option { ID = 2, QuestionID = 1, Text = "No", Priority = 2, Active = true });
+                db.QuestionTypes.Add(new QuestionType { ID = 2, Name = "BSC", Description = "BSC Q" });
+                db.Polls.Add(new Poll { ID = 3, Name = "BSC", StartDate = "1400/01/01", ExpierDate = "1499/12/29" });
+                db.Questions.Add(new Question { ID = 2, PollID = 3, Text = "Rate", TypeID = 2, Active = true });
+                db.Options.Add(new Option { ID = 3, QuestionID = 2, Text = "Option 0001", Active = true });
             });
         }
 
@@ -43,6 +47,9 @@ namespace SelreRen.Tests
             Assert.True(surveys.Error.Successfull);
             Assert.Equal(2, surveys.Maxversion);
             Assert.Equal(new[] { "Yes", "No" }, surveys.Content.Single().PollQuestions.Single()._options.Select(o => o.Text));
+            Assert.Equal("-- Rate Yes --", service.Shop.GetPollByID(token, 3).PollQuestions.Single().Text);
+            service.Seed(db => db.Polls.Find(2).Ready = false);
+            Assert.Equal("Best?", service.Shop.GetAllSurvay(token, new GetPastSurveyModel { acceptOrreject = true }).Content.Single().PollQuestions.Single().Text);
 
             var answer = "[{\"QuestionID\":1,\"Answer\":\"1\"}]";
             var submitted = service.Shop.SubmitAnswer(token, new PollDTO { ID = 1, PollQuestions = new[] { new QuestionDTO { ID = 1, Answer = answer } }.ToList() });
