@@ -310,7 +310,7 @@ namespace SelreRen
                 if (isExists != null)
                     if (isExists.RDFSecurityToken == null)
                     {
-                        isExists.RDFSecurityToken = tokenObject?.UserID;
+                        isExists.RDFSecurityToken = isExists.SHMO;
                         code.ApproveDate = DateTime.Now;
                         try
                         {
@@ -319,7 +319,7 @@ namespace SelreRen
                         catch (DbEntityValidationException e)
                         {
                         }
-                        var securityToken = Services.GetSecurityToken(isExists.MONAME, 0, "C");
+                        var securityToken = Services.GetSecurityToken(isExists.MONAME, isExists.SHMO, "C");
 
                         return new ResultDTO<string>()
                         {
@@ -348,11 +348,11 @@ namespace SelreRen
 
                 var cus = db.CUSTOMERs.FirstOrDefault(f => f.MONAME == cusId);
                 if (cus != null)
-                    cus.RDFSecurityToken = tokenObject?.UserID;
+                    cus.RDFSecurityToken = cus.SHMO;
 
                 db.SaveChanges();
 
-                var customerToken = Services.GetSecurityToken(cusId, 0, "C");
+                var customerToken = Services.GetSecurityToken(cusId, cus?.SHMO ?? 0, "C");
 
                 return new ResultDTO<string>()
                 {
