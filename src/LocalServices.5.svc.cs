@@ -512,7 +512,7 @@ namespace SelreRen
                     select new
                     {
                         poll = g.Key,
-                        NumberOfParticipants = g.Select(s => s.shmo).Count()
+                        NumberOfParticipants = g.Select(s => (int?)s.shmo).Distinct().Count(s => s != null)
                     })
                     .ToList();
 
@@ -568,7 +568,7 @@ namespace SelreRen
                         select new
                         {
                             id = g.Key,
-                            answer = g.Select(s => s.a).ToList(),
+                            answer = g.Where(s => s.a != null).Select(s => s.a).ToList(),
                         })
                     .ToList();
 
@@ -636,14 +636,14 @@ namespace SelreRen
                     .ToList();
 
                 var customerPollsAnswers = (from q in db.Questions
-                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == PollID && w.CUSTOMER.RDFSecurityToken == (int)tokenObject.UserID).DefaultIfEmpty()
+                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == PollID && w.QuestionID == q.ID && w.CUSTOMER.RDFSecurityToken == (int)tokenObject.UserID).DefaultIfEmpty()
                         select new { q, a } into x
                         group x by x.q.ID
                         into g
                         select new
                         {
                             id = g.Key,
-                            answer = g.Select(s => s.a).ToList(),
+                            answer = g.Where(s => s.a != null).Select(s => s.a).ToList(),
                         })
                     .ToList();
 
