@@ -720,7 +720,7 @@ namespace SelreRen
 
                 foreach (var optionDto in Options.ToList())
                 {
-                    var question = new CustomerPollAnswerDTO
+                    var question = new CustomerPollAnswer
                     {
                         Response = Text,
                         QuestionID = (int)QuestionID,
@@ -730,8 +730,10 @@ namespace SelreRen
 
                     if (question.OptionID == 0)
                         return false;
+                    db.CUSTOMERPOLLANSWERs.Add(question);
                 }
 
+                db.SaveChanges();
                 return true;
             }
         }
