@@ -778,6 +778,7 @@ namespace SelreRen
                     Priority = Question.Priority,
                     Text = Question.Text,
                     TypeID = Question.TypeID,
+                    Active = true,
                 };
 
                 db.Questions.Add(question);
