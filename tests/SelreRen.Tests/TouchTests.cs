@@ -96,6 +96,15 @@ namespace SelreRen.Tests
         static string RecordedCode(string cell) =>
             File.ReadLines(Stubs.SmsGateway.SmsGateway.Outbox).Last(l => l.StartsWith(cell + "\t")).Split(' ').Last();
 
+        /// <summary>The token VerifyActiveCode gives a new approved customer, with the code SendActiveCode sent.</summary>
+        string Verified(int shmo, string name)
+        {
+            var cell = "0912" + shmo.ToString("D7");
+            Seed(db => db.CUSTOMERs.Add(new CUSTOMER { SHMO = shmo, MONAME = name, Mobile = cell, Approved = true }));
+            service.Shop.SendActiveCode(cell);
+            return service.Shop.VerifyActiveCode(cell, RecordedCode(cell)).result;
+        }
+
         [Fact]
         public void U3_AnSmsCodeActivatesTheCustomerOfItsCellNumber()
         {
@@ -143,26 +152,30 @@ namespace SelreRen.Tests
         {
             Seed(db =>
             {
-                db.CUSTOMERs.Add(new CUSTOMER { SHMO = 41, MONAME = "Sara", RDFSecurityToken = 7 });
+                db.CUSTOMERs.Add(new CUSTOMER { SHMO = 42, MONAME = "Omid", RDFSecurityToken = 42 });
                 db.QuestionTypes.Add(new QuestionType { ID = 1, Name = "choice" });
                 var poll = new Poll { ID = 1, Name = "Taste", StartDate = "1403/01/01", ExpierDate = "1403/12/29", Ready = true, CountQuestion = 1 };
                 var question = new Question { ID = 1, Text = "Best?", TypeID = 1, Active = true, Ready = true };
                 question.Options.Add(new Option { ID = 1, Text = "Tea", Active = true });
                 question.Options.Add(new Option { ID = 2, Text = "Old", Active = false });
-                question.CustomerPollAnswers.Add(new CustomerPollAnswer { shmo = 41, Response = "Tea", OptionID = 1 });
+                question.CustomerPollAnswers.Add(new CustomerPollAnswer { shmo = 42, Response = "Old", OptionID = 2 });
                 poll.Questions.Add(question);
+                poll.Questions.Add(new Question { ID = 2, Text = "Why?", TypeID = 1, Active = true });
                 db.Polls.Add(poll);
+                db.Polls.Add(new Poll { ID = 2, Name = "Empty", Ready = true });
             });
-            var sara = Customer(7);
+            var sara = Verified(41, "Sara");
+            Assert.True(Call(sara, s => s.SaveCustomerPollQuestions(new List<OptionDTO> { new OptionDTO { ID = 1 } }, "Tea", 1)));
 
-            var polls = Call(sara, s => s.GetCustomerPolls()).result.Single();
-            Assert.Equal(("Taste", "1403/01/01", 1), (polls.Name, polls.StartDate, polls.NumberOfParticipants));
+            var polls = Call(sara, s => s.GetCustomerPolls()).result;
+            Assert.Equal(("Taste", "1403/01/01", 1, 0), (polls[0].Name, polls[0].StartDate, polls[0].NumberOfParticipants, polls[1].NumberOfParticipants));
             var question = Call(sara, s => s.GetCustomerPollQuestions(1)).result;
             Assert.Equal(("Best?", "choice", "Tea", 1), (question.Text, question._type.Name, question._options.Single().Text, question.NumberOfReplies));
-            Assert.Equal("Sara", question.Answers.Single().moname);
+            Assert.Equal(("Sara", "Tea"), (question.Answers.Single().moname, question.Answers.Single().Response));
+            var unanswered = Call(sara, s => s.GetCustomerPollQuestions(2)).result;
+            Assert.Equal((0, 0), (unanswered.NumberOfReplies, unanswered.Answers.Count));
             var questions = Call(sara, s => s.GetPollQuestion_Touch(1));
-            Assert.True(questions.Single().Ready);
-            Assert.True(Call(sara, s => s.SaveCustomerPollQuestions(new List<OptionDTO> { new OptionDTO { ID = 1 } }, "Tea", 1)));
+            Assert.Equal((true, 1, 0), (questions[0].Ready, questions[0].Answers.Count, questions[1].Answers.Count));
             Assert.False(Call(sara, s => s.SaveCustomerPollQuestions(new List<OptionDTO> { new OptionDTO { ID = 0 } }, "", 1)));
 
             var id = service.Shop.AddPoll(new PollDTO { Name = "Service", StartDate = "1403/02/01", ExpierDate = "1403/03/01", CountQuestion = 2 });
@@ -174,9 +187,8 @@ namespace SelreRen.Tests
                 Assert.True(service.Shop.UpdateQuestion(new QuestionDTO { ID = added.ID, PollID = id, Text = "Faster?", TypeID = 1,
                     _options = new List<OptionDTO> { new OptionDTO { ID = added.Options.Single().ID, Text = "Yes!" }, new OptionDTO { QuestionID = added.ID, Text = "No" } } }));
                 Assert.Equal("Service!", db.Polls.Single(p => p.ID == id).Name);
+                Assert.Equal(new[] { "No", "Yes!" }, Call(sara, s => s.GetCustomerPollQuestions((int)added.ID)).result._options.Select(o => o.Text).OrderBy(t => t));
             }
-            using (var db = new rahkaranEntities())
-                Assert.Equal(new[] { "No", "Yes!" }, db.Options.Where(o => o.Question.Text == "Faster?").Select(o => o.Text).OrderBy(t => t).ToArray());
         }
 
         [Fact]
@@ -196,13 +208,14 @@ namespace SelreRen.Tests
             Assert.True(service.Shop.AddMessage(new MessageDTO { Text = "hello", FromDate = "1403/01/01", ToDate = "1403/01/10", shmo = new List<long> { 5, 6 } }).result);
             var message = service.Shop.GetMessages().result.Single();
             Assert.Equal(new long[] { 5, 6 }, message.shmo.OrderBy(s => s));
-            Assert.Null(Call(Customer(7), s => s.GetMessage()).result);
+            var nima = Verified(7, "Nima");
+            Assert.Null(Call(nima, s => s.GetMessage()).result);
 
             message.shmo = new List<long> { 6, 7 };
             message.Text = "hello 7";
             Assert.True(service.Shop.UpdateMessage(message).result);
             Assert.Equal(new long[] { 6, 7 }, service.Shop.GetMessages().result.Single().shmo.OrderBy(s => s));
-            Assert.Equal("hello 7", Call(Customer(7), s => s.GetMessage()).result.Text);
+            Assert.Equal("hello 7", Call(nima, s => s.GetMessage()).result.Text);
         }
 
         [Fact]
