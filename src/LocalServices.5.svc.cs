@@ -310,7 +310,7 @@ namespace SelreRen
                 if (isExists != null)
                     if (isExists.RDFSecurityToken == null)
                     {
-                        isExists.RDFSecurityToken = tokenObject?.UserID;
+                        isExists.RDFSecurityToken = isExists.SHMO;
                         code.ApproveDate = DateTime.Now;
                         try
                         {
@@ -319,7 +319,7 @@ namespace SelreRen
                         catch (DbEntityValidationException e)
                         {
                         }
-                        var securityToken = Services.GetSecurityToken(isExists.MONAME, 0, "C");
+                        var securityToken = Services.GetSecurityToken(isExists.MONAME, isExists.SHMO, "C");
 
                         return new ResultDTO<string>()
                         {
@@ -348,11 +348,11 @@ namespace SelreRen
 
                 var cus = db.CUSTOMERs.FirstOrDefault(f => f.MONAME == cusId);
                 if (cus != null)
-                    cus.RDFSecurityToken = tokenObject?.UserID;
+                    cus.RDFSecurityToken = cus.SHMO;
 
                 db.SaveChanges();
 
-                var customerToken = Services.GetSecurityToken(cusId, 0, "C");
+                var customerToken = Services.GetSecurityToken(cusId, cus?.SHMO ?? 0, "C");
 
                 return new ResultDTO<string>()
                 {
@@ -512,7 +512,7 @@ namespace SelreRen
                     select new
                     {
                         poll = g.Key,
-                        NumberOfParticipants = g.Select(s => s.shmo).Count()
+                        NumberOfParticipants = g.Select(s => (int?)s.shmo).Distinct().Count(s => s != null)
                     })
                     .ToList();
 
@@ -568,7 +568,7 @@ namespace SelreRen
                         select new
                         {
                             id = g.Key,
-                            answer = g.Select(s => s.a).ToList(),
+                            answer = g.Where(s => s.a != null).Select(s => s.a).ToList(),
                         })
                     .ToList();
 
@@ -636,14 +636,14 @@ namespace SelreRen
                     .ToList();
 
                 var customerPollsAnswers = (from q in db.Questions
-                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == PollID && w.CUSTOMER.RDFSecurityToken == (int)tokenObject.UserID).DefaultIfEmpty()
+                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == PollID && w.QuestionID == q.ID && w.CUSTOMER.RDFSecurityToken == (int)tokenObject.UserID).DefaultIfEmpty()
                         select new { q, a } into x
                         group x by x.q.ID
                         into g
                         select new
                         {
                             id = g.Key,
-                            answer = g.Select(s => s.a).ToList(),
+                            answer = g.Where(s => s.a != null).Select(s => s.a).ToList(),
                         })
                     .ToList();
 
@@ -720,7 +720,7 @@ namespace SelreRen
 
                 foreach (var optionDto in Options.ToList())
                 {
-                    var question = new CustomerPollAnswerDTO
+                    var question = new CustomerPollAnswer
                     {
                         Response = Text,
                         QuestionID = (int)QuestionID,
@@ -730,8 +730,10 @@ namespace SelreRen
 
                     if (question.OptionID == 0)
                         return false;
+                    db.CUSTOMERPOLLANSWERs.Add(question);
                 }
 
+                db.SaveChanges();
                 return true;
             }
         }
@@ -776,6 +778,7 @@ namespace SelreRen
                     Priority = Question.Priority,
                     Text = Question.Text,
                     TypeID = Question.TypeID,
+                    Active = true,
                 };
 
                 db.Questions.Add(question);
