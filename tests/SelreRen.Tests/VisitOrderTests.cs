@@ -66,6 +66,13 @@ namespace SelreRen.Tests
                 Assert.Equal(new decimal[] { 1200, 3, 9, 108 }, new[] { line.VAHPRICE, line.PERVIS.Value, line.Ptax.Value, line.Tax.Value });
                 Assert.Equal(0, db.subsailfact_pish.Single(p => p.shfacfo == 2).Tax);
             }
+            // Two orders of two lines each.
+            var visit = NewVisit(1);
+            visit.Orders.Add(NewVisit(1).Orders[0]);
+            visit.Orders.ForEach(o => o.Details.AddRange(Lines(2)));
+            Assert.EndsWith("\"PishFactorNo\":7}]", service.Local.AddVisit(visit, token).Result);
+            foreach (var no in new[] { "6", "7" })
+                Assert.Equal(3, service.Local.GetPishFactorDetails(no, token).Result.Split(new[] { "\"ProductName\"" }, 0).Length);
         }
 
         [Fact]
