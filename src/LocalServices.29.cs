@@ -133,18 +133,18 @@ namespace SelreRen
                         foreach (var detail in factor.Details)
                         {
                             var db_line = new subsailfact_pish();
-                            var stockSum = detail.UnitCount * q.Single(p => p.shka == detail.ProductID).inventory.mohvah + detail.DetailCount;
-                            var mojoodiVahAvvalAndJozAvval = q.Single(p => p.shka == detail.ProductID).inventory.mohvah * q.Single(p => p.shka == detail.ProductID).mojkavah + q.Single(p => p.shka == detail.ProductID).mojkajoz;
+                            var stockSum = detail.UnitCount * q.Single(p => p.shka == detail.ProductID && p.rdf_anbars == detail.RdfAnbar).inventory.mohvah + detail.DetailCount;
+                            var mojoodiVahAvvalAndJozAvval = q.Single(p => p.shka == detail.ProductID && p.rdf_anbars == detail.RdfAnbar).inventory.mohvah * q.Single(p => p.shka == detail.ProductID && p.rdf_anbars == detail.RdfAnbar).mojkavah + q.Single(p => p.shka == detail.ProductID && p.rdf_anbars == detail.RdfAnbar).mojkajoz;
                             if (stockSum > mojoodiVahAvvalAndJozAvval)
                             {
                                 listOfNoStock.Add(new NoStackInfo
                                 {
-                                    Message = string.Format("کالای {0} در انبار فقط {1} موجودی دارد", detail.ProductName, q.Single(p => p.shka == detail.ProductID).mojkavah * q.Single(p => p.shka == detail.ProductID).inventory.mohvah + q.Single(p => p.shka == detail.ProductID).mojkajoz)
+                                    Message = string.Format("کالای {0} در انبار فقط {1} موجودی دارد", detail.ProductName, q.Single(p => p.shka == detail.ProductID && p.rdf_anbars == detail.RdfAnbar).mojkavah * q.Single(p => p.shka == detail.ProductID && p.rdf_anbars == detail.RdfAnbar).inventory.mohvah + q.Single(p => p.shka == detail.ProductID && p.rdf_anbars == detail.RdfAnbar).mojkajoz)
                                 });
                                 listOfNoStockProductIdAndStock.Add(new ProductStock
                                 {
                                     ProductId = detail.ProductID,
-                                    Stock = (q.Single(p => p.shka == detail.ProductID).mojkavah * q.Single(p => p.shka == detail.ProductID).inventory.mohvah + q.Single(p => p.shka == detail.ProductID).mojkajoz)
+                                    Stock = (q.Single(p => p.shka == detail.ProductID && p.rdf_anbars == detail.RdfAnbar).mojkavah * q.Single(p => p.shka == detail.ProductID && p.rdf_anbars == detail.RdfAnbar).inventory.mohvah + q.Single(p => p.shka == detail.ProductID && p.rdf_anbars == detail.RdfAnbar).mojkajoz)
                                 });
                             }
 

@@ -21,6 +21,7 @@ namespace SelreRen.Tests
                 db.inventories.Add(new inventory { shka = 10, naka = "Tea", mohvah = 12, ptax = 9 });
                 db.forosh_price.Add(new forosh_price { shka = 10, pv1 = 3 });
                 db.inventory_anbars.Add(new inventory_anbars { rdf_anbars = 1, shka = 10, mojkavah = 5 });
+                db.inventory_anbars.Add(new inventory_anbars { rdf_anbars = 2, shka = 10, mojkavah = 1 });
             });
         }
     }
@@ -35,12 +36,12 @@ namespace SelreRen.Tests
             this.service = service;
         }
 
-        static List<OrderDetail> Lines(decimal units) => new List<OrderDetail> { new OrderDetail { ProductID = 10, UnitCount = units, DetailCount = 0, JozPrice = 100, RawPrice = 1200 * units, RdfAnbar = 1 } };
+        static List<OrderDetail> Lines(decimal units, int anbar = 1) => new List<OrderDetail> { new OrderDetail { ProductID = 10, UnitCount = units, DetailCount = 0, JozPrice = 100, RawPrice = 1200 * units, RdfAnbar = anbar } };
 
-        static Visit NewVisit(decimal units) => new Visit
+        static Visit NewVisit(decimal units, int anbar = 1) => new Visit
         {
             VisRdf = 5, Shmo = 100, Created = 1700000000, Description = "v",
-            Orders = new List<Order> { new Order { Stamp = "s" + units, RawPrice = 1200 * units, TotalPrice = 1200 * units, Description = "o", Details = Lines(units) } }
+            Orders = new List<Order> { new Order { Stamp = "s" + units, RawPrice = 1200 * units, TotalPrice = 1200 * units, Description = "o", Details = Lines(units, anbar) } }
         };
 
         [Fact]
@@ -79,10 +80,10 @@ namespace SelreRen.Tests
         public void RefusesOrdersPastTheStockAndMissingPreInvoices()
         {
             var token = ServiceFixture.Token();
-            var fault = Assert.Throws<System.ServiceModel.FaultException<System.Collections.Generic.List<ProductStock>>>(() => service.Local.AddVisitV2(NewVisit(6), token));
+            var fault = Assert.Throws<System.ServiceModel.FaultException<System.Collections.Generic.List<ProductStock>>>(() => service.Local.AddVisitV2(NewVisit(3, 2), token));
             Assert.NotEmpty(fault.Detail);
             using (var db = sacEntities.Context())
-                Assert.False(db.sailfact_pish.Any(p => p.Stamp == "s6"));
+                Assert.False(db.sailfact_pish.Any(p => p.Stamp == "s3"));
             Assert.Contains("\"ErrorCode\":9", service.Local.GetPishFactorDetails("999", token).Result);
         }
     }
