@@ -22,9 +22,9 @@ namespace SelreRen.Tests
         {
             service.Seed(db =>
             {
-                db.VW_Forush_DarBazeZamani.Add(new VW_Forush_DarBazeZamani { facfo = 501, shmo = 10, shka = 100, naka = "Rice", act_date = "1403-05-01", Ntafif = 3 });
-                db.VW_Forush_DarBazeZamani.Add(new VW_Forush_DarBazeZamani { facfo = 502, shmo = 10, shka = 100, naka = "Rice", act_date = "1403-06-01" });
-                db.VW_Forush_DarBazeZamani.Add(new VW_Forush_DarBazeZamani { facfo = 503, shmo = 11, shka = 100, naka = "Rice", act_date = "1403-05-01" });
+                db.VW_Forush_DarBazeZamani.Add(new VW_Forush_DarBazeZamani { facfo = 501, shmo = 10, shka = 100, naka = "Rice", act_date = "1403/05/01", Ntafif = 3 });
+                db.VW_Forush_DarBazeZamani.Add(new VW_Forush_DarBazeZamani { facfo = 502, shmo = 10, shka = 100, naka = "Rice", act_date = "1403/06/01" });
+                db.VW_Forush_DarBazeZamani.Add(new VW_Forush_DarBazeZamani { facfo = 503, shmo = 11, shka = 100, naka = "Rice", act_date = "1403/05/01" });
             });
 
             var report = service.Local.SaleFactReport("10", "14030415", "14030520", ServiceFixture.Token());
