@@ -20,6 +20,7 @@ namespace SelreRen.Stubs.SqlServerStandIn
             SetProviderFactory("System.Data.SqlClient", SqliteFactory.Instance);
             SetProviderServices("System.Data.SqlClient", new StandInProviderServices());
             AddInterceptor(new StandInInterceptor());
+            SqliteFunction.RegisterFunction(typeof(PersianDate));
         }
     }
 

@@ -7,6 +7,7 @@ using System.Data.Entity.Infrastructure.Interception;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
+using Mono.Data.Sqlite;
 
 namespace SelreRen.Stubs.SqlServerStandIn
 {
@@ -18,6 +19,11 @@ namespace SelreRen.Stubs.SqlServerStandIn
 
         // Tables that the code reads by raw SQL only (views of the real database that the model does not hold).
         const string RawOnlyTables = "CREATE TABLE IF NOT EXISTS \"Getgol\" (\"shmo\" bigint, \"etebar\" decimal(18,4));";
+
+        // Views of the real database that the model holds as tables; made before the tables, so no table takes their names.
+        // GetVisitorLocation: the devices' fixes, each with the Persian date of its local day (PersianDate below).
+        const string Views = "CREATE VIEW IF NOT EXISTS \"GetVisitorLocation\" AS SELECT \"DeviceID\", \"DateAndTime\", \"Longitude\", \"Latitude\", "
+            + "persian_date(\"DateAndTime\") AS \"PersianTime\" FROM \"DeviceLocation\";\n";
 
         // Columns that raw SQL writes beside the model's in a table the model holds (the Touch API's price-history import,
         // from another database of the same table name); there the model's columns stay nullable, as that SQL leaves them out.
@@ -64,7 +70,7 @@ namespace SelreRen.Stubs.SqlServerStandIn
                 var tables = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                 using (var reader = check.ExecuteReader())
                     while (reader.Read()) tables.Add(reader.GetString(0));
-                var ddl = new StringBuilder();
+                var ddl = new StringBuilder(Views);
                 foreach (var container in workspace.GetItems<EntityContainer>(DataSpace.SSpace))
                     foreach (var set in container.BaseEntitySets.OfType<EntitySet>().Where(s => !tables.Contains(s.Table ?? s.Name)))
                         ddl.Append(CreateTable(set)).Append('\n');
@@ -108,6 +114,18 @@ namespace SelreRen.Stubs.SqlServerStandIn
             var text = new HashSet<string>(properties.Where(IsText).Select(p => p.Name));
             text.ExceptWith(properties.Where(p => !IsText(p)).Select(p => p.Name));
             return text;
+        }
+    }
+
+    /// <summary>persian_date(ms): the Persian yyyy/MM/dd local date of a time in milliseconds since 1970, as Util.GetCurrentShamsiDate writes dates.</summary>
+    [SqliteFunction(Name = "persian_date", Arguments = 1, FuncType = FunctionType.Scalar)]
+    class PersianDate : SqliteFunction
+    {
+        public override object Invoke(object[] args)
+        {
+            var time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(Convert.ToInt64(args[0])).ToLocalTime();
+            var pc = new System.Globalization.PersianCalendar();
+            return pc.GetYear(time) + "/" + pc.GetMonth(time).ToString("00") + "/" + pc.GetDayOfMonth(time).ToString("00");
         }
     }
 }

@@ -58,9 +58,6 @@ namespace SelreRen.Tests
                 db.visitors.Add(new visitor { vis_rdf = 7, vis_name = "Ali", rdf_device = 1 });
                 db.visitors.Add(new visitor { vis_rdf = 8, vis_name = "Driver", kind = 4 });
                 db.cars.Add(new car { rdf_car = 1, rdf_vis = 8, DeviceID = 2 });
-                db.GetVisitorLocations.Add(new GetVisitorLocation { DeviceID = 1, DateAndTime = 1000, Latitude = 35.7, Longitude = 51.4, PersianTime = "1402/05/01" });
-                db.GetVisitorLocations.Add(new GetVisitorLocation { DeviceID = 1, DateAndTime = 2000, Latitude = 35.70001, Longitude = 51.4, PersianTime = "1402/05/01" });
-                db.GetVisitorLocations.Add(new GetVisitorLocation { DeviceID = 1, DateAndTime = 3000, Latitude = 35.8, Longitude = 51.4, PersianTime = "1402/05/01" });
             });
             var token = ServiceFixture.Token();
             var local = service.Local;
@@ -74,9 +71,13 @@ namespace SelreRen.Tests
             main.SaveDataInDataBase(IMEI);
 
             Assert.Equal("[{\"VisRdf\":7,\"DT\":1700000100000,\"DTEnd\":0,\"Longitude\":51.31,\"Latitude\":35.61},{\"VisRdf\":8,\"DT\":1700000300000,\"DTEnd\":0,\"Longitude\":51.36,\"Latitude\":35.71}]", local.GetVisitorsOnlineLocation(new List<VisitorFilter> { new VisitorFilter { Rdf = 7 }, new VisitorFilter { Rdf = 8 }, new VisitorFilter { Rdf = 9 } }, token).Result);
-            Assert.Equal("[{\"VisRdf\":0,\"DT\":1000,\"DTEnd\":2000,\"Longitude\":51.4,\"Latitude\":35.7},{\"VisRdf\":0,\"DT\":3000,\"DTEnd\":0,\"Longitude\":51.4,\"Latitude\":35.8}]", local.GetVisitorOfflineLocations(new VisitorFilter { Rdf = 7, DT = "1402/05/01" }, token).Result);
             using (var db = sacEntities.Context())
                 Assert.Equal("1/1700000000000/35.6//,1/1700000100000/35.61//,2/1700000200000/35.7/40/90,2/1700000300000/35.71/50/90", string.Join(",", db.DeviceLocations.OrderBy(l => l.DateAndTime).ToList().Select(l => l.DeviceID + "/" + l.DateAndTime + "/" + l.Latitude + "/" + l.Speed + "/" + l.Angle)));
+
+            // Today's fixes of visitor 7's device, not those of another day.
+            var t = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            local.SetDeviceLocations(new List<QuarazoLocation> { new QuarazoLocation { DT = t, Latitude = 35.7, Longitude = 51.4 }, new QuarazoLocation { DT = t + 1, Latitude = 35.70001, Longitude = 51.4 }, new QuarazoLocation { DT = t + 2, Latitude = 35.8, Longitude = 51.4 } }, token);
+            Assert.Equal("[{\"VisRdf\":0,\"DT\":" + t + "000,\"DTEnd\":" + (t + 1) + "000,\"Longitude\":51.4,\"Latitude\":35.7},{\"VisRdf\":0,\"DT\":" + (t + 2) + "000,\"DTEnd\":0,\"Longitude\":51.4,\"Latitude\":35.8}]", local.GetVisitorOfflineLocations(new VisitorFilter { Rdf = 7, DT = Helper.Util.GetCurrentShamsiDate() }, token).Result);
         }
 
         [Fact]
