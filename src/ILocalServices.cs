@@ -45,12 +45,6 @@ namespace SelreRen
         QuarazoResult Anbars(SecurityToken token);
 
         [OperationContract]
-        Tuple<string, decimal> CalBasteBandi(long shka, sacEntities ctx);
-
-        [OperationContract]
-        Tuple<decimal, decimal> CalTaxAvarez(long shka, sacEntities ctx);
-
-        [OperationContract]
         decimal CalVahPrice(long shka, decimal TEDVAH, int? TEDJOZ, decimal JOZPRICE);
 
         [OperationContract]
