@@ -25,11 +25,7 @@ namespace SelreRen
         public string BedBes { get; set; }
 
     }
-    /// <summary>
-    /// Shares the contract name "CustomerInfoAccessDTO" with the read DTO above, so both map to the
-    /// same data contract name in the namespace; renaming either changes what clients see.
-    /// </summary>
-    [DataContract(Name = "CustomerInfoAccessDTO")]
+    [DataContract(Name = "SetCustomerInfoAccessDTO")]
     [Serializable]
     public class SetCustomerInfoAccessDTO
     {
@@ -136,11 +132,7 @@ namespace SelreRen
         [DataMember]
         public Error Error { get; set; }
     }
-    /// <summary>
-    /// Reuses the contract name "PollDTO" while holding a PollDTO plus its questions, so two
-    /// different shapes share one contract name.
-    /// </summary>
-    [DataContract(Name = "PollDTO")]
+    [DataContract(Name = "PollByQuestionDTO")]
     [Serializable]
     public class PollByQuestionDTO
     {

@@ -44,10 +44,10 @@ namespace SelreRen.Helper
                     // Timeout is in milliseconds, so a slow lookup blocks for at most 4 seconds
                     // before the fallback applies.
                     request.Timeout = 4000;// 4 سیکند حداکثر صبر میکند
-                    WebResponse response = request.GetResponse();//here you recieve response
-                    Stream data = response.GetResponseStream();//use stream to read the response 
-                    StreamReader sr = new StreamReader(data);
-                    string IP = sr.ReadToEnd();//you finaly have it :)
+                    string IP;
+                    using (WebResponse response = request.GetResponse())//here you recieve response
+                    using (StreamReader sr = new StreamReader(response.GetResponseStream()))//use stream to read the response 
+                        IP = sr.ReadToEnd();//you finaly have it :)
 
 
 

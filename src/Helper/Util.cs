@@ -40,9 +40,9 @@ namespace SelreRen.Helper {
                 string[] splitToDate = ToDate.Split('/');
 
                 if (int.Parse(splitFromDate[0]) % 4 != 0) //هر سال کبیسه چهار سال یکبار هست
-                    return ((int.Parse(splitFromDate[0]) * 365) + (int.Parse(splitFromDate[1]) * (int.Parse(splitFromDate[1]) <= 6 ? 31 : 30)) + int.Parse(splitFromDate[2])) - ((int.Parse(splitToDate[0]) * 365) + (int.Parse(splitToDate[1]) * (int.Parse(splitFromDate[1]) <= 6 ? 31 : 30)) + int.Parse(splitToDate[2]));
+                    return ((int.Parse(splitFromDate[0]) * 365) + (int.Parse(splitFromDate[1]) * (int.Parse(splitFromDate[1]) <= 6 ? 31 : 30)) + int.Parse(splitFromDate[2])) - ((int.Parse(splitToDate[0]) * 365) + (int.Parse(splitToDate[1]) * (int.Parse(splitToDate[1]) <= 6 ? 31 : 30)) + int.Parse(splitToDate[2]));
                 else
-                    return ((int.Parse(splitFromDate[0]) * 365) + (int.Parse(splitFromDate[1]) * (int.Parse(splitFromDate[1]) <= 6 ? 31 : (int.Parse(splitFromDate[1]) == 12 ? 29 : 30)) + int.Parse(splitFromDate[2]))) - ((int.Parse(splitToDate[0]) * 365) + ((int.Parse(splitToDate[1]) * (int.Parse(splitFromDate[1]) <= 6 ? 31 : (int.Parse(splitFromDate[1]) == 12 ? 29 : 30))) + int.Parse(splitToDate[2])));
+                    return ((int.Parse(splitFromDate[0]) * 365) + (int.Parse(splitFromDate[1]) * (int.Parse(splitFromDate[1]) <= 6 ? 31 : (int.Parse(splitFromDate[1]) == 12 ? 29 : 30)) + int.Parse(splitFromDate[2]))) - ((int.Parse(splitToDate[0]) * 365) + ((int.Parse(splitToDate[1]) * (int.Parse(splitToDate[1]) <= 6 ? 31 : (int.Parse(splitToDate[1]) == 12 ? 29 : 30))) + int.Parse(splitToDate[2])));
             }
             else
                 return 0;
@@ -240,7 +240,7 @@ namespace SelreRen.Helper {
                 catch { }
             }
             _minutes = _minutes == 0 ? 60 : _minutes; //default value
-            if (user_info == null || (user_info.DateTimeGUID == null || user_info.DateTimeGUID.Value.AddHours(_minutes) < DateTime.Now))
+            if (user_info == null || (user_info.DateTimeGUID == null || user_info.DateTimeGUID.Value.AddMinutes(_minutes) < DateTime.Now))
                 throw FaultMaker.Unauthorized();
         }
 

@@ -359,6 +359,7 @@ namespace SelreRen.Model
     [DataContract]
     public class CardDTO
     {
+        [DataMember(IsRequired = false, Order = 1)]
         public int CardID { get; set; }
         [DataMember(IsRequired = true, Order = 2)]
         public int CardHolderID { get; set; }

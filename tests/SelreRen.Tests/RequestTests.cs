@@ -42,6 +42,9 @@ namespace SelreRen.Tests
             var stale = new SecurityToken { Key = ServiceFixture.Token().Key, GUID = "g-old", UserId = 4 };
             Assert.Equal("Unauthorized", Assert.Throws<FaultException>(() => service.Shop.InsertRequestType("X", stale)).Message);
             Assert.Equal("Unauthorized", Assert.Throws<FaultException>(() => service.Shop.GetRequests(stale)).Message);
+            // A session is good for GUID_EXPIRE_TIME_MINUTES (60 by default) minutes after it began.
+            service.Seed(db => db.sys_users.Add(new sys_users { user_id = 5, GUID = "g-5", DateTimeGUID = DateTime.Now.AddHours(-2) }));
+            Assert.Equal("Unauthorized", Assert.Throws<FaultException>(() => service.Shop.GetRequests(new SecurityToken { Key = ServiceFixture.Token().Key, GUID = "g-5", UserId = 5 })).Message);
             Assert.Contains("format", Assert.Throws<FaultException>(() => service.Shop.DeleteRequestType("one", Admin())).Message);
             Assert.Contains("no elements", Assert.Throws<FaultException>(() => service.Shop.UpdateRequestType(new RequestTypeDTO { ID = 999, Name = "Y" }, Admin())).Message);
         }

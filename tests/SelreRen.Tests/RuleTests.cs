@@ -24,6 +24,9 @@ namespace SelreRen.Tests
             Assert.Equal(9, Util.DiffDateShamsi("1403/05/10", "1403/05/01"));
             Assert.Equal(-365, Util.DiffDateShamsi("1402/01/01", "1403/01/01"));
             Assert.Equal(0, Util.DiffDateShamsi("1403/5/1", "1403/05/01"));
+            // Each date's month is sized by its own month, so the two orders differ only in sign.
+            Assert.Equal(-Util.DiffDateShamsi("1402/02/10", "1402/08/10"), Util.DiffDateShamsi("1402/08/10", "1402/02/10"));
+            Assert.Equal(-Util.DiffDateShamsi("1403/02/10", "1403/12/10"), Util.DiffDateShamsi("1403/12/10", "1403/02/10"));
         }
 
         [Fact]
