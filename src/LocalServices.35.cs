@@ -25,6 +25,7 @@ namespace SelreRen
         {
             try
             {
+                Util.CheckToken(token);
 
                 var bl = new { shmo = int.Parse(shMo), shka = int.Parse(shKa) };
                 var q = int.Parse(quantity);
@@ -62,6 +63,7 @@ namespace SelreRen
         {
             try
             {
+                Util.CheckToken(token);
 
                 var bl = new { shmo = int.Parse(shMo), shka = int.Parse(shKa) };
                 var q = int.Parse(quantity);
@@ -122,6 +124,7 @@ namespace SelreRen
         {
             try
             {
+                Util.CheckToken(token);
                 var db = DataAccess.sacEntities.Context();
                 var bl_shmo = int.Parse(shMo);
                 var bl_shka = int.Parse(shKa);
@@ -141,6 +144,7 @@ namespace SelreRen
         {
             try
             {
+                Util.CheckToken(token);
                 var bl = new
                 {
                     shmo = int.Parse(shMo),
@@ -186,6 +190,7 @@ namespace SelreRen
         {
             try
             {
+                Util.CheckToken(token);
                 var bl = new { shmo = int.Parse(shMo) };
                 var db = DataAccess.sacEntities.Context();
                 var entity = db.FavoriteProducts.Where(exp => exp.Shmo == bl.shmo).ToList();

@@ -57,6 +57,22 @@ namespace SelreRen.Tests
         }
 
         [Fact]
+        public void RefusesCartAndFavouriteChangesWithABadToken()
+        {
+            var token = ServiceFixture.Token();
+            Assert.True(service.Shop.AddToCustomerCart("20", "100", "2", token));
+            Assert.True(service.Shop.AddFavoriteProduct("20", "100", token));
+            var bad = new SecurityToken { CPUID = ServiceFixture.CPUID, Key = "1" };
+            Assert.Equal("Unauthorized", Assert.Throws<FaultException>(() => service.Shop.ModifyCustomerCart("20", "100", "9", bad)).Message);
+            Assert.Equal("Unauthorized", Assert.Throws<FaultException>(() => service.Shop.AddToCustomerCart("20", "200", "1", bad)).Message);
+            Assert.Equal("Unauthorized", Assert.Throws<FaultException>(() => service.Shop.AddFavoriteProduct("20", "200", bad)).Message);
+            Assert.Equal("Unauthorized", Assert.Throws<FaultException>(() => service.Shop.RemoveFavoriteProduct("20", "100", bad)).Message);
+            Assert.Equal("Unauthorized", Assert.Throws<FaultException>(() => service.Shop.ClearAllFavoriteProducts("20", bad)).Message);
+            Assert.Equal(new[] { 2m }, Cart(20));
+            Assert.Equal(100, service.Shop.GetFavoriteProducts("20", token).Single().Shka);
+        }
+
+        [Fact]
         public void FaultOperationsAnswerTheFaultTheyAreGiven()
         {
             var hamrahan = service.Shop.HamrahanFaultOperation(new QuarazoError { ErrorCode = 7, ErrorMessage = "no line" });
