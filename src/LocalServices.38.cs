@@ -56,7 +56,7 @@ namespace SelreRen
                         Man = Math.Abs(c.CUSTOMER.man),
                         ShopAccess = c.CUSTOMER.ShopAccess ?? true,
                         LastDateSailfactPish = s.OrderByDescending(x=>x.done_date).FirstOrDefault().done_date ?? "",
-                        BedBes = c.CUSTOMER.man > 0 ? "ب" : (c.CUSTOMER.man < 0 ? "ب" : ""),
+                        BedBes = c.CUSTOMER.man > 0 ? "بد" : (c.CUSTOMER.man < 0 ? "بس" : ""),
 
                     }
                     ;
