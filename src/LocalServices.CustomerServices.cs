@@ -65,7 +65,7 @@ namespace SelreRen
                     customerResult.Tel1 = customer[0].tell1;
                     customerResult.Tel2 = customer[0].tell2;
                     customerResult.Cell = customer[0].cell;
-                    customerResult.GroupRdf = customer[0].price.Value;
+                    customerResult.GroupRdf = customer[0].price ?? 1;
                     customerResult.Address = customer[0].addre;
                     result.Status = 1;
                 }

@@ -82,6 +82,21 @@ namespace SelreRen.Tests
         }
 
         [Fact]
+        public void LogsInACustomerWhoseGroupHasNoPrice()
+        {
+            service.Seed(db =>
+            {
+                db.custgroups.Add(new custgroup { group_rdf = 2, group_name = "No price" });
+                var c = Customer(14, "no_price", "secret6", "0914", Util.GetCurrentShamsiDate());
+                c.group_rdf = 2;
+                db.CUSTOMERS.Add(c);
+            });
+            var v1 = service.Shop.GetCustomerByLogin(Login("no_price", "secret6"), ServiceFixture.Token());
+            Assert.Equal(1, v1.Status);
+            Assert.Contains("\"GroupRdf\":1", v1.Result);
+        }
+
+        [Fact]
         public void ShopAccessEndsWhenTheLastFactorIsOlderThanSetting347()
         {
             var old = service.Shop.GetCustomerByLoginV2(Login("old_c", "secret2"), ServiceFixture.Token());
