@@ -17,6 +17,9 @@ namespace SelreRen
     {
         public QuarazoResult AdminSaleReport(string type, string beginDate, string endDate, SecurityToken token)
         {
+            var validationResult = Util.SecurityTokenValidation(token);
+            if (validationResult != SecurityTokenValidationResult.Vallid)
+                return Util.BuildQuarazoErrorResult(validationResult);
             var bd = int.Parse(type);
             var begd = beginDate.Substring(0, 4) + "/" + beginDate.Substring(4, 2) + "/" + beginDate.Substring(6, 2);
             var endd = endDate.Substring(0, 4) + "/" + endDate.Substring(4, 2) + "/" + endDate.Substring(6, 2);
