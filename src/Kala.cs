@@ -26,14 +26,14 @@ namespace SelreRen
         public bool Active { get; set; }
 
         /// <summary>
-        /// Write-only: only the exact string "True" sets Active; any other value, including "true"
-        /// or null, clears it.
+        /// Write-only: only the exact string "1" (the stored flag for active) sets Active; any
+        /// other value, including null, clears it.
         /// </summary>
         [DataMember]
         public string Active_ {
             set
             {
-                if (value == "True" )
+                if (value == Constants.True)
                     Active = true;
                 else
                     Active = false;

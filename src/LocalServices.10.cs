@@ -66,7 +66,6 @@ namespace SelreRen
                 Bastebandi= row.bastebandi,
                 PAvarez = row.PAvarez,
                 PTax = row.ptax,
-                Active = true,
                 ShowOrder = row.ShowOrder,
                 Prices = row.forosh_price,
                 PromotionText =  promotion.PromotionText,

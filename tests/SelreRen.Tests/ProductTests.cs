@@ -45,6 +45,8 @@ namespace SelreRen.Tests
             Assert.DoesNotContain("Chips", filtered);
             Assert.Contains("\"NaKa\":\"Chips\"", service.Local.KalasByGroupId("3", token).Result);
             Assert.Contains("\"PicUrl\":\"http://shop.example/img/1001.jpg\"", service.Local.KalaByShKa("100", token).Result);
+            Assert.Contains("\"Active\":true", service.Local.KalaByShKa("100", token).Result);
+            Assert.Contains("\"Active\":false", service.Local.KalaByShKa("102", token).Result);
             Assert.Contains("\"GroupName\":\"Snacks\"", service.Local.KaGroups(token).Result);
             Assert.Equal("[{\"GroupRdf\":2,\"GroupName\":\"Drinks\",\"Active\":1}]", service.Local.FilteredKaGroups(line3, token).Result);
             Assert.Equal("102", service.Local.MaxShKa(token).Result);
