@@ -121,7 +121,7 @@ namespace SelreRen
                         var visitor = ctx.visitors.Where(p => p.vis_rdf == visit.VisRdf).Select(p => p.vis_name).First();
                         spish.USER__ = visitor + "_A";
 
-                        spish.sysid = visit.SysID;
+                        spish.sysid = v.sysid;
                         spish.barbari = 0;
                         spish.shfacthand = order.Description;
                         spish.Rejected = false;

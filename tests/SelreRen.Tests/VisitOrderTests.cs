@@ -66,6 +66,9 @@ namespace SelreRen.Tests
                 var line = online.subsailfact_pish.Single();
                 Assert.Equal(new decimal[] { 1200, 3, 9, 108 }, new[] { line.VAHPRICE, line.PERVIS.Value, line.Ptax.Value, line.Tax.Value });
                 Assert.Equal(0, db.subsailfact_pish.Single(p => p.shfacfo == 2).Tax);
+                // A visit sent with SysID 0 is stored under line 1, its pre-invoice too.
+                var pish = db.sailfact_pish.Single(p => p.shfacfo == 2);
+                Assert.Equal(new[] { 1, 1 }, new[] { pish.Visit.sysid, pish.sysid.Value });
             }
             // Two orders of two lines each.
             var visit = NewVisit(1);
