@@ -179,9 +179,9 @@ namespace SelreRen
                 Name = p.Description
             }).ToList();
 
-            // The lists are attached only when the company row with rdf 1 exists. Otherwise
-            // DTOCompany is left unset in the output.
-            if (company != null)
+            // The lists are attached only when the company row with rdf 1 and the visitor's settings
+            // exist. Otherwise DTOCompany is left unset in the output.
+            if (company != null && info != null)
             {
                 company.Lines = lines;
                 company.Anbars = anbars;

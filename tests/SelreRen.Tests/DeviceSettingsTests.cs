@@ -31,6 +31,8 @@ namespace SelreRen.Tests
             Assert.Contains("\"_serverAdd\":\"srv-7\"", info.Result);
             Assert.Contains("\"BaseImageUrl\":\"http://img/kala\"", info.Result);
             Assert.Contains("\"Name\":\"Line 3\"", info.Result);
+            // A visitor without settings: no company lists, no fault.
+            Assert.Equal("null", service.Local.DeviceInfo("8", token).Result);
 
             var company = service.Local.CompanyInfo(token);
             Assert.Contains("\"Name\":\"Pakhsh Co\"", company.Result);
