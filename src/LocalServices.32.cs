@@ -131,7 +131,7 @@ namespace SelreRen
                                        Avarez = sf.avarez,
                                        Shmo = sf.shmo,
                                        Date = sf.date,
-                                       Status =
+                                       Status = sfp == null ? 2 :
                                             sfp.Rejected != null && sfp.Rejected.Value ? 0 :
                                             (sfp.TaedForush && sfp.TaedHesabdari) ? 2 : 1,
                                        Description = sfp.shfacthand,

@@ -80,5 +80,14 @@ namespace SelreRen.Tests
             Assert.ThrowsAny<System.ServiceModel.FaultException>(() => local.CustomerMan("999", token));
             Assert.ThrowsAny<System.ServiceModel.FaultException>(() => local.CustActsReportV2("abc", "14020101", "14021229", token));
         }
+
+        [Fact]
+        public void SaleReportWantsATokenAndAnInvoiceWithoutPreInvoiceIsFinal()
+        {
+            var local = service.Local;
+            Assert.Contains("\"ErrorCode\":2", local.AdminSaleReport("0", "14020101", "14021229", ServiceFixture.Token("NO-CPU")).Result);
+            // Invoice 6 has no pre-invoice: as OrdersReport, its status is 2.
+            Assert.Equal(2, local.OrderDetailReport("1", "6", ServiceFixture.Token()).Status);
+        }
     }
 }
