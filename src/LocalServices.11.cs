@@ -89,8 +89,8 @@ namespace SelreRen
             if (!Util.HasAccess(enty))
                 return Util.GetAccessErrorResult(null);
 
-            // Each row is ordered by ShKa only, so rows of one item across several warehouses have
-            // no fixed order within a page.
+            // Rows are ordered by ShKa, then by warehouse, so rows of one item across several
+            // warehouses keep one order from page to page.
             var data = enty
                 .inventory_anbars
                 .Where(a => a.inventory.black_list == 0 && a.inventory.active.Equals("1"))
@@ -103,6 +103,7 @@ namespace SelreRen
                     MohVah = a.inventory.mohvah
                 })
                 .OrderBy(a => a.ShKa)
+                .ThenBy(a => a.RdfAnb)
                 .Skip(startIndexInt)
                 .Take(fetchNoInt)
                 .ToList();
