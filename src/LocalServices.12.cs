@@ -182,8 +182,8 @@ namespace SelreRen
                                 where x.id == 69
                                 select x).FirstOrDefault();
 
-            long adminPass = long.Parse(password.password);
-            if (adminSetting.value == adminPass)
+            long adminPass;
+            if (long.TryParse(password.password, out adminPass) && adminSetting.value == adminPass)
             {
                 QuarazoResult result = new QuarazoResult();
 

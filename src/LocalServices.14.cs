@@ -34,10 +34,11 @@ namespace SelreRen
             if (validation != SecurityTokenValidationResult.Vallid)
                 return SelreRen.Helper.Util.BuildQuarazoErrorResult(validation);
 
-            // Int32.Parse throws on a null, empty or non-numeric act_rdf, and that exception
-            // escapes instead of becoming an error result. It runs only after the token check, so
-            // bad tokens are rejected before any parsing.
-            rdf = Int32.Parse(act_rdf);          
+            // A null, empty or non-numeric act_rdf names no act, so it gets the missing act's error
+            // result. It runs only after the token check, so bad tokens are rejected before any
+            // parsing.
+            if (!Int32.TryParse(act_rdf, out rdf))
+                return SelreRen.Helper.Util.BuildQuarazoErrorResult(QuarazoErrors.NoCustActToShow);
 
             sacEntities context = sacEntities.Context();
             if (!SelreRen.Helper.Util.HasAccess(context))

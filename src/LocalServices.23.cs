@@ -171,12 +171,10 @@ namespace SelreRen
             }
             #endregion
 
-            // These parses sit outside any try block, so a non-numeric or empty startIndex or
-            // fetchNo throws out of the method instead of becoming an error result.
-            // AllVisitorMasir's empty strings never reach here, since VisitorMasir does not parse
-            // them.
-            int count = int.Parse(fetchNo);
-            int skip = int.Parse(startIndex);
+            // A non-numeric or empty startIndex or fetchNo gets an error result.
+            int count, skip;
+            if (!int.TryParse(fetchNo, out count) || !int.TryParse(startIndex, out skip))
+                return Util.BuildQuarazoErrorResult(QuarazoErrors.CodeError);
             var inventoryAnbars = dataContext.VW_InventoryAnbars.AsNoTracking();
 
             // Skip and Take need a fixed ordering to page consistently under Entity Framework,

@@ -25,9 +25,11 @@ namespace SelreRen
             QuarazoResult result;
             Order ressult = new Order();
             var context = sacEntities.Context();
-            // int.Parse throws on a null, empty or non-numeric shfacfo and on values beyond the
-            // int range, so such input ends in an exception rather than an error result.
-            int Shfacfo = int.Parse(shfacfo);
+            // A null, empty or non-numeric shfacfo, or one beyond the int range, names no invoice,
+            // so it gets the missing invoice's error result.
+            int Shfacfo;
+            if (!int.TryParse(shfacfo, out Shfacfo))
+                return Helper.Util.BuildQuarazoErrorResult(QuarazoErrors.TableIsEmpty);
 
             var query2 = from d in context.sailfact_pish
                          where d.shfacfo == Shfacfo
