@@ -130,13 +130,16 @@ namespace SelreRen.TalveVio.DataParser
                             RowtoInsert.Speed = Convert.ToDouble(GpsElement.SubItems.FirstOrDefault(f => f.DataType == DataType.Speed).Value);
                             RowtoInsert.Angle = Convert.ToInt16(GpsElement.SubItems.FirstOrDefault(f => f.DataType == DataType.Angle).Value);
                             // This is -1 when no active, unexpired device matches. More than one
-                            // match throws, and the catch below skips the item.
+                            // match throws, and the catch below logs and skips the item.
                             RowtoInsert.DeviceID = context.Devices.SingleOrDefault(a => a.Status == 1 && a.CPUID == IMEIDevise && a.ExpirationDate.CompareTo(dateToodey) > 0)?.DeviceID ?? -1;
                             Log.Info(string.Format("{0:T}, DeviceID:{1} IMEI:{2} {3}", DateTime.Now, RowtoInsert.DeviceID, IMEIDevise, Newtonsoft.Json.JsonConvert.SerializeObject(RowtoInsert)));
                             DevicesLocation.Add(RowtoInsert);
                         }
                     }
-                    catch { }
+                    catch (System.Exception ex)
+                    {
+                        Log.Info(string.Format("{0:T}, Kar-TalveVioCort {1}", DateTime.Now, ex.ToString()));
+                    }
                 }
                 // Rows without a device are logged but never stored.
                 if (DevicesLocation.Any(a => a.DeviceID > -1))
