@@ -318,6 +318,12 @@ namespace SelreRen
                         }
                         catch (DbEntityValidationException e)
                         {
+                            return new ResultDTO<string>()
+                            {
+                                style = enuActionResultState.Failed,
+                                mood = enuMood.Sad,
+                                message = "خطا در بروزرسانی اطلاعات"
+                            };
                         }
                         var securityToken = Services.GetSecurityToken(isExists.MONAME, isExists.SHMO, "C");
 
