@@ -98,7 +98,7 @@ namespace SelreRen
                         db_factor.MpKol = factor.MpKol;
                         db_factor.MpIsAuto = factor.MpIsAuto;
                         db_factor.USER__ = shopdb.visitors.Where(p => p.vis_rdf == visit.VisRdf).Select(p => p.vis_name).First() + "[پیش‌فاکتور ویزیت]";
-                        db_factor.sysid = visit.SysID;
+                        db_factor.sysid = visit.SysID == 0 ? 1 : visit.SysID;
                         db_factor.barbari = 0;
                         db_factor.shfacthand = factor.Description;
                         db_factor.Rejected = false;

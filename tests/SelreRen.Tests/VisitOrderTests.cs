@@ -67,8 +67,8 @@ namespace SelreRen.Tests
                 Assert.Equal(new decimal[] { 1200, 3, 9, 108 }, new[] { line.VAHPRICE, line.PERVIS.Value, line.Ptax.Value, line.Tax.Value });
                 Assert.Equal(0, db.subsailfact_pish.Single(p => p.shfacfo == 2).Tax);
                 // A visit sent with SysID 0 is stored under line 1, its pre-invoice too.
-                var pish = db.sailfact_pish.Single(p => p.shfacfo == 2);
-                Assert.Equal(new[] { 1, 1 }, new[] { pish.Visit.sysid, pish.sysid.Value });
+                foreach (var pish in db.sailfact_pish.Where(p => p.shfacfo == 2 || p.shfacfo == 3).ToList())
+                    Assert.Equal(new[] { 1, 1 }, new[] { pish.Visit.sysid, pish.sysid.Value });
             }
             // Two orders of two lines each.
             var visit = NewVisit(1);
