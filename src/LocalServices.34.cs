@@ -24,7 +24,7 @@ namespace SelreRen
                     x.Cards = x.Cards.OrderByDescending(c => c.shka).ToList();
                     return new CardHolderDTO(x);
                 }).ToList();
-                if (query.First(x => x.CardType == CardType.MainBanners).Cards.Count() < 4)
+                if (query.FirstOrDefault(x => x.CardType == CardType.MainBanners)?.Cards.Count() < 4)
                 {
                     var banner = query.First(x => x.CardType == CardType.MainBanners);
                     switch (banner.Cards.Count)
@@ -56,7 +56,9 @@ namespace SelreRen
         {
             try
             {
+                Util.CheckToken(token);
                 var context = sacEntities.Context();
+                Util.CheckGUID(token.GUID, token.UserId, context);
                 var dbCardHolder = new CardHolder();
                 dbCardHolder.ShowOrder = cardHolder.ShowOrder;
                 dbCardHolder.Title = cardHolder.Title;
@@ -98,7 +100,9 @@ namespace SelreRen
         {
             try
             {
+                Util.CheckToken(token);
                 var context = sacEntities.Context();
+                Util.CheckGUID(token.GUID, token.UserId, context);
                 var dbCardHolder = context.CardHolders.First(ch => ch.CardHolderID == cardHolder.CardHolderID);
                 dbCardHolder.ShowOrder = cardHolder.ShowOrder;
                 dbCardHolder.Title = cardHolder.Title;
@@ -137,8 +141,10 @@ namespace SelreRen
         {
             try
             {
+                Util.CheckToken(token);
                 var id = int.Parse(cardHolderId);
                 var context = sacEntities.Context();
+                Util.CheckGUID(token.GUID, token.UserId, context);
                 var cardHolder = context.CardHolders.FirstOrDefault(ch => ch.CardHolderID == id);
                 if (cardHolder == null)
                     throw FaultMaker.NotFound();
