@@ -42,12 +42,12 @@ namespace SelreRen
                         Name = res.Name,
                         StartDate = res.StartDate,
                         ExpierDate = res.ExpierDate,
-                        CountQuestion = res.Questions.Where(x => x.SendOption != null || x.SendOption == "").Count(),
+                        CountQuestion = res.Questions.Where(x => x.SendOption != null && x.SendOption != "").Count(),
                         Participation = QPollCus.Any(),
                         Ready = res.Ready
                     },
 
-                    _Question = res.Questions.Where(x => x.SendOption != null || x.SendOption == "").Select(x => new QuestionDTO
+                    _Question = res.Questions.Where(x => x.SendOption != null && x.SendOption != "").Select(x => new QuestionDTO
                     {
                         ID = x.ID,
                         Text = x.Text,
@@ -92,13 +92,13 @@ namespace SelreRen
                         Name = res.Name,
                         StartDate = res.StartDate,
                         ExpierDate = res.ExpierDate,
-                        CountQuestion = res.Questions.Where(x => x.SendOption != null || x.SendOption == "").Count(),
+                        CountQuestion = res.Questions.Where(x => x.SendOption != null && x.SendOption != "").Count(),
                         NumberOfParticipants = participants.GroupBy(x => x.shmo).Count(),
 
                         Ready = res.Ready
                     },
 
-                    _Question = res.Questions.Where(x => x.SendOption != null || x.SendOption == "").Select(x => new QuestionDTO
+                    _Question = res.Questions.Where(x => x.SendOption != null && x.SendOption != "").Select(x => new QuestionDTO
                     {
                         ID = x.ID,
                         Text = x.Text,

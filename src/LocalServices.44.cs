@@ -78,6 +78,10 @@ namespace SelreRen
 
                 int QuestionID = int.Parse(id);
                 var model = context.Questions.Where(n => n.Active == true && n.ID == QuestionID).FirstOrDefault();
+                if (model == null)
+                {
+                    throw FaultMaker.NotFound();
+                }
 
                 model.Text = question.Text;
                 model.Description = question.Description;
@@ -85,7 +89,7 @@ namespace SelreRen
 
                 var options = context.Options.Where(n => n.QuestionID == QuestionID).ToList();
                 options.ForEach(n => n.Active = false);
-                if (question._options.Any(n => n.ID != 0))
+                if (question._options.Any(n => n.ID == 0))
                 {
                     var newOptions = question._options.Where(n => n.ID == 0).Select(n => new Option
                     {
@@ -144,6 +148,7 @@ namespace SelreRen
                     throw FaultMaker.BadRequest("داده های پاسخ نامعتبر است.");
 
                 sacEntities context = sacEntities.Context();
+                Util.CheckGUID(token.GUID, token.UserId, context);
 
                 int shmos = int.Parse(shMo);
 

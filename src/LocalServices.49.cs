@@ -347,7 +347,7 @@ namespace SelreRen
             InsertLog(new WebServiceLog()
             {
                 EntryDate = DateTime.Now,
-                APIName = "SubmitAnswer | SubmitAnswer-PollID: " + entry.ID + " -QID: " + entry.PollQuestions.FirstOrDefault().ID + " -Response: " + entry.PollQuestions.FirstOrDefault().Answer
+                APIName = "SubmitAnswer | SubmitAnswer-PollID: " + entry.ID + " -QID: " + entry.PollQuestions.FirstOrDefault()?.ID + " -Response: " + entry.PollQuestions.FirstOrDefault()?.Answer
             });
             try
             {
@@ -446,8 +446,8 @@ namespace SelreRen
                                              Text = s1.Text,
                                              QuestionID = s1.QuestionID,
                                              Priority = s1.Priority,
-                                             CountIsAnswer = Participants.Count(c => c.QuestionID == s.ID && c.Response.Contains(s1.ID.ToString())),
-                                             CustomerAnswer = Participants.Where(w => w.QuestionID == s.ID && w.Response.Contains(s1.ID.ToString())).Select(w => w.Response).ToList()
+                                             CountIsAnswer = Participants.Count(c => c.QuestionID == s.ID && c.Response.Split(',').Contains(s1.ID.ToString())),
+                                             CustomerAnswer = Participants.Where(w => w.QuestionID == s.ID && w.Response.Split(',').Contains(s1.ID.ToString())).Select(w => w.Response).ToList()
                                          })
                                              .OrderBy(z => z.Priority).ToList(),
                                         PollID = s.PollID,

@@ -33,6 +33,8 @@ namespace SelreRen.Tests
                 _options = new[] { new OptionDTO { ID = question._options[0].ID }, new OptionDTO { Text = "C", Priority = 3 } }.ToList() }, admin);
             Assert.Equal("Best one?", question.Text);
             Assert.Equal("C", question._options.Single().Text);
+            Assert.Equal("D", service.Shop.PostUpdateQuestion(question.ID.ToString(), new QuestionDTO { Text = "Best one?", TypeID = 1,
+                _options = new[] { new OptionDTO { Text = "D", Priority = 1 } }.ToList() }, admin)._options.Single().Text);
             Assert.Equal("Best one?", service.Shop.GetQuestionByPollId(id, admin).Single().Text);
             service.Seed(db => db.CustomerPollAnswers.Add(new CustomerPollAnswer { ID = 1, shmo = 5, QuestionID = question.ID, Response = "C" }));
             Assert.Equal("Best one?", service.Shop.GetQuestion(admin).Single().Text);

@@ -61,7 +61,7 @@ namespace SelreRen.Tests
             Assert.Null(service.Shop.GetAllSurvay(token, new GetPastSurveyModel { acceptOrreject = true }).Content);
             Assert.False(service.Shop.SubmitAnswer(token, new PollDTO { ID = 1, PollQuestions = new[] { new QuestionDTO { Answer = answer } }.ToList() }).Error.Successfull);
 
-            Assert.True(service.Shop.PostInsertAnswerQuestion("6", new[] { new AcswerQuestionDTO { QuestionID = 1, Answer = "2" } }.ToList(), Customer(6)));
+            Assert.True(service.Shop.PostInsertAnswerQuestion("6", new[] { new AcswerQuestionDTO { QuestionID = 1, Answer = "2" } }.ToList(), Admin.Token(service)));
             Assert.True(service.Shop.GetPollCustomer("6", Customer(6)).Single().Participation);
             var result = service.Shop.GetPollResultByID(token, new GetPollResult { PollID = 1 }).PollQuestions.Single();
             Assert.Equal(2, result.NumberOfReplies);
@@ -79,6 +79,21 @@ namespace SelreRen.Tests
             Assert.Throws<FaultException>(() => service.Shop.GetPollCustomer("x", token));
             Assert.Throws<FaultException>(() => service.Shop.GetPollWithQuestionCustomer("99", "5", token));
             Assert.Throws<FaultException>(() => service.Shop.PostInsertAnswerQuestion("5", new AcswerQuestionDTO[0].ToList(), token));
+            Assert.Throws<FaultException>(() => service.Shop.PostInsertAnswerQuestion("5", new[] { new AcswerQuestionDTO { QuestionID = 1, Answer = "1" } }.ToList(), token));
+        }
+
+        [Fact]
+        public void CountsAnAnswerOnlyForTheOptionItNames()
+        {
+            var question = new Question { Text = "Which?", TypeID = 1, Active = true, Poll = new Poll { Name = "Ids", StartDate = "1400/01/01", ExpierDate = "1499/12/29" } };
+            service.Seed(db => db.Questions.Add(question));
+            service.Seed(db =>
+            {
+                db.Database.ExecuteSqlCommand("INSERT INTO [Option] (ID, Text, QuestionID, Priority, Active, IsAnswer) VALUES (40, 'Forty', @p0, 1, 1, 0), (140, 'Hundred forty', @p0, 2, 1, 0)", question.ID);
+                db.CustomerPollAnswers.Add(new CustomerPollAnswer { shmo = 7, QuestionID = question.ID, Response = "140" });
+            });
+            var result = service.Shop.GetPollResultByID(Customer(7), new GetPollResult { PollID = question.PollID }).PollQuestions.Single();
+            Assert.Equal(new[] { 0, 1 }, result._options.Select(o => o.CountIsAnswer));
         }
     }
 }
