@@ -23,18 +23,22 @@ namespace SelreRen
                 Helper.Util.CheckToken(token);
                 sacEntities context = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, context);
-                var oldValue = context.Messages.First(o => o.ID == Message.ID);
-                oldValue.FromDate = Message.FromDate;
-                oldValue.ToDate = Message.ToDate;
-                oldValue.Text = Message.Text;
-                oldValue.IsForAll = Message.IsForAll;
-                context.SaveChanges();
-                context.SubMessages.RemoveRange(context.SubMessages.Where(o => o.MessageID == Message.ID));
-                context.SaveChanges();
-                var subMessages = Message.shmo.Select(o => new SubMessage() { shmo = o, MessageID = Message.ID }).ToList();
-                context.SubMessages.AddRange(subMessages);
-                context.SaveChanges();
-                return Message;
+                using (var tran = context.Database.BeginTransaction())
+                {
+                    var oldValue = context.Messages.First(o => o.ID == Message.ID);
+                    oldValue.FromDate = Message.FromDate;
+                    oldValue.ToDate = Message.ToDate;
+                    oldValue.Text = Message.Text;
+                    oldValue.IsForAll = Message.IsForAll;
+                    context.SaveChanges();
+                    context.SubMessages.RemoveRange(context.SubMessages.Where(o => o.MessageID == Message.ID));
+                    context.SaveChanges();
+                    var subMessages = Message.shmo.Select(o => new SubMessage() { shmo = o, MessageID = Message.ID }).ToList();
+                    context.SubMessages.AddRange(subMessages);
+                    context.SaveChanges();
+                    tran.Commit();
+                    return Message;
+                }
             }
             catch (Exception ex)
             {

@@ -39,6 +39,10 @@ namespace SelreRen.Tests
             service.Shop.UpdateMessage(some, admin);
             Assert.Empty(service.Shop.GetMessage("5", token));
             Assert.Equal("For 6", service.Shop.GetMessage("6", token).First().Text);
+            some.Text = "For none";
+            some.shmo = null;
+            Assert.Throws<FaultException>(() => service.Shop.UpdateMessage(some, admin));
+            Assert.Equal("For 6", service.Shop.GetMessage("6", token).First().Text);
 
             Assert.True(service.Shop.DeleteMessage(some.ID.ToString(), admin));
             Assert.Equal(new[] { "For all" }, service.Shop.GetMessage("6", token).Select(m => m.Text));
