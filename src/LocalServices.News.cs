@@ -28,7 +28,7 @@ namespace SelreRen
 
                 var lineNo = context.sys_cus
                     .FirstOrDefault(q => q.Shmo == iShMo)
-                    .SysID;
+                    ?.SysID;
 
                 var allNews = context.News.Where(n => n.IsForAll);
 

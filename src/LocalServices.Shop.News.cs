@@ -32,7 +32,7 @@ namespace SelreRen
                 int custNo = dbEntites.CUSTOMERS.FirstOrDefault(C => C.SHMO == shopMobile)?.group_rdf ?? 0;
                 if (custNo == 0)
                     throw FaultMaker.NotFound();
-                int? custLine = dbEntites.sys_cus.FirstOrDefault(S => S.Shmo == shopMobile).SysID;
+                int? custLine = dbEntites.sys_cus.FirstOrDefault(S => S.Shmo == shopMobile)?.SysID;
 
                 var listInAll = dbEntites.News.Where(n => n.IsForAll == true);
                 var listInCust = dbEntites.News.Join(dbEntites.CustomerNews, n => n.NewsID, cn => cn.NewsID, (n, cn) => new { n, cn }).Where(t => t.n.IsForAll == false && t.cn.Shmo == shopMobile).Select(i => i.n);

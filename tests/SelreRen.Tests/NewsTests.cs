@@ -88,5 +88,14 @@ namespace SelreRen.Tests
             Assert.Throws<FaultException>(() => service.Shop.RemoveNews("99", Admin.Token(service)));
             Assert.Throws<FaultException>(() => service.Shop.GetAllNews(token));
         }
+
+        [Fact]
+        public void ShowsNewsToACustomerWithoutASalesLine()
+        {
+            service.Seed(db => { if (!db.CUSTOMERS.Any(c => c.SHMO == 7)) db.CUSTOMERS.Add(new CUSTOMER { SHMO = 7, MONAME = "Shop 7", group_rdf = 9 }); });
+            var token = ServiceFixture.Token();
+            Assert.Equal(new[] { "Group 9 only", "For all" }, service.Shop.GetNews("7", "0", "10", token).Select(n => n.Title));
+            Assert.Equal("For all", service.Shop.SearchNews("7", "0", "10", new SearchNews { SearchString = "all" }, token).Single().Title);
+        }
     }
 }
