@@ -94,8 +94,8 @@ namespace SelreRen.Helper
                 byte[] file2Upload = new byte[stream.Length];
                 stream.Read(file2Upload, 0, file2Upload.Length);
                 stream.Close();
-                using (Stream requestStrem = request.GetRequestStream())
-                    requestStrem.Write(file2Upload, 0, file2Upload.Length);
+                using (Stream requestStream = request.GetRequestStream())
+                    requestStream.Write(file2Upload, 0, file2Upload.Length);
 
                 FtpWebResponse response = (FtpWebResponse)request.GetResponse();
                 Console.WriteLine("Upload Done: {0}", response.StatusDescription);

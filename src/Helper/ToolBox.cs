@@ -72,14 +72,12 @@ namespace SelreRen.Helper
             try
             {
                 byte[] imageBytes = Convert.FromBase64String(NewsItem.ImageFile);
-                var path = GetPachFTP(os) + "/Images/News/";
-                string Addres = os.First(f => f.id == 325).dis;
-                string Login = os.First(f => f.id == 326).dis;
-              // By the constructor's parameter order, setting 325 becomes the login and setting
-              // 326 the password.
-              FTPHelper ftpHelper = new FTPHelper(path, Addres, Login);
+                var path = GetPathFTP(os) + "/Images/News/";
+                string login = os.First(f => f.id == 325).dis;
+                string password = os.First(f => f.id == 326).dis;
+              FTPHelper ftpHelper = new FTPHelper(path, login, password);
                 ftpHelper.Upload(new MemoryStream(imageBytes), string.Format("{0}.jpg", NewsItem.NewsID));
-                NewsItem.Image = GetPachWeb(os, os.First(f => f.id == 336).dis) + string.Format("/ASan_Images/Images/News/{0}.jpg", NewsItem.NewsID);
+                NewsItem.Image = GetPathWeb(os, os.First(f => f.id == 336).dis) + string.Format("/ASan_Images/Images/News/{0}.jpg", NewsItem.NewsID);
                 return true;
             }
             catch (Exception ex)
@@ -93,10 +91,10 @@ namespace SelreRen.Helper
         {
             try
             {
-                var path = GetPachFTP(os) + "/Images/News/";
-                string Addres = os.First(f => f.id == 325).dis;
-                string Login = os.First(f => f.id == 326).dis;
-                FTPHelper ftpHelper = new FTPHelper(path, Addres, Login);
+                var path = GetPathFTP(os) + "/Images/News/";
+                string login = os.First(f => f.id == 325).dis;
+                string password = os.First(f => f.id == 326).dis;
+                FTPHelper ftpHelper = new FTPHelper(path, login, password);
                 ftpHelper.delete(string.Format("{0}.jpg", NewsID));
 
                 return true;
@@ -115,14 +113,14 @@ namespace SelreRen.Helper
                 // Decoding happens before the delete, so invalid base64 leaves the existing image
                 // in place.
                 byte[] imageBytes = Convert.FromBase64String(NewsItem.ImageFile);
-                var path = GetPachFTP(os) + @"/Images/News/";
-                string Addres = os.First(f => f.id == 325).dis;
-                string Login = os.First(f => f.id == 326).dis;
-                FTPHelper ftpHelper = new FTPHelper(path, Addres, Login);
+                var path = GetPathFTP(os) + @"/Images/News/";
+                string login = os.First(f => f.id == 325).dis;
+                string password = os.First(f => f.id == 326).dis;
+                FTPHelper ftpHelper = new FTPHelper(path, login, password);
                 // The delete result is ignored. A missing old file does not stop the upload.
                 ftpHelper.delete(string.Format("{0}.jpg", NewsItem.NewsID));
                 ftpHelper.Upload(new MemoryStream(imageBytes), string.Format("{0}.jpg", NewsItem.NewsID));
-                NewsItem.Image = GetPachWeb(os, os.First(f => f.id == 336).dis) + string.Format("/ASan_Images/Images/News/{0}.jpg", NewsItem.NewsID);
+                NewsItem.Image = GetPathWeb(os, os.First(f => f.id == 336).dis) + string.Format("/ASan_Images/Images/News/{0}.jpg", NewsItem.NewsID);
                 return true;
             }
             catch (Exception ex)
@@ -132,7 +130,7 @@ namespace SelreRen.Helper
 
         }
 
-        public static string GetPachWeb(List<overal_setting> os, string StaticIP = "")
+        public static string GetPathWeb(List<overal_setting> os, string StaticIP = "")
         {
             overal_setting setting = os.First(f => f.id == 327);
             if (setting.value == 1)
@@ -151,7 +149,7 @@ namespace SelreRen.Helper
         /// Setting 324 gives the FTP root. When its value is 1, the root sits under the resolved
         /// host; otherwise dis must already contain the host.
         /// </summary>
-        public static string GetPachFTP(List<overal_setting> os)
+        public static string GetPathFTP(List<overal_setting> os)
         {
             string ftpserver = os.First(f => f.id == 324).dis;
             if (os.First(f => f.id == 324).value == 1)
@@ -173,32 +171,32 @@ namespace SelreRen.Helper
         {
             try
             {
-                var path = GetPachFTP(os) + @"/Images/Cards/";
-                string Addres = os.First(f => f.id == 325).dis;
-                string Login = os.First(f => f.id == 326).dis;
-                FTPHelper ftpHelper = new FTPHelper(path, Addres, Login);
+                var path = GetPathFTP(os) + @"/Images/Cards/";
+                string login = os.First(f => f.id == 325).dis;
+                string password = os.First(f => f.id == 326).dis;
+                FTPHelper ftpHelper = new FTPHelper(path, login, password);
 
                 // Upload Phone
-                string pach = GetPachWeb(os, os.First(f => f.id == 336).dis);
+                string webPath = GetPathWeb(os, os.First(f => f.id == 336).dis);
                 try
                 {
                     byte[] imageBytes = Convert.FromBase64String(card.ImageFile);
                     ftpHelper.Upload(new MemoryStream(imageBytes), string.Format("{0}.jpg", card.CardID));
-                    card.ImageURL = pach + string.Format("/ASan_Images/Images/Cards/{0}.jpg", card.CardID);
+                    card.ImageURL = webPath + string.Format("/ASan_Images/Images/Cards/{0}.jpg", card.CardID);
                 }
                 catch { }
                 try
                 {
                     byte[] imageBytesTablet = Convert.FromBase64String(card.ImageFileTablet);
                     ftpHelper.Upload(new MemoryStream(imageBytesTablet), string.Format("{0}-Tablet.jpg", card.CardID));
-                    card.ImageURLTablet = pach + string.Format("/ASan_Images/Images/Cards/{0}-Tablet.jpg", card.CardID);
+                    card.ImageURLTablet = webPath + string.Format("/ASan_Images/Images/Cards/{0}-Tablet.jpg", card.CardID);
                 }
                 catch { }
                 try
                 {
                     byte[] imageBytesMobile = Convert.FromBase64String(card.ImageFileMobile);
                     ftpHelper.Upload(new MemoryStream(imageBytesMobile), string.Format("{0}-Mobile.jpg", card.CardID));
-                    card.ImageURLMobile = pach + string.Format("/ASan_Images/Images/Cards/{0}-Mobile.jpg", card.CardID);
+                    card.ImageURLMobile = webPath + string.Format("/ASan_Images/Images/Cards/{0}-Mobile.jpg", card.CardID);
                 }
                 catch { }
             }
@@ -213,10 +211,10 @@ namespace SelreRen.Helper
         {
             try
             {
-                var path = GetPachFTP(os) + @"/Images/Cards/";
-                string Addres = os.First(f => f.id == 325).dis;
-                string Login = os.First(f => f.id == 326).dis;
-                FTPHelper ftpHelper = new FTPHelper(path, Addres, Login);
+                var path = GetPathFTP(os) + @"/Images/Cards/";
+                string login = os.First(f => f.id == 325).dis;
+                string password = os.First(f => f.id == 326).dis;
+                FTPHelper ftpHelper = new FTPHelper(path, login, password);
 
                 try
                 {
@@ -249,11 +247,11 @@ namespace SelreRen.Helper
         {
             try
             {
-                var path = GetPachFTP(os) + @"/Images/Cards/";
-                string Addres = os.First(f => f.id == 325).dis;
-                string Login = os.First(f => f.id == 326).dis;
-                FTPHelper ftpHelper = new FTPHelper(path, Addres, Login);
-                string pach = GetPachWeb(os, os.First(f => f.id == 336).dis);
+                var path = GetPathFTP(os) + @"/Images/Cards/";
+                string login = os.First(f => f.id == 325).dis;
+                string password = os.First(f => f.id == 326).dis;
+                FTPHelper ftpHelper = new FTPHelper(path, login, password);
+                string webPath = GetPathWeb(os, os.First(f => f.id == 336).dis);
 
                 //card پس از حذف تصویر قبلی تصویر با نام جدید را  در مسیر جایگزین میکنیم
 
@@ -266,7 +264,7 @@ namespace SelreRen.Helper
                     ftpHelper.delete(string.Format("{0}.jpg", card.CardID));
                     ftpHelper.Upload(new MemoryStream(imageBytes), string.Format("{0}.jpg", card.CardID));
 
-                    card.ImageURL = pach + string.Format("/ASan_Images/Images/Cards/{0}.jpg", card.CardID);
+                    card.ImageURL = webPath + string.Format("/ASan_Images/Images/Cards/{0}.jpg", card.CardID);
                 }
                 catch { }
 
@@ -277,7 +275,7 @@ namespace SelreRen.Helper
                     ftpHelper.delete(string.Format("{0}-Tablet.jpg", card.CardID));
                     ftpHelper.Upload(new MemoryStream(imageBytes), string.Format("{0}-Tablet.jpg", card.CardID));
 
-                    card.ImageURLTablet = pach + string.Format("/ASan_Images/Images/Cards/{0}-Tablet.jpg", card.CardID);
+                    card.ImageURLTablet = webPath + string.Format("/ASan_Images/Images/Cards/{0}-Tablet.jpg", card.CardID);
                 }
                 catch { }
 
@@ -288,7 +286,7 @@ namespace SelreRen.Helper
                     ftpHelper.delete(string.Format("{0}-Mobile.jpg", card.CardID));
                     ftpHelper.Upload(new MemoryStream(imageBytes), string.Format("{0}-Mobile.jpg", card.CardID));
 
-                    card.ImageURLMobile = pach + string.Format("/ASan_Images/Images/Cards/{0}-Mobile.jpg", card.CardID);
+                    card.ImageURLMobile = webPath + string.Format("/ASan_Images/Images/Cards/{0}-Mobile.jpg", card.CardID);
                 }
                 catch { }
             }

@@ -165,9 +165,7 @@ namespace SelreRen.Helper {
         public static string ToLocalDateTime(DateTime dt)
         {
             PersianCalendar pc = new PersianCalendar();
-            string _date = "";
-            _date = pc.GetYear(dt).ToString() + "/" + DoubleDigitizer(pc.GetMonth(dt)) + "/" + DoubleDigitizer(pc.GetDayOfMonth(dt));
-            return _date;
+            return pc.GetYear(dt).ToString() + "/" + DoubleDigitizer(pc.GetMonth(dt)) + "/" + DoubleDigitizer(pc.GetDayOfMonth(dt));
         }
 
         public static QuarazoResult BuildQuarazoResult(object data, int type = 1, int status = 1)
@@ -184,7 +182,7 @@ namespace SelreRen.Helper {
         {
             QuarazoResult _result = new QuarazoResult();
             _result.Status = 0;
-            _result.Type = 1;
+            _result.Type = (int)QuarazoResultType.TrueOrFalse;
             QuarazoError err = new QuarazoError();
             err.ErrorCode = (int)er;
             err.ErrorMessage = er.ToString();
@@ -247,7 +245,7 @@ namespace SelreRen.Helper {
         public static QuarazoResult GetAccessErrorResult(object o = null)
         {
             QuarazoResult _result = new QuarazoResult();
-            _result.Type = 1;
+            _result.Type = (int)QuarazoResultType.TrueOrFalse;
             JavaScriptSerializer js = new JavaScriptSerializer();
             if (o == null)
             {
@@ -257,7 +255,7 @@ namespace SelreRen.Helper {
             }
             else
             {
-                _result.Status = 1;
+                _result.Status = (int)QuarazoStatus.Success;
                 _result.Result = js.Serialize(o);
 
             }
@@ -273,7 +271,7 @@ namespace SelreRen.Helper {
         public static QuarazoResult GetInvalidVisitorErrorResult()
         {
             QuarazoResult _result = new QuarazoResult();
-            _result.Type = 1;
+            _result.Type = (int)QuarazoResultType.TrueOrFalse;
             JavaScriptSerializer js = new JavaScriptSerializer();
             _result.Status = 0;
             QuarazoError _err = new QuarazoError(QuarazoErrors.InvalidVisitor);
@@ -285,7 +283,7 @@ namespace SelreRen.Helper {
         {
             QuarazoResult _result = new QuarazoResult();
             _result.Status = 0;
-            _result.Type = 1;
+            _result.Type = (int)QuarazoResultType.TrueOrFalse;
             QuarazoError err = new QuarazoError();
             err.CPUID = "cpuid length " + token.CPUID + " is " + token.CPUID.Length.ToString();
             err.ErrorCode = (int)er;
@@ -299,7 +297,7 @@ namespace SelreRen.Helper {
         {
             QuarazoResult _result = new QuarazoResult();
             _result.Status = 0;
-            _result.Type = 1;
+            _result.Type = (int)QuarazoResultType.TrueOrFalse;
             QuarazoError err = new QuarazoError();
             err.ErrorCode = (int)er;
             err.ErrorMessage = er.ToString();
@@ -312,9 +310,9 @@ namespace SelreRen.Helper {
         {
             QuarazoResult _result = new QuarazoResult();
             _result.Status = 0;
-            _result.Type = 1;
+            _result.Type = (int)QuarazoResultType.TrueOrFalse;
             QuarazoError err = new QuarazoError();
-            err.ErrorCode = (int)10;
+            err.ErrorCode = (int)QuarazoErrors.CodeError;
             err.ErrorMessage = GenerateErrorMessageFromValidationError(ex);
             JavaScriptSerializer js = new JavaScriptSerializer();
             _result.Result = js.Serialize(err);
@@ -329,11 +327,11 @@ namespace SelreRen.Helper {
             }
             else
             {
-                dynamic _result = new QuarazoResult();
+                QuarazoResult _result = new QuarazoResult();
                 _result.Status = 0;
-                _result.Type = 1;
+                _result.Type = (int)QuarazoResultType.TrueOrFalse;
                 QuarazoError err = new QuarazoError();
-                err.ErrorCode = (int)10;
+                err.ErrorCode = (int)QuarazoErrors.CodeError;
                 err.ErrorMessage = Util.GenerateErrorMessageFromException(ex);
                 JavaScriptSerializer js = new JavaScriptSerializer();
                 _result.Result = js.Serialize(err);
