@@ -38,7 +38,7 @@ namespace SelreRen
                 list = (context.VW_Forush_DarBazeZamani.Select(item => new FactorDetail
                 {
                     FactNo = item.facfo,
-                    NTakhfif = (decimal?)item.Ntafif,
+                    NTakhfif = item.Ntafif,
                     NBarbari = item.Nbarbari,
                     NTax = item.Ntax,
                     NAvarez = item.Navarez,
@@ -58,7 +58,7 @@ namespace SelreRen
                     KHtedjoz = item.KHtedjoz,
                     KHtedvah = item.KHtedvah,
                     pertaf = (double?)item.pertaf,
-                    Shmo = (int)item.shmo,
+                    Shmo = item.shmo,
                     Shka = item.shka,
                     description = item.naka,
                     Date = item.act_date
@@ -74,7 +74,7 @@ namespace SelreRen
             var quarazoResult = new QuarazoResult
                          {
                              Type = 2,
-                             Status = 1
+                             Status = (int)QuarazoStatus.Success
                          };
             var serializer = new JavaScriptSerializer();
             quarazoResult.Result = serializer.Serialize(list);
@@ -106,7 +106,7 @@ namespace SelreRen
                 customerInDB.cell = cust.Cell = customerLogin.Cell;
                 customerInDB.addre = cust.Address = customerLogin.Address;
                 context.SaveChanges();
-                quarazoResult.Status = 1;
+                quarazoResult.Status = (int)QuarazoStatus.Success;
             }
             else
             {
@@ -144,7 +144,7 @@ namespace SelreRen
                 cust.Cell = customerInDB.cell;
                 cust.Address = customerInDB.addre;
                 context.SaveChanges();
-                quarazoResult.Status = 1;
+                quarazoResult.Status = (int)QuarazoStatus.Success;
             }
             else
             {
