@@ -64,7 +64,7 @@ namespace SelreRen
                     if (expireDays > 0)
                     {
                         var docFactorRows = context.sailfact_pish.Where(
-                        e => e.shmo == cs.Shmo && e.FactorType == 5 && e.active == "1").ToList();
+                        e => e.shmo == cs.Shmo && e.FactorType == (int)SEHelper.FactorTypeEnum.BedehkarAccessController && e.active == "1").ToList();
                         string lastDate;
                         if (docFactorRows == null || !docFactorRows.Any())
                         {

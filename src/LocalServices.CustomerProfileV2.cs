@@ -99,14 +99,14 @@ namespace SelreRen {
                 }
 
                 var userName = customer.Username;
-                var isusernNameExist = dbContext.CUSTOMERS.AsNoTracking().Any(u => u.active == "1" && u.Username == userName);
-                if (!isusernNameExist) {
-                    isusernNameExist = dbContext.KGCustomers
+                var userNameExists = dbContext.CUSTOMERS.AsNoTracking().Any(u => u.active == "1" && u.Username == userName);
+                if (!userNameExists) {
+                    userNameExists = dbContext.KGCustomers
                         .AsNoTracking()
                         .Any(u => u.UserName == userName && u.Active);
                 }
 
-                if (isusernNameExist) {
+                if (userNameExists) {
                     throw FaultMaker.BadRequest(@"نام کاربری تکراری است");
                 }
 
