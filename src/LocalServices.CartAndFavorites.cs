@@ -27,27 +27,28 @@ namespace SelreRen
             {
                 Util.CheckToken(token);
 
-                var bl = new { shmo = int.Parse(shMo), shka = int.Parse(shKa) };
-                var q = int.Parse(quantity);
+                var shmo = int.Parse(shMo);
+                var shka = int.Parse(shKa);
+                var count = int.Parse(quantity);
                 var db = DataAccess.sacEntities.Context();
-                var entity = db.CustomerCarts.FirstOrDefault(exp => exp.Shka == bl.shka && exp.Shmo == bl.shmo);
+                var entity = db.CustomerCarts.FirstOrDefault(exp => exp.Shka == shka && exp.Shmo == shmo);
                 if (entity == null)
                 {
-                    var NewOne = new DataAccess.CustomerCart();
-                    NewOne.Shka = bl.shka;
-                    NewOne.Shmo = bl.shmo;
-                    NewOne.Quantity = q;
-                    db.CustomerCarts.Add(NewOne);
+                    var newItem = new DataAccess.CustomerCart();
+                    newItem.Shka = shka;
+                    newItem.Shmo = shmo;
+                    newItem.Quantity = count;
+                    db.CustomerCarts.Add(newItem);
                     db.SaveChanges();
 
                 }
-                else if (q == 0)
+                else if (count == 0)
                 {
                     db.CustomerCarts.Remove(entity);
                 }
                 else
                 {
-                    entity.Quantity = q;
+                    entity.Quantity = count;
                 }
 
                 db.SaveChanges();
@@ -65,28 +66,29 @@ namespace SelreRen
             {
                 Util.CheckToken(token);
 
-                var bl = new { shmo = int.Parse(shMo), shka = int.Parse(shKa) };
-                var q = int.Parse(quantity);
+                var shmo = int.Parse(shMo);
+                var shka = int.Parse(shKa);
+                var count = int.Parse(quantity);
                 var db = DataAccess.sacEntities.Context();
-                var entity = db.CustomerCarts.FirstOrDefault(exp => exp.Shka == bl.shka && exp.Shmo == bl.shmo);
+                var entity = db.CustomerCarts.FirstOrDefault(exp => exp.Shka == shka && exp.Shmo == shmo);
                 
                 if (entity == null)
                 {
-                    var NewOne = new DataAccess.CustomerCart();
-                    NewOne.Shka = bl.shka;
-                    NewOne.Shmo = bl.shmo;
-                    NewOne.Quantity = q;
-                    db.CustomerCarts.Add(NewOne);
+                    var newItem = new DataAccess.CustomerCart();
+                    newItem.Shka = shka;
+                    newItem.Shmo = shmo;
+                    newItem.Quantity = count;
+                    db.CustomerCarts.Add(newItem);
                     db.SaveChanges();
 
                 }
-                else if (q == 0)
+                else if (count == 0)
                 {
                     db.CustomerCarts.Remove(entity);
                 }
                 else
                 {
-                    entity.Quantity += q;
+                    entity.Quantity += count;
                 }
 
                 db.SaveChanges();
@@ -104,15 +106,13 @@ namespace SelreRen
             {
                 Util.CheckToken(token);
                 var db = DataAccess.sacEntities.Context();
-                var bl = new { shmo = int.Parse(shMo) };
+                var shmo = int.Parse(shMo);
 
-                var dt = db.FavoriteProducts.Where(exp => exp.Shmo == bl.shmo).Select(_ => new FavoriteProductDTO
+                return db.FavoriteProducts.Where(exp => exp.Shmo == shmo).Select(x => new FavoriteProductDTO
                 {
-                    Shka = (_.Shka),
-                    Shmo = _.Shmo,
+                    Shka = x.Shka,
+                    Shmo = x.Shmo,
                 }).ToList();
-
-                return dt;
             }
             catch (Exception ex)
             {
@@ -126,11 +126,11 @@ namespace SelreRen
             {
                 Util.CheckToken(token);
                 var db = DataAccess.sacEntities.Context();
-                var bl_shmo = int.Parse(shMo);
-                var bl_shka = int.Parse(shKa);
+                var shmo = int.Parse(shMo);
+                var shka = int.Parse(shKa);
                 var favorite = new DataAccess.FavoriteProduct();
-                favorite.Shka = bl_shka;
-                favorite.Shmo = bl_shmo;
+                favorite.Shka = shka;
+                favorite.Shmo = shmo;
                 db.FavoriteProducts.Add(favorite);
                 db.SaveChanges();
                 return true;
@@ -145,13 +145,10 @@ namespace SelreRen
             try
             {
                 Util.CheckToken(token);
-                var bl = new
-                {
-                    shmo = int.Parse(shMo),
-                    shka = int.Parse(shKa),
-                };
+                var shmo = int.Parse(shMo);
+                var shka = int.Parse(shKa);
                 var db = DataAccess.sacEntities.Context();
-                var entity = db.FavoriteProducts.FirstOrDefault(exp => exp.Shka == bl.shka && exp.Shmo == bl.shmo);
+                var entity = db.FavoriteProducts.FirstOrDefault(exp => exp.Shka == shka && exp.Shmo == shmo);
                 if (entity == null)
                 {
                     throw FaultMaker.NotFound();
@@ -191,12 +188,12 @@ namespace SelreRen
             try
             {
                 Util.CheckToken(token);
-                var bl = new { shmo = int.Parse(shMo) };
+                var shmo = int.Parse(shMo);
                 var db = DataAccess.sacEntities.Context();
-                var entity = db.FavoriteProducts.Where(exp => exp.Shmo == bl.shmo).ToList();
-                if (entity == null)
+                var favorites = db.FavoriteProducts.Where(exp => exp.Shmo == shmo).ToList();
+                if (favorites == null)
                     throw FaultMaker.NotFound();
-                db.FavoriteProducts.RemoveRange(entity);
+                db.FavoriteProducts.RemoveRange(favorites);
                 db.SaveChanges();
                 return true;
             }
