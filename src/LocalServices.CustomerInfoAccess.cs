@@ -35,7 +35,7 @@ namespace SelreRen
                         var customers = db.CUSTOMERS
                             .Where(x => info.Shmos.Contains(x.SHMO) && x.active == "1")
                             .ToList();
-                        customers.ForEach(c => c.DisableSubscriptionSms = info.HloSMS == true ? true : false);
+                        customers.ForEach(c => c.DisableSubscriptionSms = info.HloSMS == true);
                         db.SaveChanges();
                         tran.Commit();
                         return true;
@@ -64,7 +64,7 @@ namespace SelreRen
                 CheckGUID(token.GUID, token.UserId, db);
 
 
-                var seller = db.sys_cus
+                return db.sys_cus
                     .Include(x => x.CUSTOMER)
                     .Include(x => x.CUSTOMER.custgroup)
                     .Where(x => x.UserID == token.UserId && x.CUSTOMER.active == "1"&&
@@ -75,12 +75,6 @@ namespace SelreRen
                         GroupName = x.CUSTOMER.custgroup.group_name,
                         GroupRdf = x.CUSTOMER.custgroup.group_rdf
                     }).Distinct().ToList();
-
-
-
-
-                return seller;
-
             }
             catch (Exception e)
             {

@@ -24,17 +24,16 @@ namespace SelreRen
                 Util.CheckToken(token);
                 
                 var db = sacEntities.Context();
-                // The session is checked before any customer data is read.
                 Util.CheckGUID(token.GUID, token.UserId, db);
                 // This list is read into memory, so Contains is sent to SQL as an IN list.
-                var accesLine = db.sys_use.Where(s => s.UserID == token.UserId).Select(s => s.SysID).ToList();
+                var userLines = db.sys_use.Where(s => s.UserID == token.UserId).Select(s => s.SysID).ToList();
                 var custs = db.sys_cus.Include(sys_cus => sys_cus.CUSTOMER)
-                    .Where(sys_cus => accesLine.Contains(sys_cus.SysID) && sys_cus.CUSTOMER.active == "1"&& (sys_cus.CUSTOMER.black_list??0)==0);
+                    .Where(sys_cus => userLines.Contains(sys_cus.SysID) && sys_cus.CUSTOMER.active == "1"&& (sys_cus.CUSTOMER.black_list??0)==0);
 
 
                 // Only active invoices of the BedehkarAccessController type count. They are
                 // grouped by shmo so each customer joins to at most one group.
-                var spc = db.sailfact_pish.Where(s => s.active == "1" && s.FactorType == ((int)SEHelper.FactorTypeEnum.BedehkarAccessController));
+                var accessInvoices = db.sailfact_pish.Where(s => s.active == "1" && s.FactorType == ((int)SEHelper.FactorTypeEnum.BedehkarAccessController));
                 var shopAccess =
                     from c in custs
                     join s
@@ -43,7 +42,7 @@ namespace SelreRen
                         in
 
 
-                        (from s in spc group s by s.shmo into g select g)
+                        (from s in accessInvoices group s by s.shmo into g select g)
                         on c.Shmo equals s.Key into a
 
                     from s in a.DefaultIfEmpty()
@@ -69,7 +68,6 @@ namespace SelreRen
             }
             catch (Exception ex)
             {
-                // Every failure is turned into a service fault for the caller.
                 throw FaultMaker.Exception(ex);
             }
         }
