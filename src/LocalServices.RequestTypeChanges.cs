@@ -10,22 +10,17 @@ namespace SelreRen
     {
         public RequestTypeDTO UpdateRequestType(RequestTypeDTO RequestType, SecurityToken token)
         {
-            var f = new
-            {
-                RequestType = RequestType
-            };
-
             try
             {
                 Util.CheckToken(token);
                 sacEntities db = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, db);
-                var RequestTypeV = db.RequestTypes.First(n => n.ID == f.RequestType.ID);
+                var requestType = db.RequestTypes.First(n => n.ID == RequestType.ID);
 
-                RequestTypeV.Name = f.RequestType.Name;
+                requestType.Name = RequestType.Name;
 
                 db.SaveChanges();
-                return f.RequestType;
+                return RequestType;
             }
 
             catch (Exception ex)
@@ -41,12 +36,9 @@ namespace SelreRen
                 Util.CheckToken(token);
                 sacEntities db = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, db);
-                var f = new
-                {
-                    RequestTypeID = int.Parse(id)
-                };
-                var RequestTypeDel = db.RequestTypes.First(n => n.ID == f.RequestTypeID);
-                RequestTypeDel.Active = false;
+                var requestTypeId = int.Parse(id);
+                var requestType = db.RequestTypes.First(n => n.ID == requestTypeId);
+                requestType.Active = false;
                 db.SaveChanges();
                 return true;
             }

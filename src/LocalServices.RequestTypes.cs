@@ -32,9 +32,9 @@ namespace SelreRen
                 // Setting 337 chooses the price column: zero means use the customer's group price,
                 // any other value is used directly for every customer. First throws if the setting
                 // row is missing.
-                long s = db.overal_setting.Where(x => x.id == 337).First().value;
+                long priceSetting = db.overal_setting.Where(x => x.id == 337).First().value;
                 long forosh_price_number;
-                if (s == 0)
+                if (priceSetting == 0)
                 {
                     // A customer group with no price falls back to price number 1. First throws if
                     // the SHMO is unknown.
@@ -42,11 +42,11 @@ namespace SelreRen
                 }
                 else
                 {
-                    forosh_price_number = s;
+                    forosh_price_number = priceSetting;
                 }
                 // Only goods that are active and not blacklisted are joined. The second self-join
                 // on shka pairs each history row with every history row of the same good.
-                var q3 = db.ForoshPriceHistories.AsNoTracking().Join
+                var historyPairs = db.ForoshPriceHistories.AsNoTracking().Join
                         (db.inventories.Where(x => x.active == "1" && x.black_list != 1), o => o.shka, i => i.shka,
                         (o, i) => new
                         { f = o, i = i })
@@ -55,12 +55,12 @@ namespace SelreRen
                         { f3 = o, f2 = i });
 
                 // Grouping by RowID collapses the self-join back to one group per history row.
-                var q4 = from q in q3
+                var byRow = from q in historyPairs
                          group q by q.f3.f.RowID;
                 // For each grouped row its own history entry is paired with its inventory
                 // row, duplicates are dropped, entries with bokte above zero are skipped, and the
                 // newest by creator_time then editor_time is kept per good (shb).
-                List<ForoshPriceHistoryDTO> l = (from q in q4.ToList().Select(x => new 
+                return (from q in byRow.ToList().Select(x => new 
                         {
                             fph = x.FirstOrDefault().f3.f,
                             inv = x.FirstOrDefault().f3.i
@@ -69,8 +69,6 @@ namespace SelreRen
                                                  where q.bokte <= 0
                                                  group q by q.shb into shbgroup
                                                  select shbgroup.FirstOrDefault()).ToList();
-
-                return l;
             }
             catch (Exception ex)
             {
@@ -91,8 +89,7 @@ namespace SelreRen
 
                 var db = sacEntities.Context();
 
-                List<RequestTypeDTO> result;
-                result = db.RequestTypes.AsNoTracking()
+                return db.RequestTypes.AsNoTracking()
                             .Where(x => x.Active)
                             .Select(x => new RequestTypeDTO()
                             {
@@ -100,7 +97,6 @@ namespace SelreRen
                                 Name = x.Name
                             })
                             .ToList();
-                return result;
             }
             catch (Exception ex)
             {

@@ -18,7 +18,7 @@ namespace SelreRen
                 Util.CheckToken(token);
                 var db = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, db);
-                var result = (from m in db.Requests.Include(n => n.RequestType).AsNoTracking()
+                return (from m in db.Requests.Include(n => n.RequestType).AsNoTracking()
                               select new RequestDTO
                               {
                                   ID = m.ID,
@@ -30,8 +30,6 @@ namespace SelreRen
                                   Text = m.Text,
                                   DateTime= m.DateTime
                               }).ToList();
-
-                return result;
             }
             catch (Exception ex)
             {
