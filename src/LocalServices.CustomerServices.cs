@@ -21,9 +21,9 @@ namespace SelreRen
         /// </summary>
         public QuarazoResult GetCustomerByLogin(CustomerLogin customerLogin,SecurityToken token)
         {
-            SecurityTokenValidationResult SecurityCheckresult = Util.SecurityTokenValidation(token);
-            if (SecurityCheckresult != SecurityTokenValidationResult.Vallid)
-                return Util.BuildQuarazoErrorResult(SecurityCheckresult);
+            SecurityTokenValidationResult validationResult = Util.SecurityTokenValidation(token);
+            if (validationResult != SecurityTokenValidationResult.Vallid)
+                return Util.BuildQuarazoErrorResult(validationResult);
             else
             {
                 string userPassDecrypt = "";
