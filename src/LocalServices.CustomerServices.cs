@@ -21,9 +21,9 @@ namespace SelreRen
         /// </summary>
         public QuarazoResult GetCustomerByLogin(CustomerLogin customerLogin,SecurityToken token)
         {
-            SecurityTokenValidationResult SecurityCheckresult = Util.SecurityTokenValidation(token);
-            if (SecurityCheckresult != SecurityTokenValidationResult.Vallid)
-                return Util.BuildQuarazoErrorResult(SecurityCheckresult);
+            SecurityTokenValidationResult validationResult = Util.SecurityTokenValidation(token);
+            if (validationResult != SecurityTokenValidationResult.Vallid)
+                return Util.BuildQuarazoErrorResult(validationResult);
             else
             {
                 string userPassDecrypt = "";
@@ -67,7 +67,7 @@ namespace SelreRen
                     customerResult.Cell = customer[0].cell;
                     customerResult.GroupRdf = customer[0].price ?? 1;
                     customerResult.Address = customer[0].addre;
-                    result.Status = 1;
+                    result.Status = (int)QuarazoStatus.Success;
                 }
                 else
                 {
