@@ -5,7 +5,7 @@ namespace SelreRen.Helper
         /// <summary>sailfact_pish.FactorType values.</summary>
         public enum FactorTypeEnum
         {
-            /// <summary>The shop-access invoice whose date restarts a customer's shop access (.27).</summary>
+            /// <summary>The shop-access invoice whose date restarts a customer's shop access (GetCustomerByLoginV2).</summary>
             BedehkarAccessController = 5,
         }
     }
