@@ -24,13 +24,13 @@ namespace SelreRen
                 // database.
                 Util.CheckToken(token);
                 int shmo = int.Parse(shMo);
-                int lsc;
+                int groupNo;
                 int skip = 0;
                 int take = 5;
                 string dateServer = Util.GetCurrentShamsiDate();
                 var db = sacEntities.Context();
-                lsc = db.CUSTOMERS.FirstOrDefault(m => m.SHMO == shmo)?.group_rdf ?? 0;
-                if (lsc == 0) throw FaultMaker.NotFound();
+                groupNo = db.CUSTOMERS.FirstOrDefault(m => m.SHMO == shmo)?.group_rdf ?? 0;
+                if (groupNo == 0) throw FaultMaker.NotFound();
                 // A customer with no sys_cus row makes this throw, and the catch below turns that
                 // into a fault.
                 int lineNo = db.sys_cus.FirstOrDefault(m => m.Shmo == shmo).SysID;
@@ -43,7 +43,7 @@ namespace SelreRen
                         .Union((db.News.Join(db.CustomerNews,
                             n => n.NewsID, cn => cn.NewsID, (n, cn) => new { n, cn }).Where(x => x.n.IsForAll == false && x.cn.Shmo == shmo)
                             .Select(x => x.n)).Union(db.News.Join(db.GroupNews,
-                            n => n.NewsID, gn => gn.NewID, (n, gn) => new { n, gn }).Where(x => x.n.IsForAll == false && x.gn.GroupRdfCustomer == lsc)
+                            n => n.NewsID, gn => gn.NewID, (n, gn) => new { n, gn }).Where(x => x.n.IsForAll == false && x.gn.GroupRdfCustomer == groupNo)
                             .Select(x => x.n))
                             .Union((db.News.Join(db.LineNews,
                             n => n.NewsID, ln => ln.NewID, (n, ln) => new { n, ln }).Where(x => x.n.IsForAll == false && x.ln.SysID == lineNo)

@@ -23,30 +23,28 @@ namespace SelreRen
             try
             {
                 Util.CheckToken(token);
-                int shopMobile = int.Parse(shMo);
-                int skeep = int.Parse(skip);
-                int takee = int.Parse(take);
+                int shmo = int.Parse(shMo);
+                int skipCount = int.Parse(skip);
+                int takeCount = int.Parse(take);
 
-                var dbEntites = sacEntities.Context();
+                var context = sacEntities.Context();
                 // A missing customer and a group of zero both count as not found.
-                int custNo = dbEntites.CUSTOMERS.FirstOrDefault(C => C.SHMO == shopMobile)?.group_rdf ?? 0;
-                if (custNo == 0)
+                int groupNo = context.CUSTOMERS.FirstOrDefault(C => C.SHMO == shmo)?.group_rdf ?? 0;
+                if (groupNo == 0)
                     throw FaultMaker.NotFound();
-                int? custLine = dbEntites.sys_cus.FirstOrDefault(S => S.Shmo == shopMobile)?.SysID;
+                int? lineNo = context.sys_cus.FirstOrDefault(S => S.Shmo == shmo)?.SysID;
 
-                var listInAll = dbEntites.News.Where(n => n.IsForAll == true);
-                var listInCust = dbEntites.News.Join(dbEntites.CustomerNews, n => n.NewsID, cn => cn.NewsID, (n, cn) => new { n, cn }).Where(t => t.n.IsForAll == false && t.cn.Shmo == shopMobile).Select(i => i.n);
-                var listInCustGro = dbEntites.News.Join(dbEntites.GroupNews, n => n.NewsID, gn => gn.NewID, (n, gn) => new { n, gn }).Where(t => t.n.IsForAll == false && t.gn.GroupRdfCustomer == custNo).Select(i => i.n);
+                var listInAll = context.News.Where(n => n.IsForAll == true);
+                var listInCust = context.News.Join(context.CustomerNews, n => n.NewsID, cn => cn.NewsID, (n, cn) => new { n, cn }).Where(t => t.n.IsForAll == false && t.cn.Shmo == shmo).Select(i => i.n);
+                var listInCustGro = context.News.Join(context.GroupNews, n => n.NewsID, gn => gn.NewID, (n, gn) => new { n, gn }).Where(t => t.n.IsForAll == false && t.gn.GroupRdfCustomer == groupNo).Select(i => i.n);
                 // Union removes duplicates, so an item aimed at several targets appears once.
                 var newsInCust = listInCust.Union(listInCustGro);
-                var listInLine = dbEntites.News.Join(dbEntites.LineNews, n => n.NewsID, ln => ln.NewID, (n, ln) => new { n, ln }).Where(t => t.n.IsForAll == false && t.ln.SysID == custLine).Select(i => i.n);
+                var listInLine = context.News.Join(context.LineNews, n => n.NewsID, ln => ln.NewID, (n, ln) => new { n, ln }).Where(t => t.n.IsForAll == false && t.ln.SysID == lineNo).Select(i => i.n);
                 var listAll = listInAll.Union(newsInCust.Union(listInLine));
 
                 // The title filter runs after Skip and Take, so a page can hold fewer than take
                 // items, even none.
-                var newsList = listAll.OrderByDescending(n => n.Date).Skip(skeep).Take(takee).ToList().Select(n => new NewsDTO().Set(n)).Where(n => n.Title.Contains(searchNews.SearchString == null ? "" : $"{searchNews.SearchString}")).ToList();
- 
-                return newsList;
+                return listAll.OrderByDescending(n => n.Date).Skip(skipCount).Take(takeCount).ToList().Select(n => new NewsDTO().Set(n)).Where(n => n.Title.Contains(searchNews.SearchString == null ? "" : searchNews.SearchString)).ToList();
             }
             catch (Exception exc)
             {
