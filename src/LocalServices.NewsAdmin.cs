@@ -18,9 +18,7 @@ namespace SelreRen
                 Util.CheckToken(token);
                 var context = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, context);
-                var news = context.News;
-                var result = news.OrderByDescending(n => n.Date).ToList().Select(n => new NewsDTO() { NewsID = n.NewsID, Image = n.Image, Title = n.Title, Date = n.Date }).ToList();
-                return result;
+                return context.News.OrderByDescending(n => n.Date).ToList().Select(n => new NewsDTO() { NewsID = n.NewsID, Image = n.Image, Title = n.Title, Date = n.Date }).ToList();
             }
             catch (Exception e)
             {
@@ -34,8 +32,7 @@ namespace SelreRen
                 Util.CheckToken(token);
                 var newsID = int.Parse(newsId);
                 var context = sacEntities.Context();
-                var news = context.News;
-                var result = news.Where(n => n.NewsID == newsID).ToList().Select(n => new NewsAddDTO()
+                var result = context.News.Where(n => n.NewsID == newsID).ToList().Select(n => new NewsAddDTO()
                 {
                     NewsID = n.NewsID,
                     Image = n.Image,
@@ -72,8 +69,7 @@ namespace SelreRen
                 Util.CheckToken(token);
                 var context = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, context);
-                var news = GetNewsItem(newsId, token);
-                return news;
+                return GetNewsItem(newsId, token);
             }
             catch (Exception e)
             {
@@ -134,9 +130,9 @@ namespace SelreRen
 
                 newItem.Date = Util.GetCurrentShamsiDate();
 
-                var watermarkConfigs = context.overal_setting.Where(o => new List<int>() { 324, 325, 326, 335, 336, 327 }.Contains(o.id)).ToList();
+                var ftpSettings = context.overal_setting.Where(o => new List<int>() { 324, 325, 326, 335, 336, 327 }.Contains(o.id)).ToList();
 
-                ToolBox.InsertNewsImage(news, watermarkConfigs);
+                ToolBox.InsertNewsImage(news, ftpSettings);
 
                 newItem.Image = news.Image;
 
@@ -163,64 +159,64 @@ namespace SelreRen
                 var context = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, context);
 
-                var newItem = context.News.FirstOrDefault(n => n.NewsID == news.NewsID);
+                var storedNews = context.News.FirstOrDefault(n => n.NewsID == news.NewsID);
 
-                if (newItem == null)
+                if (storedNews == null)
                 {
                     throw FaultMaker.NotFound();
                 }
 
-                newItem.Title = news.Title;
-                newItem.Description = news.Description;
-                newItem.Link = news.KalaIDs != null ? null : (news.BrandId != null ? null : news.Link);
-                newItem.ExpireDate = news.ExpireDate;
-                newItem.IsForAll = news.IsForAll;
-                newItem.ShowDate = news.ShowDate;
-                newItem.BrandId = news.BrandId;
-                newItem.KalaIDs = news.KalaIDs != null && news.KalaIDs.Any() ? string.Join(",", news.KalaIDs) : null;
+                storedNews.Title = news.Title;
+                storedNews.Description = news.Description;
+                storedNews.Link = news.KalaIDs != null ? null : (news.BrandId != null ? null : news.Link);
+                storedNews.ExpireDate = news.ExpireDate;
+                storedNews.IsForAll = news.IsForAll;
+                storedNews.ShowDate = news.ShowDate;
+                storedNews.BrandId = news.BrandId;
+                storedNews.KalaIDs = news.KalaIDs != null && news.KalaIDs.Any() ? string.Join(",", news.KalaIDs) : null;
 
-                if (newItem.CustomerNews != null && newItem.CustomerNews.Any()) context.CustomerNews.RemoveRange(newItem.CustomerNews);
-                newItem.CustomerNews = new List<CustomerNew>();
+                if (storedNews.CustomerNews != null && storedNews.CustomerNews.Any()) context.CustomerNews.RemoveRange(storedNews.CustomerNews);
+                storedNews.CustomerNews = new List<CustomerNew>();
 
                 if (news.Customers != null && news.Customers.Any())
                 {
                     foreach (var item in news.Customers)
                     {
-                        newItem.CustomerNews.Add(new CustomerNew() { Shmo = item });
+                        storedNews.CustomerNews.Add(new CustomerNew() { Shmo = item });
                     }
                 }
 
-                if (newItem.GroupNews != null && newItem.GroupNews.Any()) context.GroupNews.RemoveRange(newItem.GroupNews);
-                newItem.GroupNews = new List<GroupNew>();
+                if (storedNews.GroupNews != null && storedNews.GroupNews.Any()) context.GroupNews.RemoveRange(storedNews.GroupNews);
+                storedNews.GroupNews = new List<GroupNew>();
 
                 if (news.Groups != null && news.Groups.Any())
                 {
-                    newItem.GroupNews = new List<GroupNew>();
+                    storedNews.GroupNews = new List<GroupNew>();
                     foreach (var item in news.Groups)
                     {
-                        newItem.GroupNews.Add(new GroupNew() { GroupRdfCustomer = item });
+                        storedNews.GroupNews.Add(new GroupNew() { GroupRdfCustomer = item });
                     }
                 }
 
-                if (newItem.LineNews != null && newItem.LineNews.Any()) context.LineNews.RemoveRange(newItem.LineNews);
-                newItem.LineNews = new List<LineNew>();
+                if (storedNews.LineNews != null && storedNews.LineNews.Any()) context.LineNews.RemoveRange(storedNews.LineNews);
+                storedNews.LineNews = new List<LineNew>();
 
                 if (news.Lines != null && news.Lines.Any())
                 {
-                    newItem.LineNews = new List<LineNew>();
+                    storedNews.LineNews = new List<LineNew>();
                     foreach (var item in news.Lines)
                     {
-                        newItem.LineNews.Add(new LineNew() { SysID = item });
+                        storedNews.LineNews.Add(new LineNew() { SysID = item });
                     }
                 }
 
                 if (!string.IsNullOrEmpty(news.ImageFile))
                 {
-                    var watermarkConfigs = context.overal_setting.Where(o => new List<int>() { 324, 325, 326, 335, 336, 327 }.Contains(o.id)).ToList();
+                    var ftpSettings = context.overal_setting.Where(o => new List<int>() { 324, 325, 326, 335, 336, 327 }.Contains(o.id)).ToList();
 
-                    ToolBox.UpdateNewsImage(news, watermarkConfigs);
+                    ToolBox.UpdateNewsImage(news, ftpSettings);
 
-                    newItem.Image = news.Image;
+                    storedNews.Image = news.Image;
                 }
 
                 context.SaveChanges();
@@ -249,8 +245,8 @@ namespace SelreRen
                     throw FaultMaker.NotFound();
                 }
 
-                var watermarkConfigs = context.overal_setting.Where(o => new List<int>() { 324, 325, 326, 335, 336, 327 }.Contains(o.id)).ToList();
-                ToolBox.DeleteNewsImage(article.NewsID, watermarkConfigs);
+                var ftpSettings = context.overal_setting.Where(o => new List<int>() { 324, 325, 326, 335, 336, 327 }.Contains(o.id)).ToList();
+                ToolBox.DeleteNewsImage(article.NewsID, ftpSettings);
 
                 context.News.Remove(article);
                 context.SaveChanges();
