@@ -19,14 +19,14 @@ namespace SelreRen
             {
                 Util.CheckToken(token);
                 var context = sacEntities.Context();
-                var query = context.CardHolders.Include(ch => ch.Cards).OrderByDescending(ch => ch.ShowOrder).ToList().Select(x =>
+                var cardHolders = context.CardHolders.Include(ch => ch.Cards).OrderByDescending(ch => ch.ShowOrder).ToList().Select(x =>
                 {
                     x.Cards = x.Cards.OrderByDescending(c => c.shka).ToList();
                     return new CardHolderDTO(x);
                 }).ToList();
-                if (query.FirstOrDefault(x => x.CardType == CardType.MainBanners)?.Cards.Count() < 4)
+                if (cardHolders.FirstOrDefault(x => x.CardType == CardType.MainBanners)?.Cards.Count() < 4)
                 {
-                    var banner = query.First(x => x.CardType == CardType.MainBanners);
+                    var banner = cardHolders.First(x => x.CardType == CardType.MainBanners);
                     switch (banner.Cards.Count)
                     {
                         case 1:
@@ -45,7 +45,7 @@ namespace SelreRen
                             break;
                     }
                 }
-                return query;
+                return cardHolders;
             }
             catch (Exception exception)
             {
@@ -166,10 +166,10 @@ namespace SelreRen
             try
             {
                 var context = sacEntities.Context();
-                var result = context.VW_Forush_DarBazeZamani.Select(x => new FactorDetail
+                return context.VW_Forush_DarBazeZamani.Select(x => new FactorDetail
                 {
                     FactNo = x.facfo,
-                    NTakhfif = (decimal?)x.Ntafif,
+                    NTakhfif = x.Ntafif,
                     NBarbari = x.Nbarbari,
                     NTax = x.Ntax,
                     NAvarez = x.Navarez,
@@ -194,7 +194,6 @@ namespace SelreRen
                     description = x.naka,
                     Date = x.act_date
                 }).Where(x => x.Shmo == shmo && x.Date.CompareTo(begd) >= 0 && x.Date.CompareTo(endd) <= 0).ToList();
-                return result;
             }
             catch (Exception exception)
             {

@@ -24,9 +24,9 @@ namespace SelreRen
                 Util.CheckToken(token);
                 var context = DataAccess.sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, context);
-                // Resolution settings are read by fixed ids from overal_setting; changing the id
-                // list changes which settings ToolBox receives for sizing images.
-                var resolutionSetting = context.overal_setting.Where(x => new List<int> { 324, 325, 326, 335, 336, 327 }.Contains(x.id)).ToList();
+                // The FTP and image address settings are read by fixed ids from overal_setting;
+                // changing the id list changes which settings ToolBox uploads the images with.
+                var ftpSettings = context.overal_setting.Where(x => new List<int> { 324, 325, 326, 335, 336, 327 }.Contains(x.id)).ToList();
                 List<Card> cardList = new List<Card>();
                 int cardId = !context.Cards.Any() ? 1 : context.Cards.Max(c => c.CardID) + 1;
                 foreach (var card in cards)
@@ -52,7 +52,7 @@ namespace SelreRen
 
                     // Must run before the image URLs are copied, because the DTO's ImageURL fields
                     // are read only after this call.
-                    ToolBox.InsertCardImage(card, resolutionSetting);
+                    ToolBox.InsertCardImage(card, ftpSettings);
                     c.ImageURL = card.ImageURL;
                     c.ImageURLTablet = card.ImageURLTablet;
                     c.ImageURLMobile = card.ImageURLMobile;
@@ -122,8 +122,8 @@ namespace SelreRen
                 cardEntity.BrandID = card.BrandId;
                 cardEntity.KalaIDs = card.KalaIDs != null && card.KalaIDs.Any() ? string.Join(",", card.KalaIDs) : null;
 
-                var resolutionSetting = context.overal_setting.Where(x => new List<int> { 324, 325, 326, 335, 336, 327 }.Contains(x.id)).ToList();
-                ToolBox.InsertCardImage(card, resolutionSetting);
+                var ftpSettings = context.overal_setting.Where(x => new List<int> { 324, 325, 326, 335, 336, 327 }.Contains(x.id)).ToList();
+                ToolBox.InsertCardImage(card, ftpSettings);
 
                 cardEntity.ImageURL = card.ImageURL;
                 cardEntity.ImageURLTablet = card.ImageURLTablet;
@@ -190,10 +190,10 @@ namespace SelreRen
                 storedCard.BrandID = card.BrandId;
                 storedCard.KalaIDs = card.KalaIDs != null && card.KalaIDs.Any() ? string.Join(",", card.KalaIDs) : null;
 
-                var resolutionSetting = context.overal_setting.Where(x => new List<int> { 324, 325, 326, 335, 336, 327 }.Contains(x.id)).ToList();
+                var ftpSettings = context.overal_setting.Where(x => new List<int> { 324, 325, 326, 335, 336, 327 }.Contains(x.id)).ToList();
                 // Uses UpdateCardImage rather than InsertCardImage; the stored image URLs are
                 // replaced by whatever the DTO holds afterwards.
-                ToolBox.UpdateCardImage(card, resolutionSetting);
+                ToolBox.UpdateCardImage(card, ftpSettings);
                 storedCard.ImageURL = card.ImageURL;
                 storedCard.ImageURLTablet = card.ImageURLTablet;
                 storedCard.ImageURLMobile = card.ImageURLMobile;

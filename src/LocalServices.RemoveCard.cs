@@ -25,19 +25,19 @@ namespace SelreRen
             {
                 Util.CheckToken(token);
 
-                int _cardId = int.Parse(cardId);
+                int id = int.Parse(cardId);
                 var db = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, db);
 
-                var cardData = db.Cards.FirstOrDefault(a => a.CardID == _cardId);
+                var cardData = db.Cards.FirstOrDefault(a => a.CardID == id);
                     
                 if (cardData == null)
                     throw FaultMaker.NotFound();
 
-                List<int> settings = new List<int> {324, 325, 326, 335, 336, 327};
-                var cardSelectedOption = db.overal_setting.Where(c => settings.Contains(c.id)).ToList();
+                List<int> ftpSettingIds = new List<int> {324, 325, 326, 335, 336, 327};
+                var ftpSettings = db.overal_setting.Where(c => ftpSettingIds.Contains(c.id)).ToList();
 
-                ToolBox.DeleteCardrImage(cardData, cardSelectedOption);
+                ToolBox.DeleteCardrImage(cardData, ftpSettings);
                 db.Cards.Remove(cardData);
                 db.SaveChanges();
 
@@ -62,10 +62,10 @@ namespace SelreRen
                 Util.CheckToken(token);
                 var db = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, db);
-                int _cardId = int.Parse(cardId);
+                int id = int.Parse(cardId);
 
 
-                var c = db.Cards.FirstOrDefault(a => a.CardID == _cardId);
+                var c = db.Cards.FirstOrDefault(a => a.CardID == id);
                 
                 if (c == null)
                     throw FaultMaker.NotFound();
@@ -116,7 +116,7 @@ namespace SelreRen
                 var db = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, db);
 
-                var sysId = db.sys_use
+                return db.sys_use
                     .Include(a => a.osystem)
                     .Where(a =>a.UserID == token.UserId && a.osystem.Active == true)
                     .Select(h => new SaleLine
@@ -130,10 +130,6 @@ namespace SelreRen
                         Tel2 = h.osystem.tel2,
                         Fax = h.osystem.fax
                     }).Distinct().ToList();
-
-                
-                
-                return sysId;
             }
             catch (Exception ex)
             {
@@ -161,13 +157,11 @@ namespace SelreRen
 
                 var userSys = db.sys_use.Where(a => a.UserID == token.UserId).Select(a=>a.SysID).ToList();
                 
-                var customerSys = db.sys_cus.Include(a => a.CUSTOMER).Where(a => userSys.Contains(a.SysID) && a.CUSTOMER.active == "1" && (a.CUSTOMER.black_list ?? 0) == 0 ).Select(a => new CustomerDTO
+                return db.sys_cus.Include(a => a.CUSTOMER).Where(a => userSys.Contains(a.SysID) && a.CUSTOMER.active == "1" && (a.CUSTOMER.black_list ?? 0) == 0 ).Select(a => new CustomerDTO
                 {
                     Moname = a.CUSTOMER.MONAME,
                     Shmo = a.CUSTOMER.SHMO
                 }).Distinct().ToList();
-
-                return customerSys;
             }
             catch (Exception ex)
             {
