@@ -22,12 +22,12 @@ namespace SelreRen
                 int shmo = int.Parse(shMo);
                 string dateToday = Util.ReturnDateServer(context);
 
-                var QPollCus = context.CustomerPollAnswers.Include(x => x.Question).Where(x => x.shmo == shmo && x.Question.PollID == PollID)
+                var customerAnswers = context.CustomerPollAnswers.Include(x => x.Question).Where(x => x.shmo == shmo && x.Question.PollID == PollID)
                .ToList();
 
-                var ParticipationPoll = QPollCus.Select(x => x.Question.PollID).Distinct().ToList();
+                var answeredPollIds = customerAnswers.Select(x => x.Question.PollID).Distinct().ToList();
 
-                var res = context.Polls.Include(x => x.Questions).AsNoTracking().FirstOrDefault(x => x.Active == true && x.ID == PollID && ((x.ExpierDate.CompareTo(dateToday) >= 0 && x.StartDate.CompareTo(dateToday) <= 0 && x.Ready == true) || ParticipationPoll.Contains(x.ID)));
+                var res = context.Polls.Include(x => x.Questions).AsNoTracking().FirstOrDefault(x => x.Active == true && x.ID == PollID && ((x.ExpierDate.CompareTo(dateToday) >= 0 && x.StartDate.CompareTo(dateToday) <= 0 && x.Ready == true) || answeredPollIds.Contains(x.ID)));
 
                 if (res == null)
                 {
@@ -43,7 +43,7 @@ namespace SelreRen
                         StartDate = res.StartDate,
                         ExpierDate = res.ExpierDate,
                         CountQuestion = res.Questions.Where(x => x.SendOption != null && x.SendOption != "").Count(),
-                        Participation = QPollCus.Any(),
+                        Participation = customerAnswers.Any(),
                         Ready = res.Ready
                     },
 

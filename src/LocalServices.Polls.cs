@@ -48,28 +48,25 @@ namespace SelreRen
 
                 // Counts distinct shmo values per poll across all answers, active or not; the
                 // query is only run when the join above enumerates it.
-                var ans = context.CustomerPollAnswers.Include(dd => dd.Question)
+                var participantCounts = context.CustomerPollAnswers.Include(dd => dd.Question)
                     .GroupBy(m => m.Question.PollID)
                     .Select(m => new {pollID = m.Key, count = m.GroupBy(x => x.shmo).Count()});
 
                 // Left outer join done in memory: polls with no answers keep NumberOfParticipants
-                // 0 instead of being dropped, and each poll yields at most one row because ans has
-                // one entry per PollID.
-                var res = polls.GroupJoin(ans, k => k.ID, pp => pp.pollID,
-                        (poll, ans2) => new { poll, ans2 })
-                    .SelectMany(@t => @t.ans2.DefaultIfEmpty(), (@t, subAns) => new PollDTO()
+                // 0 instead of being dropped, and each poll yields at most one row because
+                // participantCounts has one entry per PollID.
+                return polls.GroupJoin(participantCounts, k => k.ID, pp => pp.pollID,
+                        (poll, counts) => new { poll, counts })
+                    .SelectMany(t => t.counts.DefaultIfEmpty(), (t, participantCount) => new PollDTO()
                     {
-                        ID = @t.poll.ID,
-                        CountQuestion = @t.poll.CountQuestion,
-                        ExpierDate = @t.poll.ExpierDate,
-                        Name = @t.poll.Name,
-                        NumberOfParticipants = subAns?.count??0,
-                        Ready = @t.poll.Ready,
-                        StartDate = @t.poll.StartDate
+                        ID = t.poll.ID,
+                        CountQuestion = t.poll.CountQuestion,
+                        ExpierDate = t.poll.ExpierDate,
+                        Name = t.poll.Name,
+                        NumberOfParticipants = participantCount?.count??0,
+                        Ready = t.poll.Ready,
+                        StartDate = t.poll.StartDate
                     }).ToList();
-
-                return res;
-
             }
             catch (Exception ex)
             {

@@ -53,8 +53,8 @@ namespace SelreRen
                 // The left join keeps questions that have no recorded answers. Answers are grouped
                 // by QuestionID, so each question still appears exactly once.
                 return (from q in questions
-                        join r in customerPollAnswers on q.ID equals r.id into tJ
-                        from customerPoll in tJ.DefaultIfEmpty()
+                        join r in customerPollAnswers on q.ID equals r.id into questionAnswers
+                        from customerPoll in questionAnswers.DefaultIfEmpty()
                         select new QuestionDTO{ID = q.ID, Description = q.Description, TypeID = q.TypeID, PollID = q.PollID
                         , Text = q.Text, Priority = q.Priority, _options = q._options, _type = q._type, Ready = q.Ready }).ToList();
 

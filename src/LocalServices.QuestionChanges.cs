@@ -56,9 +56,7 @@ namespace SelreRen
                 context.Questions.Add(model);
                 context.SaveChanges();
 
-                var id = model.ID;
-
-                return GetQuestionById(id.ToString(), token);
+                return GetQuestionById(model.ID.ToString(), token);
 
             }
             catch (Exception ex)
@@ -150,12 +148,12 @@ namespace SelreRen
                 sacEntities context = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, context);
 
-                int shmos = int.Parse(shMo);
+                int shmo = int.Parse(shMo);
 
                 var newAnswers = answerQuestion.Select(n => new CustomerPollAnswer
                 {
                     QuestionID = n.QuestionID,
-                    shmo = shmos,
+                    shmo = shmo,
                     Response = n.Answer
                 }).ToList();
 

@@ -90,13 +90,13 @@ namespace SelreRen
 
                 // Groups every customer poll answer by question, materialized in memory. Below,
                 // only the group key is read, to decide which questions are kept.
-                var temp = db.CustomerPollAnswers.Include(l => l.CUSTOMER).GroupBy(l => l.QuestionID).Select(l => new { id = l.Key, answer = l.Select(m => m).ToList() }).ToList();
+                var answerGroups = db.CustomerPollAnswers.Include(l => l.CUSTOMER).GroupBy(l => l.QuestionID).Select(l => new { id = l.Key, answer = l.Select(m => m).ToList() }).ToList();
 
                 // The GroupJoin followed by SelectMany over each question's answer groups acts as
                 // an inner join. A question with no customer answers gets an empty group and is
-                // dropped. Because temp holds one group per QuestionID, each remaining question
+                // dropped. Because answerGroups holds one group per QuestionID, each remaining question
                 // appears exactly once.
-                return result.GroupJoin(temp, q => q.ID, t => t.id, (q, item) => new { q = q, item = item }).SelectMany(l => l.item, (x, y) => new QuestionDTO()
+                return result.GroupJoin(answerGroups, q => q.ID, t => t.id, (q, item) => new { q = q, item = item }).SelectMany(l => l.item, (x, y) => new QuestionDTO()
                 {
                     ID = x.q.ID,
                     Description = x.q.Description,
