@@ -131,7 +131,7 @@ namespace SelreRen
                         var Questions = context.Questions
                          .Include(s => s.QuestionType)
                          .Where(s => s.PollID == w.ID && s.Active == true).ToList();
-                        var result3 = Questions.Where(s => s.PollID == w.ID)
+                        var questionDtos = Questions.Where(s => s.PollID == w.ID)
                             .Select(s => new QuestionDTO
                             {
                                 ID = s.ID,
@@ -166,25 +166,25 @@ namespace SelreRen
                         {
                             if (question.QuestionType.Description == "BSC Q")
                             {
-                                var op_id = Convert.ToInt32(question.Options.FirstOrDefault().Text.Substring(7, 4));
-                                var op_idText = context.Options.Where(p => p.ID == op_id).FirstOrDefault();
-                                if (op_idText != null)
+                                var linkedOptionId = Convert.ToInt32(question.Options.FirstOrDefault().Text.Substring(7, 4));
+                                var linkedOption = context.Options.Where(p => p.ID == linkedOptionId).FirstOrDefault();
+                                if (linkedOption != null)
                                 {
                                     var t = question.Text.Replace(Environment.NewLine, "-");
-                                    var des = op_idText.Text.Replace(Environment.NewLine, "-");
-                                    var q = result3.Where(s => s.ID == question.ID).FirstOrDefault();
+                                    var des = linkedOption.Text.Replace(Environment.NewLine, "-");
+                                    var q = questionDtos.Where(s => s.ID == question.ID).FirstOrDefault();
                                     q.Text = $"-- {t} {des} --";
-                                    result3[result3.IndexOf(q)] = q;
+                                    questionDtos[questionDtos.IndexOf(q)] = q;
                                 }
                             }
                         }
 
 
-                        x.PollQuestions = result3;
+                        x.PollQuestions = questionDtos;
 
 
 
-                        if (result3.Count == 0)
+                        if (questionDtos.Count == 0)
                         {
                             var first = context.TBL_CustomerPollAnswer.FirstOrDefault(s => s.shmo == shmo && s.PollID == x.ID);
 
@@ -202,11 +202,11 @@ namespace SelreRen
 
                     });
 
-                    var semode = SendList.OrderByDescending(s => s.ID).ToList();
+                    var polls = SendList.OrderByDescending(s => s.ID).ToList();
 
                     return new SurveryListDTO()
                     {
-                        Content = semode.Count(s => s.Ready) == 0 ? null : semode.Where(s => s.Ready).ToList(),
+                        Content = polls.Count(s => s.Ready) == 0 ? null : polls.Where(s => s.Ready).ToList(),
                         Maxversion = maxversion,
                         Error = new Error() { Successfull = true }
                     };
@@ -214,11 +214,11 @@ namespace SelreRen
                 }
                 else {
 
-                    var semode = new List<PollDTO>();
+                    var polls = new List<PollDTO>();
 
                     return new SurveryListDTO()
                     {
-                        Content = semode.Count(s => s.Ready) == 0 ? null : semode.Where(s => s.Ready).ToList(),
+                        Content = polls.Count(s => s.Ready) == 0 ? null : polls.Where(s => s.Ready).ToList(),
 
                         Error = new Error() { Successfull = true }
                     };
@@ -295,12 +295,12 @@ namespace SelreRen
                     {
                         if (question._type.Description == "BSC Q")
                         {
-                            var op_id = Convert.ToInt32(question._options.FirstOrDefault().Text.Substring(7, 4));
-                            var op_idText = context.Options.Where(p => p.ID == op_id).FirstOrDefault();
-                            if (op_idText != null)
+                            var linkedOptionId = Convert.ToInt32(question._options.FirstOrDefault().Text.Substring(7, 4));
+                            var linkedOption = context.Options.Where(p => p.ID == linkedOptionId).FirstOrDefault();
+                            if (linkedOption != null)
                             {
                                 var t = question.Text.Replace(Environment.NewLine, "-");
-                                var des = op_idText.Text.Replace(Environment.NewLine, "-");
+                                var des = linkedOption.Text.Replace(Environment.NewLine, "-");
                                 question.Text = $"-- {t} {des} --";
                             }
                         }

@@ -35,9 +35,9 @@ namespace SelreRen
                 var dateToday = Helper.Util.ReturnDateServer(context);
 
                 var customerPollAnswer = context.CustomerPollAnswers.Include(o => o.Question);
-                var customer = customerPollAnswer.Where(o => o.shmo == shmo);
+                var customerAnswers = customerPollAnswer.Where(o => o.shmo == shmo);
                 // Materialized here so the same ID list filters the polls and sets Participation.
-                List<int> ParticipationPollID = customer.Select(o => o.Question.PollID).Distinct().ToList();
+                List<int> ParticipationPollID = customerAnswers.Select(o => o.Question.PollID).Distinct().ToList();
 
                 var PollList = context.Polls.
                     Include(o => o.Questions).
@@ -51,7 +51,7 @@ namespace SelreRen
                     || (ParticipationPollID.Contains(o.ID))));
 
 
-                List<PollDTO> ListPoll = Polls.Select(o => new PollDTO()
+                return Polls.Select(o => new PollDTO()
                 {
 
 
@@ -65,9 +65,6 @@ namespace SelreRen
                     Ready = o.Ready
 
                 }).ToList();
-
-
-                return ListPoll;
             }
             catch (Exception ex)
             {
