@@ -15,17 +15,14 @@ namespace SelreRen
             try
             {
                 Util.CheckToken(token);
-                var f = new
-                {
-                    shmo = Convert.ToInt64(id)
-                };
+                var shmo = Convert.ToInt64(id);
                 sacEntities db = sacEntities.Context();
 
                 var dateToday = Util.ReturnDateServer(db);
                 var result = (from m in db.Messages.Include(n => n.SubMessages).AsNoTracking()
                               where m.Active == true && string.Compare(m.FromDate, dateToday) <= 0 && string.Compare(m.ToDate, dateToday) >= 0 &&
-                              ((m.IsForAll == true && !m.SubMessages.Any(n => n.shmo == f.shmo && n.IsNotShow == true))
-                              || (m.IsForAll != true && m.SubMessages.Any(n => n.shmo == f.shmo && n.IsNotShow != true)))
+                              ((m.IsForAll == true && !m.SubMessages.Any(n => n.shmo == shmo && n.IsNotShow == true))
+                              || (m.IsForAll != true && m.SubMessages.Any(n => n.shmo == shmo && n.IsNotShow != true)))
                               select new MessageDTO
                               {
                                   ID = m.ID,

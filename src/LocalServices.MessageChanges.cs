@@ -25,11 +25,11 @@ namespace SelreRen
                 Util.CheckGUID(token.GUID, token.UserId, context);
                 using (var tran = context.Database.BeginTransaction())
                 {
-                    var oldValue = context.Messages.First(o => o.ID == Message.ID);
-                    oldValue.FromDate = Message.FromDate;
-                    oldValue.ToDate = Message.ToDate;
-                    oldValue.Text = Message.Text;
-                    oldValue.IsForAll = Message.IsForAll;
+                    var storedMessage = context.Messages.First(o => o.ID == Message.ID);
+                    storedMessage.FromDate = Message.FromDate;
+                    storedMessage.ToDate = Message.ToDate;
+                    storedMessage.Text = Message.Text;
+                    storedMessage.IsForAll = Message.IsForAll;
                     context.SaveChanges();
                     context.SubMessages.RemoveRange(context.SubMessages.Where(o => o.MessageID == Message.ID));
                     context.SaveChanges();
@@ -55,8 +55,8 @@ namespace SelreRen
                 sacEntities context = sacEntities.Context();
                 Util.CheckGUID(token.GUID, token.UserId, context);
                 long MessageID = long.Parse(id);
-                var Message = context.Messages.First(o => o.ID == MessageID);
-                Message.Active = false;
+                var message = context.Messages.First(o => o.ID == MessageID);
+                message.Active = false;
                 context.SaveChanges();
                 return true;
             }
@@ -74,9 +74,9 @@ namespace SelreRen
                 sacEntities context = sacEntities.Context();
                 long shmo = long.Parse(id);
                 long MessageID = long.Parse(messageID);
-                var setting = context.SubMessages.FirstOrDefault(o => o.MessageID == MessageID && o.shmo == shmo);
-                if (setting != null)
-                    setting.IsNotShow = true;
+                var subMessage = context.SubMessages.FirstOrDefault(o => o.MessageID == MessageID && o.shmo == shmo);
+                if (subMessage != null)
+                    subMessage.IsNotShow = true;
                 else
                     context.SubMessages.Add(new SubMessage { shmo = shmo, MessageID = MessageID, IsNotShow = true });
                 context.SaveChanges();

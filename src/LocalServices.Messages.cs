@@ -18,28 +18,28 @@ namespace SelreRen
             try
             {
                 Util.CheckToken(token);
-                var qid = Convert.ToInt64(id);
-                DataAccess.sacEntities _context = DataAccess.sacEntities.Context();
-                string dateToday = Util.ReturnDateServer(_context);
-                List<MessageDTO> result =
-                    _context.Messages
+                var shmo = Convert.ToInt64(id);
+                DataAccess.sacEntities context = DataAccess.sacEntities.Context();
+                string dateToday = Util.ReturnDateServer(context);
+                return
+                    context.Messages
                     .Include(p => p.SubMessages)
                     .AsNoTracking()
                     .Where(p =>
                         p.Active == true &&
                         p.FromDate.CompareTo(dateToday) <= 0 &&
                         (
-                            p.SubMessages.Any(p1 => p1.shmo == qid && p1.IsNotShow == true) ||
+                            p.SubMessages.Any(p1 => p1.shmo == shmo && p1.IsNotShow == true) ||
                             (
                                 p.FromDate.CompareTo(dateToday) <= 0 &&
                                 (
                                     (
                                         p.IsForAll == true &&
-                                        !p.SubMessages.Any(p1 => p1.shmo == qid && p1.IsNotShow == true)
+                                        !p.SubMessages.Any(p1 => p1.shmo == shmo && p1.IsNotShow == true)
                                     ) ||
                                     (
                                         p.IsForAll != true &&
-                                        p.SubMessages.Any(p1 => p1.shmo == qid && p1.IsNotShow == false)
+                                        p.SubMessages.Any(p1 => p1.shmo == shmo && p1.IsNotShow == false)
                                     )
                                 )
                             )
@@ -52,9 +52,6 @@ namespace SelreRen
                         FromDate = p.FromDate,
                         ToDate = p.ToDate
                     }).OrderByDescending(p=> p.ID).ToList();
-
-                return result;
-
             }
 
             catch (Exception ex)
@@ -70,10 +67,10 @@ namespace SelreRen
             {
                 Util.CheckToken(token);
                 var messageID = Convert.ToInt64(id);
-                DataAccess.sacEntities _context = DataAccess.sacEntities.Context();
-                Util.CheckGUID(token.GUID, token.UserId, _context);
-                MessageDTO result =
-                    _context.Messages.Include(p=>p.SubMessages)
+                DataAccess.sacEntities context = DataAccess.sacEntities.Context();
+                Util.CheckGUID(token.GUID, token.UserId, context);
+                return
+                    context.Messages.Include(p=>p.SubMessages)
                     .AsNoTracking()
                     .Where(p => p.Active == true && p.ID == messageID).ToList()
                     .Select(p => new MessageDTO
@@ -83,9 +80,6 @@ namespace SelreRen
                         FromDate = p.FromDate,
                         ToDate = p.ToDate
                     }).FirstOrDefault();
-
-                return result;
-
             }
 
             catch (Exception ex)
@@ -99,10 +93,10 @@ namespace SelreRen
             try
             {
                 Util.CheckToken(token);
-                DataAccess.sacEntities _context = DataAccess.sacEntities.Context();
-                Util.CheckGUID(token.GUID, token.UserId, _context);
-                List<MessageDTO> result =
-                    _context.Messages
+                DataAccess.sacEntities context = DataAccess.sacEntities.Context();
+                Util.CheckGUID(token.GUID, token.UserId, context);
+                return
+                    context.Messages
                     .Include(p => p.SubMessages)
                     .AsNoTracking()
                     .Where(p => p.Active == true)
@@ -118,9 +112,6 @@ namespace SelreRen
                     .OrderBy(p => p.FromDate)
                     .ThenByDescending(p => p.ID)
                     .ToList();
-
-                return result;
-
             }
 
             catch (Exception ex)
@@ -138,9 +129,9 @@ namespace SelreRen
             try
             {
                 Util.CheckToken(token);
-                DataAccess.sacEntities _context = DataAccess.sacEntities.Context();
-                Util.CheckGUID(token.GUID, token.UserId, _context);
-                DataAccess.Message Message_ = new DataAccess.Message
+                DataAccess.sacEntities context = DataAccess.sacEntities.Context();
+                Util.CheckGUID(token.GUID, token.UserId, context);
+                DataAccess.Message newMessage = new DataAccess.Message
                 {
                     FromDate = Message.FromDate,
                     ToDate = Message.ToDate,
@@ -157,16 +148,16 @@ namespace SelreRen
                     Active = true
                 };
 
-                _context.Messages.Add(Message_);
-                _context.SaveChanges();
+                context.Messages.Add(newMessage);
+                context.SaveChanges();
                 return new MessageDTO
                 {
-                    ID = Message_.ID,
-                    Text = Message_.Text,
-                    FromDate = Message_.FromDate,
-                    ToDate = Message_.ToDate,
-                    IsForAll = Message_.IsForAll,
-                    shmo = Message_.SubMessages.Select(c => c.shmo).ToList()
+                    ID = newMessage.ID,
+                    Text = newMessage.Text,
+                    FromDate = newMessage.FromDate,
+                    ToDate = newMessage.ToDate,
+                    IsForAll = newMessage.IsForAll,
+                    shmo = newMessage.SubMessages.Select(c => c.shmo).ToList()
                 };
             }
 
