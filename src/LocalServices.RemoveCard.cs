@@ -37,7 +37,7 @@ namespace SelreRen
                 List<int> ftpSettingIds = new List<int> {324, 325, 326, 335, 336, 327};
                 var ftpSettings = db.overal_setting.Where(c => ftpSettingIds.Contains(c.id)).ToList();
 
-                ToolBox.DeleteCardrImage(cardData, ftpSettings);
+                ToolBox.DeleteCardImage(cardData, ftpSettings);
                 db.Cards.Remove(cardData);
                 db.SaveChanges();
 

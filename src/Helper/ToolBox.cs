@@ -207,7 +207,7 @@ namespace SelreRen.Helper
         /// Each size is deleted separately, so a missing tablet or mobile file does not stop the
         /// others.
         /// </summary>
-        public static void DeleteCardrImage(Card card, List<overal_setting> os)
+        public static void DeleteCardImage(Card card, List<overal_setting> os)
         {
             try
             {
