@@ -47,11 +47,9 @@ namespace SelreRen
                     return Util.GetAccessErrorResult(null);
                 }
 
-                var device = context.Devices.FirstOrDefault(v => v.CPUID.Equals(token.CPUID));
-
-                // Only the company row with rdf equal to 1 is used; if there is none, ucompany
+                // Only the company row with rdf equal to 1 is used; if there is none, company
                 // stays null.
-                var ucompany = context.Companies.Where(x => x.rdf == 1)
+                var company = context.Companies.Where(x => x.rdf == 1)
                     .Select(x => new DTOCompany()
                     {
                         CEgh = x.C_egh,
@@ -83,7 +81,7 @@ namespace SelreRen
 
              // An inner join, so a warehouse appears once for each sys_anb row that matches it by
              // shanb, with that row's SysID. A warehouse with no match is left out.
-             var anbar = context.anbars.Join(context.sys_anb,   c => c.rdf_anbar, cs => cs.shanb,  (a,s) => new { a, s })
+             var anbar = context.anbars.Join(context.sys_anb,   a => a.rdf_anbar, s => s.shanb,  (a,s) => new { a, s })
                                             .Where(x => x.a.Active == true)
                                             .Select(x => new Anbar
                                             {
@@ -95,24 +93,24 @@ namespace SelreRen
 
                 // Also an inner join: a visitor appears once for each sys_vis row that matches it,
                 // and only when active equals the string "1".
-                var vis = context.visitors.Join(context.sys_vis, g => g.vis_rdf, id => id.shvis, (s,p) => new  {s, p })
+                var vis = context.visitors.Join(context.sys_vis, v => v.vis_rdf, s => s.shvis, (v,s) => new  {v, s })
 
-                    .Where(x => x.s.active.Equals("1"))
+                    .Where(x => x.v.active.Equals("1"))
                     .Select(x => new Visitor
                     {
-                        VisName = x.s.vis_name,
-                        VisRdf = x.s.vis_rdf,
-                        VisCell = x.s.vis_cell,
-                        SysId = x.p.SysID
+                        VisName = x.v.vis_name,
+                        VisRdf = x.v.vis_rdf,
+                        VisCell = x.v.vis_cell,
+                        SysId = x.s.SysID
                     }).ToList();
 
                 // With no company row, the lists are dropped and the serialized result is the JSON
                 // null literal, still with Status 1.
-                if (ucompany != null)
+                if (company != null)
                 {
-                    ucompany.Lines = lines;
-                    ucompany.Anbars = anbar;
-                    ucompany.Visitors = vis;
+                    company.Lines = lines;
+                    company.Anbars = anbar;
+                    company.Visitors = vis;
                 }
 
 
@@ -121,8 +119,8 @@ namespace SelreRen
                 // Raised from the serializer's default limit so that a large logo or a long list
                 // does not make Serialize throw.
                 serializer.MaxJsonLength = 999999999;
-                result.Result = serializer.Serialize(ucompany);
-                result.Status = 1;
+                result.Result = serializer.Serialize(company);
+                result.Status = (int)Errors.Success;
                 result.Type = 1;
                 return result;
             }

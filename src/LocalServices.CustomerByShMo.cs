@@ -46,7 +46,7 @@ namespace SelreRen {
             }
             // FirstOrDefault yields null when no customer has this number, and the serializer then
             // writes "null" with a Success status, so callers must treat that as not found.
-            var customers = _DataContext.CUSTOMERS.Where(r => r.SHMO == intShMo)
+            var customer = _DataContext.CUSTOMERS.Where(r => r.SHMO == intShMo)
                                 .Select(r => new Customer() {
                                     Active_ = r.active,
                                     Moname = r.MONAME,
@@ -62,13 +62,13 @@ namespace SelreRen {
                                     Longitude = r.Lng,
                                     Man = r.man,
                                     Credit = r.cred,
-                                    VisRdf = (int?)r.vis_rdf,
+                                    VisRdf = r.vis_rdf,
                                     Masir = r.shomare_masir,
                                 })
                                 .FirstOrDefault();
             QuarazoResult result = new QuarazoResult();
             JavaScriptSerializer javaScriptSerializer = new JavaScriptSerializer();
-            result.Result = javaScriptSerializer.Serialize(customers
+            result.Result = javaScriptSerializer.Serialize(customer
                                                            );
             result.Status = (int)Errors.Success;
             result.Type = (int)QuarazoResultType.List;

@@ -63,15 +63,15 @@ namespace SelreRen
                         Longitude = x.c.Lng,
                         Man = x.c.man,
                         Credit = x.c.cred,
-                        VisRdf = (int?)x.c.vis_rdf,
+                        VisRdf = x.c.vis_rdf,
                         Masir = x.c.shomare_masir
                     })
                 .OrderBy(z => z.Shmo).Skip(startIndexInt).Take(fetchNoInt).ToList();
                 var result = new QuarazoResult();
                 var js = new JavaScriptSerializer();
                 result.Result = js.Serialize(customers);
-                result.Status = 1;
-                result.Type = 2;
+                result.Status = (int)Errors.Success;
+                result.Type = (int)QuarazoResultType.List;
                 return result;
             }
             catch (Exception ex)

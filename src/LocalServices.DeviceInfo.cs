@@ -18,35 +18,33 @@ namespace SelreRen
         /// </summary>
         public QuarazoResult DeviceInfo(string visitorId, SecurityToken token)
         {
-            var mrResult = new QuarazoResult();
+            var result = new QuarazoResult();
 
             var validationResult = Util.SecurityTokenValidation(token);
             // The token is checked before the data context is created, so an invalid token never
             // reaches the database.
             if (validationResult != SecurityTokenValidationResult.Vallid)
             {
-                mrResult = Util.BuildQuarazoErrorResult(validationResult);
-                return mrResult;
+                return Util.BuildQuarazoErrorResult(validationResult);
             }
-            sacEntities czContext = sacEntities.Context();
+            sacEntities context = sacEntities.Context();
 
             // The licence check runs against the same context that serves the queries below.
-            if (!Util.HasAccess(czContext))
+            if (!Util.HasAccess(context))
             {
-                mrResult = Util.GetAccessErrorResult(null);
-                return mrResult;
+                return Util.GetAccessErrorResult(null);
             }
 
             //overall setting
-            string imageBasePath = czContext.overal_setting.Where(p => p.id == 327).Select(p => p.dis).FirstOrDefault();
-            string imageServer = czContext.overal_setting.Where(p => p.id == 336).Select(p => p.dis).FirstOrDefault();
+            string imageBasePath = context.overal_setting.Where(p => p.id == 327).Select(p => p.dis).FirstOrDefault();
+            string imageServer = context.overal_setting.Where(p => p.id == 336).Select(p => p.dis).FirstOrDefault();
             // If either setting row is missing, the null part adds nothing to the string. For
             // example, a server of "srv" with no base path gives "srv/".
             string imageBaseUrl = imageServer + "/" + imageBasePath;
             //overall setting
 
             //company 
-            DTOCompany company = czContext.Companies.Where(c => c.rdf == 1).Select(p => new DTOCompany
+            DTOCompany company = context.Companies.Where(c => c.rdf == 1).Select(p => new DTOCompany
             {
                 CEgh = p.C_egh,
                 CMeli = p.C_meli,
@@ -63,7 +61,7 @@ namespace SelreRen
             var visitorRdf = int.Parse(visitorId);
             // The visitorId parsed above must be a decimal integer. int.Parse throws on null or
             // non-numeric text, and nothing here catches it.
-            var filter = czContext.DeviceSettings.Where(p => p.VisitorId == visitorRdf);
+            var filter = context.DeviceSettings.Where(p => p.VisitorId == visitorRdf);
 
             // Only the first settings row for the visitor is used. When there is none, info is
             // null.
@@ -105,7 +103,7 @@ namespace SelreRen
 
             // Only active sales lines are sent. The company lists are filled even when no company
             // row exists.
-            var lines = czContext.osystems.Where(p => p.Active).Select(p => new DTOLine
+            var lines = context.osystems.Where(p => p.Active).Select(p => new DTOLine
             {
                 Address = p.Address,
                 CEgh = p.c_egh,
@@ -121,8 +119,8 @@ namespace SelreRen
             }).ToList();
             // This is an inner join, so a warehouse appears once for each sys_anb link and not at
             // all without one.
-            var anbars = (from a in czContext.anbars
-                          join s in czContext.sys_anb
+            var anbars = (from a in context.anbars
+                          join s in context.sys_anb
                               on a.rdf_anbar equals s.shanb
                           where a.Active == true
                           select new
@@ -137,8 +135,8 @@ namespace SelreRen
                           }).ToList();
             // The visitor active flag is stored as text, so it is compared with "1". The inner
             // join repeats a visitor for each sys_vis link.
-            var visitors = (from v in czContext.visitors
-                            join s in czContext.sys_vis
+            var visitors = (from v in context.visitors
+                            join s in context.sys_vis
                                 on v.vis_rdf equals s.shvis
                             where v.active.Equals("1")
                             select new
@@ -154,7 +152,7 @@ namespace SelreRen
                             }).ToList();
             // The display name combines bank and branch. For example, "Bank A" and "Main" give
             // "Bank A: Main".
-            var banks = czContext.BANKs.Where(b => b.Active == true)
+            var banks = context.BANKs.Where(b => b.Active == true)
                     .Select(p => new Bank
                     {
                         Rdf = p.RDF,
@@ -162,7 +160,7 @@ namespace SelreRen
                     }).ToList();
 
 
-            var bankNames = czContext.BANK_NAME.Where(p => p.Active == true)
+            var bankNames = context.BANK_NAME.Where(p => p.Active == true)
                 .Select(p => new BankName
                 {
                     Rdf = p.RDF,
@@ -170,9 +168,8 @@ namespace SelreRen
                 }).ToList();
 
 
-            var x = czContext.SaleFactTasviehs.ToList();
             // All payment terms are sent, with no Active filter. A null day count is sent as 0.
-            var paymentTimes = czContext.SaleFactTasviehs.Select(p => new PaymentTime
+            var paymentTimes = context.SaleFactTasviehs.Select(p => new PaymentTime
             {
                 Rdf = p.TasviehID,
                 Days = p.TedRooz ?? 0,
@@ -196,11 +193,11 @@ namespace SelreRen
             // This raises the serializer's default limit of 2,097,152 characters so the combined
             // payload can be serialized.
             serializer.MaxJsonLength = 999999999;
-            mrResult.Result = serializer.Serialize(info);
+            result.Result = serializer.Serialize(info);
             // Status and Type are set to 1 only on this success path.
-            mrResult.Status = 1;
-            mrResult.Type = 1;
-            return mrResult;
+            result.Status = (int)Errors.Success;
+            result.Type = 1;
+            return result;
         }
     }
 }

@@ -35,16 +35,14 @@ namespace SelreRen
         public Tuple<string, decimal> CalBasteBandi(long shka, sacEntities ctx)
         {
             var inventory = ctx.inventories.Where(x => x.shka == shka).FirstOrDefault();
-            var data = new Tuple<string, decimal>(inventory.bastebandi, inventory.tedbastebandi);
-            return data;
+            return new Tuple<string, decimal>(inventory.bastebandi, inventory.tedbastebandi);
         }
 
 
         public Tuple<decimal, decimal> CalTaxAvarez(long shka, sacEntities ctx)
         {
             var inventory = ctx.inventories.Where(x => x.shka == shka).FirstOrDefault();
-            var data = new Tuple<decimal, decimal>(inventory.ptax ?? 0, inventory.PAvarez ?? 0);
-            return data;
+            return new Tuple<decimal, decimal>(inventory.ptax ?? 0, inventory.PAvarez ?? 0);
         }
 
 
@@ -62,7 +60,7 @@ namespace SelreRen
                 {
                     var res = new QuarazoResult();
                     res.Type = 2;
-                    res.Status = 1;
+                    res.Status = (int)Errors.Success;
                     var jsonSrlz = new JavaScriptSerializer();
                     int shmoInt = int.Parse(shmo);
                     int shkaInt = int.Parse(shka);

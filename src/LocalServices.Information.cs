@@ -19,11 +19,11 @@ namespace SelreRen
             {
                 return Util.BuildQuarazoErrorResult(st);
             }
-            sacEntities _entitiy = sacEntities.Context();
+            sacEntities context = sacEntities.Context();
 
              // The access check runs against the new context, so it must come after that context
              // is created.
-             if (!Util.HasAccess(_entitiy))
+             if (!Util.HasAccess(context))
             {
                 return Util.GetAccessErrorResult();
             }
@@ -39,8 +39,8 @@ namespace SelreRen
             }
             // Grouping the chosen line rows by shka leaves one row per shka, so the join matches
             // each product at most once even when it belongs to several chosen lines.
-            var t = from k in _entitiy.inventories
-                    join s in (from kal in _entitiy.sys_kal
+            var kalas = from k in context.inventories
+                    join s in (from kal in context.sys_kal
                                where lineList.Contains(kal.sysid)
                                group kal by kal.shka into g
                                select new
@@ -50,17 +50,17 @@ namespace SelreRen
                     on k.shka equals s.shka
                     where k.black_list == 0 && k.active.Equals("1")
                     select k;
-            long? rs = t.Count();
-            if (!rs.HasValue)
+            long? kalaCount = kalas.Count();
+            if (!kalaCount.HasValue)
                 return Util.BuildQuarazoErrorResult(QuarazoErrors.TableIsEmpty);
             QuarazoResult result = new QuarazoResult
             {
                 Type = 1,
-                Status = 1
+                Status = (int)Errors.Success
             };
             // The count is serialized as a bare JSON number, so 42 becomes "42".
             JavaScriptSerializer serializer = new JavaScriptSerializer();
-            result.Result = serializer.Serialize(rs);
+            result.Result = serializer.Serialize(kalaCount);
             return result;
         }
 
@@ -71,14 +71,14 @@ namespace SelreRen
             {
                 return Util.BuildQuarazoErrorResult(st);
             }
-            sacEntities _entitiy = sacEntities.Context();
+            sacEntities context = sacEntities.Context();
 
-            if (!Util.HasAccess(_entitiy))
+            if (!Util.HasAccess(context))
             {
                 return Util.GetAccessErrorResult();
             }
             // Counts every active, non-blacklisted product, with no line filter.
-            long? kalaCount = (from kal in _entitiy.inventories
+            long? kalaCount = (from kal in context.inventories
                                where kal.black_list == 0 && kal.active.Equals("1")
                                select kal).Count();
             if (!kalaCount.HasValue)
@@ -86,7 +86,7 @@ namespace SelreRen
             QuarazoResult result = new QuarazoResult
             {
                 Type = 1,
-                Status = 1
+                Status = (int)Errors.Success
             };
             JavaScriptSerializer serializer = new JavaScriptSerializer();
             result.Result = serializer.Serialize(kalaCount);
@@ -100,38 +100,38 @@ namespace SelreRen
             {
                 return Util.BuildQuarazoErrorResult(st);
             }
-            sacEntities _entitiy = sacEntities.Context();
+            sacEntities context = sacEntities.Context();
 
-            if (!Util.HasAccess(_entitiy))
+            if (!Util.HasAccess(context))
             {
                 return Util.GetAccessErrorResult();
             }
 
             // Same format as the product line list: "2-5" selects regions 2 and 5, and a malformed
             // part throws.
-            string[] lineNumArray = setInfo._ownerNum.Split('-');
+            string[] ownerNumArray = setInfo._ownerNum.Split('-');
             List<int> visList = new List<int>();
-            foreach (string vis in lineNumArray)
+            foreach (string vis in ownerNumArray)
             {
                 visList.Add(int.Parse(vis));
             }
             // Only regular customers are counted: active "1", special "0" and not blacklisted,
             // within the chosen regions.
-            long? visCount = (from vis in _entitiy.CUSTOMERS
-                               where (vis.active.Equals("1")
-                               && vis.special.Equals("0")
-                               && (vis.black_list == 0))
-                               && visList.Contains(vis.vis_rdf)
-                              select vis).Count();
-            if (!visCount.HasValue)
+            long? customerCount = (from c in context.CUSTOMERS
+                               where (c.active.Equals("1")
+                               && c.special.Equals("0")
+                               && (c.black_list == 0))
+                               && visList.Contains(c.vis_rdf)
+                              select c).Count();
+            if (!customerCount.HasValue)
                 return Util.BuildQuarazoErrorResult(QuarazoErrors.TableIsEmpty);
             QuarazoResult result = new QuarazoResult
             {
                 Type = 1,
-                Status = 1
+                Status = (int)Errors.Success
             };
             JavaScriptSerializer serializer = new JavaScriptSerializer();
-            result.Result = serializer.Serialize(visCount);
+            result.Result = serializer.Serialize(customerCount);
             return result;
         }
     }

@@ -39,25 +39,25 @@ namespace SelreRen
             // Grouping by shka yields each shka once even when several chosen entries share it.
             var q = from kal in context.sys_kal
                     where lineList.Contains(kal.sysid)
-                    group kal by kal.shka into __jj
-                    select new { shka = __jj.Key };
+                    group kal by kal.shka into g
+                    select new { shka = g.Key };
             // This is materialized into a list so the next query can filter groups with a plain
             // Contains over its values.
-            var g_rdf = (from k in context.inventories
+            var groupRdfs = (from k in context.inventories
                          join s in q on k.shka equals s.shka
-                         group k by k.group_rdf into __jj
-                         select new { group_rdf = __jj.Key })
+                         group k by k.group_rdf into g
+                         select new { group_rdf = g.Key })
                         .Select(x => x.group_rdf)
                         .ToList();
 
-            var kagroups = from __jj in context.kagroups
-                           where g_rdf.Contains(__jj.group_rdf)
+            var kagroups = from kg in context.kagroups
+                           where groupRdfs.Contains(kg.group_rdf)
                            select
                                (new kagroup
                                {
-                                   GroupName = __jj.group_name,
-                                   GroupRdf = __jj.group_rdf
-                                   ,Active = __jj.Active ? 1 : 0
+                                   GroupName = kg.group_name,
+                                   GroupRdf = kg.group_rdf
+                                   ,Active = kg.Active ? 1 : 0
                                });
             var res = kagroups.OrderBy(x => x.GroupRdf).ToList();
             var result = new QuarazoResult();
@@ -83,12 +83,12 @@ namespace SelreRen
             if (!Util.HasAccess(context))
                 return Util.GetAccessErrorResult();
             
-            var q = from __jj in context.kagroups
+            var q = from kg in context.kagroups
                     select
                         (new kagroup
                         {
-                            GroupName = __jj.group_name,
-                            GroupRdf = __jj.group_rdf
+                            GroupName = kg.group_name,
+                            GroupRdf = kg.group_rdf
                         });
 
             var res = q.OrderBy(x => x.GroupRdf).ToList();

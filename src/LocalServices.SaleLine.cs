@@ -53,7 +53,7 @@ namespace SelreRen
             var serializer = new JavaScriptSerializer();
                
             result.Result =serializer.Serialize (saleLine);
-            result.Status = 1;
+            result.Status = (int)Errors.Success;
             result.Type = 1;
 
 

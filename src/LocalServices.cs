@@ -36,7 +36,7 @@ namespace SelreRen
                 // _ownerNum is a hyphen-separated list of rep numbers, e.g. "12-7" gives [12, 7];
                 // a null value, an empty part or a non-number throws and ends in the catch below.
                 var vis = setInfo._ownerNum.Split('-');
-                List<int> visList; visList = new List<int>();
+                var visList = new List<int>();
                 foreach (var ownerNum in vis)
                 {
                     visList.Add(int.Parse(ownerNum));
@@ -73,8 +73,8 @@ namespace SelreRen
                 quarazoResult.Result = jss.Serialize(customers);
 
                 // Status 1 with Type 2 marks a successful JSON payload in Result.
-                quarazoResult.Status = 1;
-                quarazoResult.Type = 2;
+                quarazoResult.Status = (int)Errors.Success;
+                quarazoResult.Type = (int)QuarazoResultType.List;
                 return quarazoResult;
             }
             catch (Exception e)
@@ -103,7 +103,7 @@ namespace SelreRen
                 var jss = new JavaScriptSerializer();
                 quarazoResult.Result = jss.Serialize(setInfo);
 
-                quarazoResult.Status = 1;
+                quarazoResult.Status = (int)Errors.Success;
                 quarazoResult.Type = 2;
                 return quarazoResult;
             }
