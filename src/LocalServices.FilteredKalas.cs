@@ -47,19 +47,19 @@ namespace SelreRen
                 var inventories = context.inventories.AsNoTracking();
                 // Grouping by shka removes duplicates, so a product listed on several selected
                 // lines joins only once.
-                var ss = context.sys_kal.Where(l => linelist.Contains(l.sysid))
+                var lineKalas = context.sys_kal.Where(l => linelist.Contains(l.sysid))
                     .GroupBy(l => l.shka)
                     .Select(l => new { shka = l.Key });
-                var kalas = inventories.Join(ss, l => l.shka, l => l.shka,
+                var kalas = inventories.Join(lineKalas, l => l.shka, l => l.shka,
                     (k, s) => new { k, s })
                     .Where(l => l.k.black_list == 0 && l.k.active.Equals("1"));
 
-                var k2 = context.VW_InventoryAnbars.AsNoTracking();
+                var stocks = context.VW_InventoryAnbars.AsNoTracking();
                 var images = context.Kala_Image.AsNoTracking();
                 // The left join on promotions yields one row per matching promotion, so a product
                 // with several promotions appears more than once and each copy counts toward the
                 // page size.
-                var query = kalas.SelectMany(l => context.promotions.Where(c => (long) c.Shkala == l.k.shka).DefaultIfEmpty(),
+                var query = kalas.SelectMany(l => context.promotions.Where(c => c.Shkala == l.k.shka).DefaultIfEmpty(),
                         (l, c) => new Kala
                         {
                             NaKa = l.k.naka,
@@ -80,7 +80,7 @@ namespace SelreRen
                             Prices = l.k.forosh_price,
                             PromotionText = c.PromotionText,
                             PicsUrl = images.Where(img => img.shka == l.k.shka && img.IsTablet).Select(img => "/" + img.shka + "_" + img.rdf + "_" + img.version).ToList(),
-                            Mojodi = k2.Where(m => m.shka == l.k.shka).ToList()
+                            Mojodi = stocks.Where(m => m.shka == l.k.shka).ToList()
                         })
                     .OrderBy(l => l.Shka)
                     .Skip(start_index)
@@ -91,7 +91,7 @@ namespace SelreRen
                 query.ForEach(l => l.Prices = null);
                 JavaScriptSerializer serializer = new JavaScriptSerializer();
                 returnResult.Result = serializer.Serialize(query);
-                returnResult.Status = 1;
+                returnResult.Status = (int)Errors.Success;
                 returnResult.Type = (int)QuarazoResultType.List;
             }
             catch (Exception ex)

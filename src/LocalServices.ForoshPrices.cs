@@ -30,14 +30,14 @@ namespace SelreRen
             int fetchNoInt = int.Parse(fetchNo);
             int startIndexInt = int.Parse(startIndex);
 
-            var enty = sacEntities.Context();
-            if (!Util.HasAccess(enty))
+            var context = sacEntities.Context();
+            if (!Util.HasAccess(context))
                 return Util.GetAccessErrorResult(null);
 
             // OrderBy must come before Skip/Take, because Entity Framework rejects Skip on an
             // unordered query and paging would otherwise be unstable. Example: startIndex "40",
             // fetchNo "20" returns rows 41–60 by ShKa.
-            var data = enty
+            var data = context
                 .forosh_price
                 .Where(f => f.inventory.black_list == 0 && f.inventory.active.Equals("1"))
                 .Select(f => new ForoshPrice()
@@ -85,13 +85,13 @@ namespace SelreRen
             int fetchNoInt = int.Parse(fetchNo);
             int startIndexInt = int.Parse(startIndex);
 
-            var enty = sacEntities.Context();
-            if (!Util.HasAccess(enty))
+            var context = sacEntities.Context();
+            if (!Util.HasAccess(context))
                 return Util.GetAccessErrorResult(null);
 
             // Rows are ordered by ShKa, then by warehouse, so rows of one item across several
             // warehouses keep one order from page to page.
-            var data = enty
+            var data = context
                 .inventory_anbars
                 .Where(a => a.inventory.black_list == 0 && a.inventory.active.Equals("1"))
                 .Select(a => new KalaAnb()

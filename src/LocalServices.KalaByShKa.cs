@@ -47,18 +47,18 @@ namespace SelreRen
             // Throws on a null, empty or non-numeric barcode; that exception is not caught here.
             long shka = long.Parse(shKa);
             var kalas = ctx.inventories.AsNoTracking();
-            var k2 = ctx.VW_InventoryAnbars.AsNoTracking();
+            var stocks = ctx.VW_InventoryAnbars.AsNoTracking();
             var images = ctx.Kala_Image.AsNoTracking();
             // The left join keeps the product even with no promotion; several promotions give
             // several rows, and FirstOrDefault keeps only one of them.
-            Kala k = kalas.Where(q => q.shka == shka).SelectMany(pmo => ctx.promotions.Where(pms => pms.Shkala == pmo.shka).DefaultIfEmpty(), (row, promotion) => new Kala()
+            Kala kala = kalas.Where(q => q.shka == shka).SelectMany(inv => ctx.promotions.Where(p => p.Shkala == inv.shka).DefaultIfEmpty(), (row, promotion) => new Kala()
             {
                 NaKa = row.naka,
                 Coka = row.coka,
                 Shka = row.shka,
                 Active_ = row.active,
                 ExpirationDate = row.ExpirationDate,
-                MohVah = (long)row.mohvah,
+                MohVah = row.mohvah,
                 FinalSalePrice = row.FinalSalePrice,
                 GroupRdf = row.group_rdf,
                 MaxTaf = row.maxtafnaghd,
@@ -72,18 +72,18 @@ namespace SelreRen
                 PicsUrl = images.Where(q => q.shka == row.shka && q.IsTablet == true).ToList()
                 .Select(x=>"http://shop.example/img/" + x.shka + x.rdf + "."  +x.ImageExtension).ToList(),
                 
-                Mojodi = k2.Where(q => q.shka == row.shka).ToList()
+                Mojodi = stocks.Where(q => q.shka == row.shka).ToList()
             }).FirstOrDefault();
             // PicUrl joins the image links with commas, so two links give "a,b".
-            if (k != null && k.PicsUrl != null)
-                k.PicUrl = String.Join(",", k.PicsUrl);
+            if (kala != null && kala.PicsUrl != null)
+                kala.PicUrl = String.Join(",", kala.PicsUrl);
 
             var result = new QuarazoResult();
             JavaScriptSerializer js = new JavaScriptSerializer();
-            // When no product matches, k is null and the serializer writes "null", yet Status is
+            // When no product matches, kala is null and the serializer writes "null", yet Status is
             // still 1.
-            result.Result = js.Serialize(k);
-            result.Status = 1;
+            result.Result = js.Serialize(kala);
+            result.Status = (int)Errors.Success;
             result.Type = 1;
             return result;
         }

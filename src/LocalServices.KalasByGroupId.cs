@@ -36,7 +36,7 @@ namespace SelreRen
             var groupRdf = int.Parse(groupId);
             // Left as a query so each item's stock rows are filtered by shka inside the same
             // query.
-            var k2 = ctx.VW_InventoryAnbars.AsNoTracking();
+            var stocks = ctx.VW_InventoryAnbars.AsNoTracking();
             // The left join keeps items with no promotion, and their PromotionText is null; an
             // item matching two promotions appears twice.
             var kalas = from inv in ctx.inventories.AsNoTracking()
@@ -61,19 +61,19 @@ namespace SelreRen
                             Prices = inv.forosh_price,
                             ShowOrder = inv.ShowOrder,
                             PromotionText = pr.PromotionText,
-                            Mojodi = k2.Where(x => x.shka == inv.shka).ToList(),
+                            Mojodi = stocks.Where(x => x.shka == inv.shka).ToList(),
                         };
 
             // Sorting by Shka gives callers a stable order.
             var result = kalas.OrderBy(x => x.Shka).ToList();
 
 
-            var registerCustomerResult = new QuarazoResult();
+            var quarazoResult = new QuarazoResult();
             var json = new JavaScriptSerializer();
-            registerCustomerResult.Result = json.Serialize(result);
-            registerCustomerResult.Status = (int)Errors.Success;
-            registerCustomerResult.Type = (int)QuarazoResultType.List;
-            return registerCustomerResult;
+            quarazoResult.Result = json.Serialize(result);
+            quarazoResult.Status = (int)Errors.Success;
+            quarazoResult.Type = (int)QuarazoResultType.List;
+            return quarazoResult;
         }
     }
 }
