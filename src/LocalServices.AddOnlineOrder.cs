@@ -40,7 +40,7 @@ namespace SelreRen
 
         public QuarazoResult CustActsReport(string shMO, string beginDate, string endDate, SecurityToken token)
         {
-            ev v = new LocalServices.ev();
+            CustActsRange v = new LocalServices.CustActsRange();
 
             SecurityTokenValidationResult tokenValidationResult = Util.SecurityTokenValidation(token);
 
@@ -60,12 +60,12 @@ namespace SelreRen
             List<CustAct> list  = (from c in db.cust_act
                                      select new CustAct
                                      {
-                                         rdf_ = (int)c.rdf_,
+                                         rdf_ = c.rdf_,
                                          act_bed = c.act_bed,
                                          act_bes = c.act_bes,
                                          date = c.date,
                                          act_dis = c.act_dis,
-                                         shmo = (int)c.shmo
+                                         shmo = c.shmo
                                      }).Where(c => c.shmo == v.shmo && c.date.CompareTo(v.begd) >= 0 && c.date.CompareTo(v.endd) <= 0).ToList();
 
             // Rows dated before the begin date are not listed. They are summed into the single
@@ -84,21 +84,21 @@ namespace SelreRen
             {
                 cUnresolved.act_bed = q.Sum(c => c.act_bed);
                 cUnresolved.act_bes = q.Sum(c => c.act_bes);
-                decimal drT = cUnresolved.act_bed - cUnresolved.act_bes;
-                if (drT == 0)
+                decimal remain = cUnresolved.act_bed - cUnresolved.act_bes;
+                if (remain == 0)
                 {
                     cUnresolved.act_bed = 0;
                     cUnresolved.act_bes = 0;
                 }
-                else if (drT > 0)
+                else if (remain > 0)
                 {
-                    cUnresolved.act_bed = drT;
+                    cUnresolved.act_bed = remain;
                     cUnresolved.act_bes = 0;
                 }
                 else
                 {
                     cUnresolved.act_bed = 0;
-                    cUnresolved.act_bes = -drT;
+                    cUnresolved.act_bes = -remain;
                 }
             }
             else
@@ -120,7 +120,7 @@ namespace SelreRen
 
         }
 
-        class ev
+        class CustActsRange
         {
             public int shmo;
             public string begd, endd;

@@ -215,12 +215,12 @@ namespace SelreRen
                         transaction.Commit();
                     }
 
-                    QuarazoResult resultt = new QuarazoResult();
-                    resultt.Type = 2;
-                    resultt.Status = 1;
+                    QuarazoResult quarazoResult = new QuarazoResult();
+                    quarazoResult.Type = (int)QuarazoResultType.List;
+                    quarazoResult.Status = (int)Errors.Success;
                     var serializer = new JavaScriptSerializer();
-                    resultt.Result = serializer.Serialize(result);
-                    return resultt;
+                    quarazoResult.Result = serializer.Serialize(result);
+                    return quarazoResult;
                 }
                 catch (DbEntityValidationException ex)
                 {

@@ -38,7 +38,7 @@ namespace SelreRen
 
             QuarazoResult res = new QuarazoResult();
             res.Type = 1;
-            res.Status = 1;
+            res.Status = (int)Errors.Success;
             JavaScriptSerializer serializer = new JavaScriptSerializer();
             // The count is serialized as plain JSON, so 42 becomes "42".
             res.Result = serializer.Serialize(count);

@@ -78,8 +78,8 @@ namespace SelreRen
                     DiscountPrice = (item.price_kol - item.priceKol_tafif),
                     RawPrice = item.price_kol,
                     DetailCount = item.tedjoz,
-                    JozPrice = (decimal?)item.JOZPRICE,
-                    UnitCount = (decimal?)item.tedvah
+                    JozPrice = item.JOZPRICE,
+                    UnitCount = item.tedvah
                 }).ToList();
 
             }
@@ -87,7 +87,7 @@ namespace SelreRen
             {
                 // All three return kinds share one view, so act_id is matched as well as sh_sanad;
                 // a document number alone could belong to a different return kind.
-                result = context.VW_AllBargashti.Where(cust => cust.sh_sanad == act.ghno && (int?)cust.act_id == act.act_id).Select(item => new ActDetail
+                result = context.VW_AllBargashti.Where(cust => cust.sh_sanad == act.ghno && cust.act_id == act.act_id).Select(item => new ActDetail
                 {
                     Description = item.naka,
                     TotalPrice = item.kol_price_tafif,
@@ -105,8 +105,8 @@ namespace SelreRen
             QuarazoResult resultResponse = new QuarazoResult();
             // Type 2 marks a JSON list result, while the Max methods use Type 1 for a single
             // serialized number.
-            resultResponse.Type = 2;
-            resultResponse.Status = 1;
+            resultResponse.Type = (int)QuarazoResultType.List;
+            resultResponse.Status = (int)Errors.Success;
             var serializer = new JavaScriptSerializer();
             resultResponse.Result = serializer.Serialize(result);
             return resultResponse;
@@ -131,7 +131,7 @@ namespace SelreRen
 
             QuarazoResult aResult = new QuarazoResult();
             aResult.Type = 1;
-            aResult.Status = 1;
+            aResult.Status = (int)Errors.Success;
 
             var serializer = new JavaScriptSerializer();
             aResult.Result = serializer.Serialize(result);
@@ -157,7 +157,7 @@ namespace SelreRen
 
             QuarazoResult aResult = new QuarazoResult();
             aResult.Type = 1;
-            aResult.Status = 1;
+            aResult.Status = (int)Errors.Success;
 
             var serializer = new JavaScriptSerializer();
             aResult.Result = serializer.Serialize(result);

@@ -55,7 +55,7 @@ namespace SelreRen
                         // Inner join on the route number, so customers with a null shomare_masir
                         // are never counted, and a customer whose route has several rows for today
                         // and a listed rep is counted once per row.
-                        var masirRdf = context.CUSTOMERS.Join(context.MasirDays, cm => cm.shomare_masir, m => (int?)m.MasirRdf,(c, masir) => new
+                        var todayCustomers = context.CUSTOMERS.Join(context.MasirDays, cm => cm.shomare_masir, m => (int?)m.MasirRdf,(c, masir) => new
                         {
                             c,
                             masir
@@ -63,7 +63,7 @@ namespace SelreRen
 
                         // The projection into Customer does not change the result; only the number
                         // of joined rows matters.
-                        count = masirRdf.Select(a => new Customer
+                        count = todayCustomers.Select(a => new Customer
                         {
                             Active_ = a.c.active,
                             Moname = a.c.MONAME,
@@ -87,12 +87,12 @@ namespace SelreRen
                     else
                     {
 
-                        var result =
+                        var customers =
                             context.CUSTOMERS.Where(
                                     c =>
                                         c.active.Equals(Constants.True) && c.special.Equals(Constants.False) &&
                                         c.black_list == 0 && visList.Contains(c.vis_rdf));
-                        count = result.Count();
+                        count = customers.Count();
                     }
 
 
@@ -101,7 +101,7 @@ namespace SelreRen
                 if (count == null) return Util.BuildQuarazoErrorResult(QuarazoErrors.TableIsEmpty);
                 var quarazoResult = new QuarazoResult();
                 quarazoResult.Type = 1;
-                quarazoResult.Status = 1;
+                quarazoResult.Status = (int)Errors.Success;
 
 
                 var serializer = new JavaScriptSerializer();
