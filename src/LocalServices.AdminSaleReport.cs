@@ -36,8 +36,8 @@ namespace SelreRen
             else
             {
                 QuarazoResult result = new QuarazoResult();
-                result.Type = 2;
-                result.Status = 1;
+                result.Type = (int)QuarazoResultType.List;
+                result.Status = (int)Errors.Success;
                 result.Result = new JavaScriptSerializer().Serialize(dictList);
                 return result;
             }
@@ -45,15 +45,13 @@ namespace SelreRen
 
         public QuarazoResult LoginVisitor(VisitorLogin visitorLogin, SecurityToken token)
         {
-            var _visitorLogin = visitorLogin;
-
             var validationResult = Util.SecurityTokenValidation(token);
             if (validationResult != SecurityTokenValidationResult.Vallid)
                 return Util.BuildQuarazoErrorResult(validationResult);
             else
             {
-                if (_visitorLogin.Username.Any() == false
-                   || _visitorLogin.Password.Any() == false)
+                if (visitorLogin.Username.Any() == false
+                   || visitorLogin.Password.Any() == false)
                     return Util.GetInvalidVisitorErrorResult();
                 else
                 {
@@ -61,8 +59,8 @@ namespace SelreRen
                     SelreRen.DataAccess.visitor vistor = context
                     .visitors
                     .FirstOrDefault
-                    (v => v.Username == _visitorLogin.Username
-                    && v.Password == _visitorLogin.Password);
+                    (v => v.Username == visitorLogin.Username
+                    && v.Password == visitorLogin.Password);
                     if (vistor != null && vistor.vis_rdf > 0)
                     {
                         return this.DeviceInfo(vistor.vis_rdf.ToString(), token);
@@ -99,8 +97,8 @@ namespace SelreRen
                 else
                 {
                     QuarazoResult result = new QuarazoResult();
-                    result.Type = 2;
-                    result.Status = 1;
+                    result.Type = (int)QuarazoResultType.List;
+                    result.Status = (int)Errors.Success;
                     result.Result = new JavaScriptSerializer().Serialize(payment_due);
                     return result;
                 }

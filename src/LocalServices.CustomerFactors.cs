@@ -22,7 +22,7 @@ namespace SelreRen
             // is read.
             int? grouprdf = context.CUSTOMERS.Where(a => a.SHMO == shmo).Select(b => b.group_rdf).FirstOrDefault();
             int? priceNo = context.custgroups.Where(a => a.group_rdf == grouprdf).Select(b => b.price).FirstOrDefault();
-            decimal Omnn = 0;
+            decimal visPer = 0;
 
             // A priceNo that is null or outside 1 to 5 skips every case, so the method returns 0,
             // the same value as a missing price row.
@@ -30,23 +30,23 @@ namespace SelreRen
             {
                 case 1:
                     // With no forosh_price row for shka, FirstOrDefault yields 0.
-                    Omnn = context.forosh_price.Where(a => a.shka == shka).Select(b => b.pv1).FirstOrDefault();
+                    visPer = context.forosh_price.Where(a => a.shka == shka).Select(b => b.pv1).FirstOrDefault();
                     break;
                 case 2:
-                    Omnn = context.forosh_price.Where(a => a.shka == shka).Select(b => b.pv2).FirstOrDefault();
+                    visPer = context.forosh_price.Where(a => a.shka == shka).Select(b => b.pv2).FirstOrDefault();
                     break;
                 case 3:
-                    Omnn = context.forosh_price.Where(a => a.shka == shka).Select(b => b.pv3).FirstOrDefault();
+                    visPer = context.forosh_price.Where(a => a.shka == shka).Select(b => b.pv3).FirstOrDefault();
                     break;
                 case 4:
-                    Omnn = context.forosh_price.Where(a => a.shka == shka).Select(b => b.pv4).FirstOrDefault();
+                    visPer = context.forosh_price.Where(a => a.shka == shka).Select(b => b.pv4).FirstOrDefault();
                     break;
                 case 5:
-                    Omnn = context.forosh_price.Where(a => a.shka == shka).Select(b => b.pv5).FirstOrDefault();
+                    visPer = context.forosh_price.Where(a => a.shka == shka).Select(b => b.pv5).FirstOrDefault();
                     break;
             }
 
-            return Omnn;
+            return visPer;
         }
 
         public QuarazoResult CustomerFactors(string shMo, SecurityToken token)
@@ -60,13 +60,13 @@ namespace SelreRen
                     return Util.BuildQuarazoErrorResult(validation);
                 // A non-numeric or out-of-range shMo makes long.Parse throw, and the catch below
                 // turns that into an error result.
-                long ShMo1 = long.Parse(shMo);
+                long shmo = long.Parse(shMo);
                 var context = sacEntities.Context();
                 if (!Util.HasAccess(context))
                     return Util.GetAccessErrorResult(null);
                 // tasvieh and active are compared as strings, so only an exact "0000000000000000"
                 // and the text "false" match. No matching rows gives an empty list, not an error.
-                var viewmodels = context.sailfacts.Where(c => c.tasvieh.Equals("0000000000000000") && c.active.Equals("false") && c.shmo == ShMo1)
+                var viewmodels = context.sailfacts.Where(c => c.tasvieh.Equals("0000000000000000") && c.active.Equals("false") && c.shmo == shmo)
                     .Select(a => new SailFactor()
                     {
                         Id = a.rdf__,

@@ -16,23 +16,23 @@ namespace SelreRen
     {
         public QuarazoResult GetPishFactorDetails(string shfacfo, SecurityToken token)
         {
-            var originalresult = Helper.Util.SecurityTokenValidation(token);
-            if (originalresult != SecurityTokenValidationResult.Vallid)
+            var validationResult = Helper.Util.SecurityTokenValidation(token);
+            if (validationResult != SecurityTokenValidationResult.Vallid)
             {
-                return Helper.Util.BuildQuarazoErrorResult(originalresult);
+                return Helper.Util.BuildQuarazoErrorResult(validationResult);
             }
 
             QuarazoResult result;
-            Order ressult = new Order();
+            Order order = new Order();
             var context = sacEntities.Context();
             // A null, empty or non-numeric shfacfo, or one beyond the int range, names no invoice,
             // so it gets the missing invoice's error result.
-            int Shfacfo;
-            if (!int.TryParse(shfacfo, out Shfacfo))
+            int factNo;
+            if (!int.TryParse(shfacfo, out factNo))
                 return Helper.Util.BuildQuarazoErrorResult(QuarazoErrors.TableIsEmpty);
 
-            var query2 = from d in context.sailfact_pish
-                         where d.shfacfo == Shfacfo
+            var orderQuery = from d in context.sailfact_pish
+                         where d.shfacfo == factNo
                          select new Order
                          {
                              RawPrice = d.sumlineall,
@@ -42,14 +42,14 @@ namespace SelreRen
                              Description = d.nah_d_text,
                              CreatedDate = d.date,
                          };
-            ressult = query2.FirstOrDefault();
+            order = orderQuery.FirstOrDefault();
 
 
             // The inner join drops any line whose SHKA has no matching inventory row, so such
             // lines never reach Details.
             var query = from d in context.subsailfact_pish
-                        join s1 in context.inventories on d.SHKA equals s1.shka
-                        where d.shfacfo == Shfacfo
+                        join inv in context.inventories on d.SHKA equals inv.shka
+                        where d.shfacfo == factNo
                         select new OrderDetail
                         {
                             RawPrice = d.LINESUM,
@@ -60,7 +60,7 @@ namespace SelreRen
                             RdfAnbar = d.rdf_anbar,
                             JozPrice = d.JOZPRICE,
                             discountPercent = d.PERTAFIF,
-                            ProductName = s1.naka,
+                            ProductName = inv.naka,
                             ProductID =(int) d.SHKA
 
                         };
@@ -70,19 +70,19 @@ namespace SelreRen
 
             // ToList returns an empty list rather than null, so an invoice with no lines still
             // succeeds; only a missing invoice header gives TableIsEmpty.
-            if (list == null || ressult == null)
+            if (list == null || order == null)
                 return Helper.Util.BuildQuarazoErrorResult(QuarazoErrors.TableIsEmpty);
 
             {
-                ressult.Details = list;
+                order.Details = list;
                 result = new QuarazoResult();
                 result.Type = 2;
-                result.Status = 1;
+                result.Status = (int)Errors.Success;
                 var ser = new JavaScriptSerializer();
                 // Raising MaxJsonLength keeps invoices with many lines from exceeding the
                 // serializer's default length limit.
                 ser.MaxJsonLength = 999999999;
-                result.Result = ser.Serialize(ressult);
+                result.Result = ser.Serialize(order);
                 return result;
             }
         }

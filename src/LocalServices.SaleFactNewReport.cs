@@ -41,15 +41,15 @@ namespace SelreRen
             var result = new QuarazoResult();
             try
             {
-                var query = context.sailfact_pish;
-                var query2 = context.subsailfact_pish;
+                var pishFactors = context.sailfact_pish;
+                var pishLines = context.subsailfact_pish;
                 // Each header is joined to its lines by shfacfo, so a header with no lines is
                 // dropped from the report.
-                var queryCol = query.Join(query2, sf => sf.shfacfo, ssf => ssf.shfacfo, (sf, ssf) => new { sf, ssf});
-                var queryCol1 = context.inventories;
+                var factorLines = pishFactors.Join(pishLines, sf => sf.shfacfo, ssf => ssf.shfacfo, (sf, ssf) => new { sf, ssf});
+                var inventories = context.inventories;
                 // Lines whose SHKA has no inventory row are dropped; this join supplies the
                 // product name.
-                var queryCol2 = queryCol.Join(queryCol1, x => x.ssf.SHKA, inv => inv.shka, (x, inv) => new PishFactorDetail()
+                var details = factorLines.Join(inventories, x => x.ssf.SHKA, inv => inv.shka, (x, inv) => new PishFactorDetail()
                 {
                     FactNo = x.ssf.shfacfo,
                     FactForooshNo = x.sf.sh_f,
@@ -60,25 +60,25 @@ namespace SelreRen
                     Date = x.sf.date,
                     Shmo = x.sf.shmo,
                     DetailCount = x.ssf.TEDJOZ,
-                    KhJamekol = (decimal)x.ssf.LINESUM,
+                    KhJamekol = x.ssf.LINESUM,
                     KhBarbari = x.sf.barbari,
                     KhTax = x.ssf.Tax,
                     KhAvarez = x.ssf.Avarez,
-                    mohvah = (decimal)(x.ssf.VAHPRICE / (x.ssf.JOZPRICE == 0m ? 1m : x.ssf.JOZPRICE)),
+                    mohvah = x.ssf.VAHPRICE / (x.ssf.JOZPRICE == 0m ? 1m : x.ssf.JOZPRICE),
                     discountPercent = x.ssf.PERTAFIF,
                     DiscountPrice = x.ssf.litakhma,
                     description = inv.naka
                 });
                 // Dates are compared as strings, so the range only works because both sides use
                 // the same zero-padded yyyy/MM/dd layout; both bounds are inclusive.
-                var list = queryCol2.Where(x => x.Shmo == shMoId && String.Compare(x.Date, beginDate) >= 0
+                var list = details.Where(x => x.Shmo == shMoId && String.Compare(x.Date, beginDate) >= 0
                      && String.Compare(x.Date, endDate) <= 0
                     ).ToList();
                 if (list == null) return Util.BuildQuarazoErrorResult(QuarazoErrors.NoCustActToShow);
                 // Type and Status are set only after the query succeeds; an empty list is still
                 // returned as success.
-                result.Type = 2;
-                result.Status = 1;
+                result.Type = (int)QuarazoResultType.List;
+                result.Status = (int)Errors.Success;
                 JavaScriptSerializer ser = new JavaScriptSerializer();
                 result.Result = ser.Serialize(list);
                 // The JSON text is replaced by its compressed form, so callers must decompress

@@ -29,7 +29,7 @@ namespace SelreRen
             #endregion
 
             // Throws on a non-numeric or null shMO; the method has no handling for that.
-            int shmo1 = int.Parse(shMO);
+            int shmo = int.Parse(shMO);
             // Dates arrive as eight digits yyyyMMdd; 20230105 becomes "2023/01/05". Shorter input
             // throws.
             string begd = beginDate.Substring(0, 4) + "/" + beginDate.Substring(4, 2) + "/" + beginDate.Substring(6, 2);
@@ -39,17 +39,6 @@ namespace SelreRen
             if (!Util.HasAccess(context))
                 return Util.GetAccessErrorResult();
 
-            // All Datas
-            var sailfact_pishes = context.sailfact_pish
-                .Select(c => new
-                {
-                    c.subsailfact_pish,
-                    c.shmo,
-                    c.date,
-                    c.shfacfo
-                })
-                .Where(c => c.shmo == shmo1 && c.date.CompareTo(@begd) >= 0 && c.date.CompareTo(@endd) <= 0)
-                .ToList();
             // Rows match on shfacfo only, so each header row repeats once per sub-line and the
             // header total appears on every line.
             var query =
@@ -70,7 +59,7 @@ namespace SelreRen
             
             // Date Filters
             var queryResult = query
-                .Where(c => c.Shmo == shmo1 && c.Date.CompareTo(@begd) >= 0 && c.Date.CompareTo(@endd) <= 0).ToList();
+                .Where(c => c.Shmo == shmo && c.Date.CompareTo(begd) >= 0 && c.Date.CompareTo(endd) <= 0).ToList();
             // ToList never returns null; an empty range yields an empty list, which is serialized
             // as "[]" with Success status.
             if (queryResult == null)
