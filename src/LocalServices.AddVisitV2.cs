@@ -35,11 +35,11 @@ namespace SelreRen
                     db_visit.Created = visit.Created;
                     db_visit.Description = visit.Description;
                     db_visit.Duration = visit.Duration;
-                    db_visit.SaveLat = (double)visit.SaveLat;
-                    db_visit.SaveLng = (double)visit.SaveLng;
+                    db_visit.SaveLat = visit.SaveLat;
+                    db_visit.SaveLng = visit.SaveLng;
                     db_visit.Sent = visit.Sent;
-                    db_visit.SentLat = (double)visit.SentLat;
-                    db_visit.SentLng = (double)visit.SentLng;
+                    db_visit.SentLat = visit.SentLat;
+                    db_visit.SentLng = visit.SentLng;
                     db_visit.Shmo = visit.Shmo;
                     db_visit.VisRdf = visit.VisRdf;
                     db_visit.sysid = 1;

@@ -49,7 +49,7 @@ namespace SelreRen
                 int visRdf = visitor.vis_rdf;
 
                 points = db.GetVisitorLocations
-                    .Where(gdvl => gdvl.DeviceID == deviceId && (gdvl.PersianTime == visitorFilter.DT))
+                    .Where(l => l.DeviceID == deviceId && (l.PersianTime == visitorFilter.DT))
                     .Select(loc => new VisitorLocation
                     {
                         DT = loc.DateAndTime,
@@ -102,7 +102,7 @@ namespace SelreRen
                     int deviceId = visitor.rdf_device ?? default;
                     int visRdf = visitor.vis_rdf;
 
-                    VisitorLocation lockation = db.DeviceLocations
+                    VisitorLocation location = db.DeviceLocations
                         .Where(d => d.DeviceID == deviceId)
                         .OrderByDescending(d => d.DateAndTime)
                         .Select(loc => new VisitorLocation
@@ -112,8 +112,8 @@ namespace SelreRen
                             Longitude = loc.Longitude,
                             Latitude = loc.Latitude
                         }).FirstOrDefault();
-                    if(lockation!=null)
-                        locations.Add(lockation);
+                    if(location!=null)
+                        locations.Add(location);
                     
                 }
             }

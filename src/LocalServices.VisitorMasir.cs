@@ -46,7 +46,6 @@ namespace SelreRen
                 // DeviceID then throws; the catch below turns that into an error result rather
                 // than an empty list.
                 var deviceId = dataContext.Devices.Where(q => q.CPUID.Equals(token.CPUID)).FirstOrDefault().DeviceID;
-                string todayDate = DateTime.Now.ToString("yyyyMMdd");
 
 
                 var deviceMsgs = dataContext.DeviceMessages.Where(q => q.DeviceID.Equals(deviceId));
@@ -65,7 +64,7 @@ namespace SelreRen
                     ReadTimeDate = q.ReadTime,
                     Description = q.Message,
                     Title = q.Title,
-                    VisitorId = (long)q.VisID
+                    VisitorId = q.VisID
                 }).ToList();
 
                 // Result is set after ToList, on the materialised objects, because a constant
@@ -74,8 +73,7 @@ namespace SelreRen
 
 
 
-                QuarazoResult res = Util.BuildQuarazoResult(lst);
-                return res;
+                return Util.BuildQuarazoResult(lst);
 
 
 
@@ -122,21 +120,19 @@ namespace SelreRen
                 // As in VisitorMessages, a CPUID with no device row makes this throw, caught
                 // below.
                 int deviceId = dataContext.Devices.Where(q => q.CPUID.Equals(token.CPUID)).FirstOrDefault().DeviceID;
-                string todayDate = DateTime.Now.ToString("yyyyMMdd");
 
 
-                // Every route day is returned regardless of device or date; deviceId and todayDate
-                // are computed above but not used to filter.
+                // Every route day is returned regardless of device or date; deviceId is computed
+                // above but not used to filter.
                 List<Masir> lst = dataContext.MasirDays.Select(q => new Masir
                 {
                     ID = q.ID,
-                    shomareMasir = (int)q.MasirRdf,
-                    visRdf = (int)q.VisRdf,
+                    shomareMasir = q.MasirRdf,
+                    visRdf = q.VisRdf,
                     Date = q.Date_
                 }).ToList();
 
-                QuarazoResult res = Util.BuildQuarazoResult(lst);
-                return res;
+                return Util.BuildQuarazoResult(lst);
             }
             #region Catch
             catch (Exception ex)
@@ -183,17 +179,17 @@ namespace SelreRen
             List<VW_InventoryAnbars> res = inventoryAnbars.OrderBy(q => q.shka).Skip(skip).Take(count).ToList();
 
 
-            QuarazoResult dynRes = new QuarazoResult();
+            QuarazoResult result = new QuarazoResult();
 
             var json = new System.Web.Script.Serialization.JavaScriptSerializer();
 
             // The rows are serialised to a JSON string and sent as plain text, unlike the other
             // methods, which go through Util.BuildQuarazoResult.
-            dynRes.Result = json.Serialize(res);
-            dynRes.Status = 1;
-            dynRes.Type = (int)QuarazoResultType.TrueOrFalse;
+            result.Result = json.Serialize(res);
+            result.Status = (int)Errors.Success;
+            result.Type = (int)QuarazoResultType.TrueOrFalse;
 
-            return dynRes;
+            return result;
         }
 
         public QuarazoResult AddCustomer(TabletCustomer customer, SecurityToken token)
@@ -254,7 +250,7 @@ namespace SelreRen
 
                 var res = new QuarazoResult();
                 res.Type = (int)QuarazoResultType.TrueOrFalse;
-                res.Status = 1;
+                res.Status = (int)Errors.Success;
 
                 System.Web.Script.Serialization.JavaScriptSerializer json = new System.Web.Script.Serialization.JavaScriptSerializer();
 
