@@ -23,8 +23,8 @@ namespace SelreRen.TalveVio.DataParser
             // the error.
             if (string.IsNullOrWhiteSpace(text))
                 return;
-            var hexList = StringToBytes(text);
-            data = DecodeTcpData(hexList);
+            var bytes = StringToBytes(text);
+            data = DecodeTcpData(bytes);
         }
 
         private byte[] StringToBytes(string data)
@@ -73,23 +73,23 @@ namespace SelreRen.TalveVio.DataParser
             {
                 var decoder = new PacketDecoder(parser, codecId.Value);
 
-                var avlDataItemss = decoder.AvlItems.First().ArraySegment;
+                var firstAvlSegment = decoder.AvlItems.First().ArraySegment;
 
                 // Spans from the first AVL field to the first byte of the last IO item. With the
                 // start at 10 and the last IO item at 40, the length is 31.
-                var avlDataItem = new Data("AvlDataItem") { ArraySegment = new ArraySegment<byte>(avlDataItemss.Array, avlDataItemss.Offset, decoder.IoElementSubItems.Last().ArraySegment.Offset - avlDataItemss.Offset + 1) };
+                var avlDataItem = new Data("AvlDataItem") { ArraySegment = new ArraySegment<byte>(firstAvlSegment.Array, firstAvlSegment.Offset, decoder.IoElementSubItems.Last().ArraySegment.Offset - firstAvlSegment.Offset + 1) };
                 // The GPS element is taken as a fixed 15 bytes from its first field.
-                var gpsElement = new Data("GpsElement") { ArraySegment = new ArraySegment<byte>(avlDataItemss.Array, decoder.GpsElementSubItems.First().ArraySegment.Offset, 15) };
-                var ioElement = new Data("IOElement") { ArraySegment = new ArraySegment<byte>(avlDataItemss.Array, decoder.IoElementSubItems.First().ArraySegment.Offset, decoder.IoElementSubItems.Last().ArraySegment.Offset - decoder.IoElementSubItems.First().ArraySegment.Offset + 1) };
+                var gpsElement = new Data("GpsElement") { ArraySegment = new ArraySegment<byte>(firstAvlSegment.Array, decoder.GpsElementSubItems.First().ArraySegment.Offset, 15) };
+                var ioElement = new Data("IOElement") { ArraySegment = new ArraySegment<byte>(firstAvlSegment.Array, decoder.IoElementSubItems.First().ArraySegment.Offset, decoder.IoElementSubItems.Last().ArraySegment.Offset - decoder.IoElementSubItems.First().ArraySegment.Offset + 1) };
 
                 gpsElement.SubItems = decoder.GpsElementSubItems.ToArray();
                 ioElement.SubItems = decoder.IoElementSubItems.ToArray();
 
-                var dd = new List<Data>();
-                dd.AddRange(decoder.AvlItems);
-                dd.Add(gpsElement);
-                dd.Add(ioElement);
-                avlDataItem.SubItems = dd.ToArray();
+                var itemSubItems = new List<Data>();
+                itemSubItems.AddRange(decoder.AvlItems);
+                itemSubItems.Add(gpsElement);
+                itemSubItems.Add(ioElement);
+                avlDataItem.SubItems = itemSubItems.ToArray();
 
                 subItems.Add(avlDataItem);
             }
