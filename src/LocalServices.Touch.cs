@@ -707,36 +707,36 @@ namespace SelreRen
 
             using (var db = new rahkaranEntities())
             {
-                var isExistsOption = db.CUSTOMERPOLLANSWERs.Where(w => w.QuestionID == QuestionID)
+                var answeredOptions = db.CUSTOMERPOLLANSWERs.Where(w => w.QuestionID == QuestionID)
                     .Select(s1 => new OptionDTO()
                     {
                         ID = s1.OptionID.Value,
                     })
                     .ToList();
 
-                if (isExistsOption.Select(s=>s.ID).Contains(0))
+                if (answeredOptions.Select(s=>s.ID).Contains(0))
                     return false;
 
-                var list1 = isExistsOption.Select(x => x.ID).ToList();
-                var list2 = Options.Select(x => x.ID).ToList();
-                var notInFirstListItems = list2.Except(list1).ToList();
+                var answeredOptionIds = answeredOptions.Select(x => x.ID).ToList();
+                var chosenOptionIds = Options.Select(x => x.ID).ToList();
+                var newOptionIds = chosenOptionIds.Except(answeredOptionIds).ToList();
 
-                if (notInFirstListItems.Select(s=>s).Contains(0))
+                if (newOptionIds.Contains(0))
                     return false;
 
                 foreach (var optionDto in Options.ToList())
                 {
-                    var question = new CustomerPollAnswer
+                    var answer = new CustomerPollAnswer
                     {
                         Response = Text,
                         QuestionID = (int)QuestionID,
-                        shmo = (int)tokenObject.UserID,
+                        shmo = tokenObject.UserID,
                         OptionID = (int) optionDto.ID
                     };
 
-                    if (question.OptionID == 0)
+                    if (answer.OptionID == 0)
                         return false;
-                    db.CUSTOMERPOLLANSWERs.Add(question);
+                    db.CUSTOMERPOLLANSWERs.Add(answer);
                 }
 
                 db.SaveChanges();
