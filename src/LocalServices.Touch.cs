@@ -507,7 +507,7 @@ namespace SelreRen
 
                 var customerPollsAnswers = (from read in db.Polls
                     from qu in db.Questions.Where(w => w.Active && w.PollID == read.ID).DefaultIfEmpty()
-                    from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == read.ID && w.CUSTOMER.RDFSecurityToken == (int)tokenObject.UserID).DefaultIfEmpty()
+                    from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == read.ID && w.CUSTOMER.RDFSecurityToken == tokenObject.UserID).DefaultIfEmpty()
                     select new
                     {
                         a.shmo,
@@ -567,7 +567,7 @@ namespace SelreRen
 
 
                 var customerPollsAnswers = (from q in db.Questions
-                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.QuestionID == QuestionId && w.CUSTOMER.RDFSecurityToken == (int)tokenObject.UserID).DefaultIfEmpty()
+                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.QuestionID == QuestionId && w.CUSTOMER.RDFSecurityToken == tokenObject.UserID).DefaultIfEmpty()
                         select new { q, a } into x
                         group x by x.q.ID
                         into g
@@ -642,7 +642,7 @@ namespace SelreRen
                     .ToList();
 
                 var customerPollsAnswers = (from q in db.Questions
-                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == PollID && w.QuestionID == q.ID && w.CUSTOMER.RDFSecurityToken == (int)tokenObject.UserID).DefaultIfEmpty()
+                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == PollID && w.QuestionID == q.ID && w.CUSTOMER.RDFSecurityToken == tokenObject.UserID).DefaultIfEmpty()
                         select new { q, a } into x
                         group x by x.q.ID
                         into g
@@ -1045,7 +1045,7 @@ namespace SelreRen
             {
                 
                 var message = db.Messages.Where(w =>
-                        w.IsForAll || w.SubMessages.FirstOrDefault(f => f.shmo == (int)tokenObject.UserID) != null)
+                        w.IsForAll || w.SubMessages.FirstOrDefault(f => f.shmo == tokenObject.UserID) != null)
                     .ToList()
                     .Select(s => new MessageDTO()
                     {
