@@ -495,25 +495,25 @@ namespace SelreRen
             using (var db = new rahkaranEntities())
             {
                 var customerPolls = db.Polls.Where(p=>p.Ready==true)
-                    .Select(read => new
+                    .Select(poll => new
                     {
-                        read.ID,
-                        read.Name,
-                        read.StartDate,
-                        read.ExpierDate,
-                        read.CountQuestion,
+                        poll.ID,
+                        poll.Name,
+                        poll.StartDate,
+                        poll.ExpierDate,
+                        poll.CountQuestion,
                     })
                     .ToList();
 
-                var customerPollsAnswers = (from read in db.Polls
-                    from qu in db.Questions.Where(w => w.Active && w.PollID == read.ID).DefaultIfEmpty()
-                    from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == read.ID && w.CUSTOMER.RDFSecurityToken == tokenObject.UserID).DefaultIfEmpty()
+                var customerPollsAnswers = (from poll in db.Polls
+                    from qu in db.Questions.Where(w => w.Active && w.PollID == poll.ID).DefaultIfEmpty()
+                    from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == poll.ID && w.CUSTOMER.RDFSecurityToken == tokenObject.UserID).DefaultIfEmpty()
                     select new
                     {
                         a.shmo,
-                        read,
+                        poll,
                     } into x
-                    group x by x.read
+                    group x by x.poll
                     into g
                     select new
                     {
