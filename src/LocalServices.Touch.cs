@@ -562,11 +562,11 @@ namespace SelreRen
 
             using (var db = new rahkaranEntities())
             {
-                var customerPolls = (from s in db.Questions.Where(w => w.Active && w.ID == QuestionId)
+                var questions = (from s in db.Questions.Where(w => w.Active && w.ID == QuestionId)
                     select s).ToList();
 
 
-                var customerPollsAnswers = (from q in db.Questions
+                var answersByQuestion = (from q in db.Questions
                         from a in db.CUSTOMERPOLLANSWERs.Where(w => w.QuestionID == QuestionId && w.CUSTOMER.RDFSecurityToken == tokenObject.UserID).DefaultIfEmpty()
                         select new { q, a } into x
                         group x by x.q.ID
@@ -578,8 +578,8 @@ namespace SelreRen
                         })
                     .ToList();
 
-                var customerPollsItem = (from p in customerPolls
-                        from answer in customerPollsAnswers.Where(w => w.id == p.ID).DefaultIfEmpty()
+                var questionItems = (from p in questions
+                        from answer in answersByQuestion.Where(w => w.id == p.ID).DefaultIfEmpty()
                         select new QuestionDTO()
                         {
                             ID = p.ID,
@@ -617,7 +617,7 @@ namespace SelreRen
                 {
                     style = enuActionResultState.Succeed,
                     mood = enuMood.Happy,
-                    result = customerPollsItem.FirstOrDefault()
+                    result = questionItems.FirstOrDefault()
                 };
             }
         }
@@ -635,13 +635,13 @@ namespace SelreRen
 
             using (var db = new rahkaranEntities())
             {
-                var customerPolls = (from s in db.Questions
+                var questions = (from s in db.Questions
                         from p in db.Polls.Where(w => w.ID == s.PollID)
                         where s.Active && s.PollID == PollID
                         select s)
                     .ToList();
 
-                var customerPollsAnswers = (from q in db.Questions
+                var answersByQuestion = (from q in db.Questions
                         from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == PollID && w.QuestionID == q.ID && w.CUSTOMER.RDFSecurityToken == tokenObject.UserID).DefaultIfEmpty()
                         select new { q, a } into x
                         group x by x.q.ID
@@ -653,8 +653,8 @@ namespace SelreRen
                         })
                     .ToList();
 
-                var customerPollsItem = (from p in customerPolls
-                        from answer in customerPollsAnswers.Where(w => w.id == p.ID).DefaultIfEmpty()
+                return (from p in questions
+                        from answer in answersByQuestion.Where(w => w.id == p.ID).DefaultIfEmpty()
                         select new QuestionDTO()
                         {
                             ID = p.ID,
@@ -688,8 +688,6 @@ namespace SelreRen
                             Ready = p.Ready
                         })
                     .ToList();
-
-                return customerPollsItem;
             }
         }
 
