@@ -215,9 +215,9 @@ namespace SelreRen
             {
                 #region ValidateMobileNumberInCustomerTable
 
-                var isExists = db.CUSTOMERs.FirstOrDefault(i => i.Mobile == CellNumber);
+                var customer = db.CUSTOMERs.FirstOrDefault(i => i.Mobile == CellNumber);
 
-                if (isExists == null || isExists.Approved == false)
+                if (customer == null || customer.Approved == false)
                     return new ResultDTO<bool>()
                     {
                         style = enuActionResultState.Failed,
@@ -288,12 +288,12 @@ namespace SelreRen
             {
                 #region ValidateTripleObjects
 
-                var code = db.Invitations.FirstOrDefault(i =>
+                var invitation = db.Invitations.FirstOrDefault(i =>
                     i.Code == Code && i.CellNumber == CellNumber && i.ApproveDate == null);
 
 
 
-                if (code == null)
+                if (invitation == null)
                     return new ResultDTO<string>()
                     {
                         style = enuActionResultState.Failed,
@@ -305,13 +305,13 @@ namespace SelreRen
 
                 #region ValidateMobileNumberInCustomerTable
 
-                var isExists = db.CUSTOMERs.FirstOrDefault(i => i.Mobile == CellNumber);
+                var customer = db.CUSTOMERs.FirstOrDefault(i => i.Mobile == CellNumber);
 
-                if (isExists != null)
-                    if (isExists.RDFSecurityToken == null)
+                if (customer != null)
+                    if (customer.RDFSecurityToken == null)
                     {
-                        isExists.RDFSecurityToken = isExists.SHMO;
-                        code.ApproveDate = DateTime.Now;
+                        customer.RDFSecurityToken = customer.SHMO;
+                        invitation.ApproveDate = DateTime.Now;
                         try
                         {
                             db.SaveChanges();
@@ -325,7 +325,7 @@ namespace SelreRen
                                 message = "خطا در بروزرسانی اطلاعات"
                             };
                         }
-                        var securityToken = Services.GetSecurityToken(isExists.MONAME, isExists.SHMO, "C");
+                        var securityToken = Services.GetSecurityToken(customer.MONAME, customer.SHMO, "C");
 
                         return new ResultDTO<string>()
                         {
