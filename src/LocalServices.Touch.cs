@@ -870,8 +870,8 @@ namespace SelreRen
             {
                 foreach (var history in ForoshPriceHistory)
                 {
-                    var Foroshdate = history.Date.Replace("-", "").Replace("/", "");
-                    var FoorshTime = history.Time.Replace(":", "").Replace("/", "");
+                    var foroshDate = history.Date.Replace("-", "").Replace("/", "");
+                    var foroshTime = history.Time.Replace(":", "").Replace("/", "");
 
                     string sqlcommand = @" INSERT INTO ForoshPriceHistory(Date,Time,MotID,pmon,Price1,Price2,DPrice,MUser,Cur,Fer,PriceType) VALUES ({0}
                                                                                     ,{1}
@@ -885,8 +885,8 @@ namespace SelreRen
                                                                                     ,{9}
                                                                                     ,{10}) ";
                     db.Database.ExecuteSqlCommand(sqlcommand,
-                        Foroshdate,
-                        FoorshTime,
+                        foroshDate,
+                        foroshTime,
                         shmo,
                         history.NaKa ?? "",
                         history.Price1,
