@@ -913,17 +913,16 @@ namespace SelreRen
 
             using (var db = new rahkaranEntities())
             {
-                var current = db.APPUpdates.Select(x => x.Version).ToList().Last().ToString();
+                var latestVersion = db.APPUpdates.Select(x => x.Version).ToList().Last().ToString();
 
-                var version = db.APPUpdates.Select(x => x.dis).ToList().Last();
+                var description = db.APPUpdates.Select(x => x.dis).ToList().Last();
 
-                if (Version != current)
+                if (Version != latestVersion)
                 {
 
                     actionResult.style = enuActionResultState.Succeed;
                     actionResult.result = true;
-                    actionResult.message = version;
-                    actionResult.style = enuActionResultState.Succeed;
+                    actionResult.message = description;
                     actionResult.mood = enuMood.Sad;
                 }
                 else
@@ -931,7 +930,6 @@ namespace SelreRen
                     actionResult.style = enuActionResultState.Succeed;
                     actionResult.message = "";
                     actionResult.result = false;
-                    actionResult.style = enuActionResultState.Succeed;
                     actionResult.mood = enuMood.Happy;
                 }
 
