@@ -996,12 +996,12 @@ namespace SelreRen
                 else
                 {
                     var allSubMessages = message.SubMessages.ToList();
-                    var shomaRemoved = allSubMessages.Where(w => !Message.shmo.Contains(w.shmo)).ToList();
-                    var shomaAdd = Message.shmo.Where(w => allSubMessages.All(a1 => a1.shmo != w)).ToList();
+                    var removedSubMessages = allSubMessages.Where(w => !Message.shmo.Contains(w.shmo)).ToList();
+                    var addedShmos = Message.shmo.Where(w => allSubMessages.All(a1 => a1.shmo != w)).ToList();
 
-                    db.SubMessages.RemoveRange(shomaRemoved);
+                    db.SubMessages.RemoveRange(removedSubMessages);
 
-                    var newSubMessages = shomaAdd.Select(s => new SubMessage()
+                    var newSubMessages = addedShmos.Select(s => new SubMessage()
                     {
                         shmo = s,
                         MessageID = message.ID,
