@@ -93,11 +93,9 @@ namespace SelreRen
 
         public object GetStaticMenu()
         {
-            var smenu = getCustomerSideMenu();
-            var menu = JsonConvert.SerializeObject(smenu);
-            var jo = Newtonsoft.Json.Linq.JObject.Parse(menu);
-
-            return jo;
+            var sideMenu = getCustomerSideMenu();
+            var menu = JsonConvert.SerializeObject(sideMenu);
+            return Newtonsoft.Json.Linq.JObject.Parse(menu);
         }
 
         public object GetLanding()
@@ -115,9 +113,7 @@ namespace SelreRen
                 });
 
                 var data = JsonConvert.SerializeObject(items);
-                var jo = Newtonsoft.Json.Linq.JArray.Parse(data);
-
-                return jo;
+                return Newtonsoft.Json.Linq.JArray.Parse(data);
             }
         }
 
