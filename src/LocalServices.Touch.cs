@@ -24,7 +24,7 @@ namespace SelreRen
         {
             using (var db = new rahkaranEntities())
             {
-                return db.CardHolders.Where(w=>w.CardType== 0).ToList().Select(i => new CardHolderDTO
+                return db.CardHolders.Where(w=>w.CardType == CardType.MainBanners).ToList().Select(i => new CardHolderDTO
                 {
                     CardHolderID = i.CardHolderID,
                     ShowOrder = i.ShowOrder,
