@@ -24,7 +24,7 @@ namespace SelreRen
         {
             using (var db = new rahkaranEntities())
             {
-                return db.CardHolders.Where(w=>w.CardType== 0).ToList().Select(i => new CardHolderDTO
+                return db.CardHolders.Where(w=>w.CardType == CardType.MainBanners).ToList().Select(i => new CardHolderDTO
                 {
                     CardHolderID = i.CardHolderID,
                     ShowOrder = i.ShowOrder,
@@ -93,11 +93,9 @@ namespace SelreRen
 
         public object GetStaticMenu()
         {
-            var smenu = getCustomerSideMenu();
-            var menu = JsonConvert.SerializeObject(smenu);
-            var jo = Newtonsoft.Json.Linq.JObject.Parse(menu);
-
-            return jo;
+            var sideMenu = getCustomerSideMenu();
+            var menu = JsonConvert.SerializeObject(sideMenu);
+            return Newtonsoft.Json.Linq.JObject.Parse(menu);
         }
 
         public object GetLanding()
@@ -115,9 +113,7 @@ namespace SelreRen
                 });
 
                 var data = JsonConvert.SerializeObject(items);
-                var jo = Newtonsoft.Json.Linq.JArray.Parse(data);
-
-                return jo;
+                return Newtonsoft.Json.Linq.JArray.Parse(data);
             }
         }
 
@@ -215,9 +211,9 @@ namespace SelreRen
             {
                 #region ValidateMobileNumberInCustomerTable
 
-                var isExists = db.CUSTOMERs.FirstOrDefault(i => i.Mobile == CellNumber);
+                var customer = db.CUSTOMERs.FirstOrDefault(i => i.Mobile == CellNumber);
 
-                if (isExists == null || isExists.Approved == false)
+                if (customer == null || customer.Approved == false)
                     return new ResultDTO<bool>()
                     {
                         style = enuActionResultState.Failed,
@@ -288,12 +284,12 @@ namespace SelreRen
             {
                 #region ValidateTripleObjects
 
-                var code = db.Invitations.FirstOrDefault(i =>
+                var invitation = db.Invitations.FirstOrDefault(i =>
                     i.Code == Code && i.CellNumber == CellNumber && i.ApproveDate == null);
 
 
 
-                if (code == null)
+                if (invitation == null)
                     return new ResultDTO<string>()
                     {
                         style = enuActionResultState.Failed,
@@ -305,13 +301,13 @@ namespace SelreRen
 
                 #region ValidateMobileNumberInCustomerTable
 
-                var isExists = db.CUSTOMERs.FirstOrDefault(i => i.Mobile == CellNumber);
+                var customer = db.CUSTOMERs.FirstOrDefault(i => i.Mobile == CellNumber);
 
-                if (isExists != null)
-                    if (isExists.RDFSecurityToken == null)
+                if (customer != null)
+                    if (customer.RDFSecurityToken == null)
                     {
-                        isExists.RDFSecurityToken = isExists.SHMO;
-                        code.ApproveDate = DateTime.Now;
+                        customer.RDFSecurityToken = customer.SHMO;
+                        invitation.ApproveDate = DateTime.Now;
                         try
                         {
                             db.SaveChanges();
@@ -325,7 +321,7 @@ namespace SelreRen
                                 message = "خطا در بروزرسانی اطلاعات"
                             };
                         }
-                        var securityToken = Services.GetSecurityToken(isExists.MONAME, isExists.SHMO, "C");
+                        var securityToken = Services.GetSecurityToken(customer.MONAME, customer.SHMO, "C");
 
                         return new ResultDTO<string>()
                         {
@@ -495,25 +491,25 @@ namespace SelreRen
             using (var db = new rahkaranEntities())
             {
                 var customerPolls = db.Polls.Where(p=>p.Ready==true)
-                    .Select(read => new
+                    .Select(poll => new
                     {
-                        read.ID,
-                        read.Name,
-                        read.StartDate,
-                        read.ExpierDate,
-                        read.CountQuestion,
+                        poll.ID,
+                        poll.Name,
+                        poll.StartDate,
+                        poll.ExpierDate,
+                        poll.CountQuestion,
                     })
                     .ToList();
 
-                var customerPollsAnswers = (from read in db.Polls
-                    from qu in db.Questions.Where(w => w.Active && w.PollID == read.ID).DefaultIfEmpty()
-                    from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == read.ID && w.CUSTOMER.RDFSecurityToken == (int)tokenObject.UserID).DefaultIfEmpty()
+                var customerPollsAnswers = (from poll in db.Polls
+                    from qu in db.Questions.Where(w => w.Active && w.PollID == poll.ID).DefaultIfEmpty()
+                    from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == poll.ID && w.CUSTOMER.RDFSecurityToken == tokenObject.UserID).DefaultIfEmpty()
                     select new
                     {
                         a.shmo,
-                        read,
+                        poll,
                     } into x
-                    group x by x.read
+                    group x by x.poll
                     into g
                     select new
                     {
@@ -562,12 +558,12 @@ namespace SelreRen
 
             using (var db = new rahkaranEntities())
             {
-                var customerPolls = (from s in db.Questions.Where(w => w.Active && w.ID == QuestionId)
+                var questions = (from s in db.Questions.Where(w => w.Active && w.ID == QuestionId)
                     select s).ToList();
 
 
-                var customerPollsAnswers = (from q in db.Questions
-                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.QuestionID == QuestionId && w.CUSTOMER.RDFSecurityToken == (int)tokenObject.UserID).DefaultIfEmpty()
+                var answersByQuestion = (from q in db.Questions
+                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.QuestionID == QuestionId && w.CUSTOMER.RDFSecurityToken == tokenObject.UserID).DefaultIfEmpty()
                         select new { q, a } into x
                         group x by x.q.ID
                         into g
@@ -578,8 +574,8 @@ namespace SelreRen
                         })
                     .ToList();
 
-                var customerPollsItem = (from p in customerPolls
-                        from answer in customerPollsAnswers.Where(w => w.id == p.ID).DefaultIfEmpty()
+                var questionItems = (from p in questions
+                        from answer in answersByQuestion.Where(w => w.id == p.ID).DefaultIfEmpty()
                         select new QuestionDTO()
                         {
                             ID = p.ID,
@@ -617,7 +613,7 @@ namespace SelreRen
                 {
                     style = enuActionResultState.Succeed,
                     mood = enuMood.Happy,
-                    result = customerPollsItem.FirstOrDefault()
+                    result = questionItems.FirstOrDefault()
                 };
             }
         }
@@ -635,14 +631,14 @@ namespace SelreRen
 
             using (var db = new rahkaranEntities())
             {
-                var customerPolls = (from s in db.Questions
+                var questions = (from s in db.Questions
                         from p in db.Polls.Where(w => w.ID == s.PollID)
                         where s.Active && s.PollID == PollID
                         select s)
                     .ToList();
 
-                var customerPollsAnswers = (from q in db.Questions
-                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == PollID && w.QuestionID == q.ID && w.CUSTOMER.RDFSecurityToken == (int)tokenObject.UserID).DefaultIfEmpty()
+                var answersByQuestion = (from q in db.Questions
+                        from a in db.CUSTOMERPOLLANSWERs.Where(w => w.Question.PollID == PollID && w.QuestionID == q.ID && w.CUSTOMER.RDFSecurityToken == tokenObject.UserID).DefaultIfEmpty()
                         select new { q, a } into x
                         group x by x.q.ID
                         into g
@@ -653,8 +649,8 @@ namespace SelreRen
                         })
                     .ToList();
 
-                var customerPollsItem = (from p in customerPolls
-                        from answer in customerPollsAnswers.Where(w => w.id == p.ID).DefaultIfEmpty()
+                return (from p in questions
+                        from answer in answersByQuestion.Where(w => w.id == p.ID).DefaultIfEmpty()
                         select new QuestionDTO()
                         {
                             ID = p.ID,
@@ -688,8 +684,6 @@ namespace SelreRen
                             Ready = p.Ready
                         })
                     .ToList();
-
-                return customerPollsItem;
             }
         }
 
@@ -707,36 +701,36 @@ namespace SelreRen
 
             using (var db = new rahkaranEntities())
             {
-                var isExistsOption = db.CUSTOMERPOLLANSWERs.Where(w => w.QuestionID == QuestionID)
+                var answeredOptions = db.CUSTOMERPOLLANSWERs.Where(w => w.QuestionID == QuestionID)
                     .Select(s1 => new OptionDTO()
                     {
                         ID = s1.OptionID.Value,
                     })
                     .ToList();
 
-                if (isExistsOption.Select(s=>s.ID).Contains(0))
+                if (answeredOptions.Select(s=>s.ID).Contains(0))
                     return false;
 
-                var list1 = isExistsOption.Select(x => x.ID).ToList();
-                var list2 = Options.Select(x => x.ID).ToList();
-                var notInFirstListItems = list2.Except(list1).ToList();
+                var answeredOptionIds = answeredOptions.Select(x => x.ID).ToList();
+                var chosenOptionIds = Options.Select(x => x.ID).ToList();
+                var newOptionIds = chosenOptionIds.Except(answeredOptionIds).ToList();
 
-                if (notInFirstListItems.Select(s=>s).Contains(0))
+                if (newOptionIds.Contains(0))
                     return false;
 
                 foreach (var optionDto in Options.ToList())
                 {
-                    var question = new CustomerPollAnswer
+                    var answer = new CustomerPollAnswer
                     {
                         Response = Text,
                         QuestionID = (int)QuestionID,
-                        shmo = (int)tokenObject.UserID,
+                        shmo = tokenObject.UserID,
                         OptionID = (int) optionDto.ID
                     };
 
-                    if (question.OptionID == 0)
+                    if (answer.OptionID == 0)
                         return false;
-                    db.CUSTOMERPOLLANSWERs.Add(question);
+                    db.CUSTOMERPOLLANSWERs.Add(answer);
                 }
 
                 db.SaveChanges();
@@ -872,8 +866,8 @@ namespace SelreRen
             {
                 foreach (var history in ForoshPriceHistory)
                 {
-                    var Foroshdate = history.Date.Replace("-", "").Replace("/", "");
-                    var FoorshTime = history.Time.Replace(":", "").Replace("/", "");
+                    var foroshDate = history.Date.Replace("-", "").Replace("/", "");
+                    var foroshTime = history.Time.Replace(":", "").Replace("/", "");
 
                     string sqlcommand = @" INSERT INTO ForoshPriceHistory(Date,Time,MotID,pmon,Price1,Price2,DPrice,MUser,Cur,Fer,PriceType) VALUES ({0}
                                                                                     ,{1}
@@ -887,8 +881,8 @@ namespace SelreRen
                                                                                     ,{9}
                                                                                     ,{10}) ";
                     db.Database.ExecuteSqlCommand(sqlcommand,
-                        Foroshdate,
-                        FoorshTime,
+                        foroshDate,
+                        foroshTime,
                         shmo,
                         history.NaKa ?? "",
                         history.Price1,
@@ -915,17 +909,16 @@ namespace SelreRen
 
             using (var db = new rahkaranEntities())
             {
-                var current = db.APPUpdates.Select(x => x.Version).ToList().Last().ToString();
+                var latestVersion = db.APPUpdates.Select(x => x.Version).ToList().Last().ToString();
 
-                var version = db.APPUpdates.Select(x => x.dis).ToList().Last();
+                var description = db.APPUpdates.Select(x => x.dis).ToList().Last();
 
-                if (Version != current)
+                if (Version != latestVersion)
                 {
 
                     actionResult.style = enuActionResultState.Succeed;
                     actionResult.result = true;
-                    actionResult.message = version;
-                    actionResult.style = enuActionResultState.Succeed;
+                    actionResult.message = description;
                     actionResult.mood = enuMood.Sad;
                 }
                 else
@@ -933,7 +926,6 @@ namespace SelreRen
                     actionResult.style = enuActionResultState.Succeed;
                     actionResult.message = "";
                     actionResult.result = false;
-                    actionResult.style = enuActionResultState.Succeed;
                     actionResult.mood = enuMood.Happy;
                 }
 
@@ -1000,12 +992,12 @@ namespace SelreRen
                 else
                 {
                     var allSubMessages = message.SubMessages.ToList();
-                    var shomaRemoved = allSubMessages.Where(w => !Message.shmo.Contains(w.shmo)).ToList();
-                    var shomaAdd = Message.shmo.Where(w => allSubMessages.All(a1 => a1.shmo != w)).ToList();
+                    var removedSubMessages = allSubMessages.Where(w => !Message.shmo.Contains(w.shmo)).ToList();
+                    var addedShmos = Message.shmo.Where(w => allSubMessages.All(a1 => a1.shmo != w)).ToList();
 
-                    db.SubMessages.RemoveRange(shomaRemoved);
+                    db.SubMessages.RemoveRange(removedSubMessages);
 
-                    var newSubMessages = shomaAdd.Select(s => new SubMessage()
+                    var newSubMessages = addedShmos.Select(s => new SubMessage()
                     {
                         shmo = s,
                         MessageID = message.ID,
@@ -1045,7 +1037,7 @@ namespace SelreRen
             {
                 
                 var message = db.Messages.Where(w =>
-                        w.IsForAll || w.SubMessages.FirstOrDefault(f => f.shmo == (int)tokenObject.UserID) != null)
+                        w.IsForAll || w.SubMessages.FirstOrDefault(f => f.shmo == tokenObject.UserID) != null)
                     .ToList()
                     .Select(s => new MessageDTO()
                     {
