@@ -16,39 +16,23 @@ namespace SelreRen
     public class Visit
     {
         /// <summary>
-        /// The backing fields are hidden from the debugger because each one only mirrors its public
-        /// property. [Serializable] is a separate path: BinaryFormatter would write these private
-        /// fields under their own names, so renaming a field matters there too.
+        /// [Serializable]: BinaryFormatter writes these private fields under their own names, so
+        /// renaming a field matters there too.
         /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long visitId;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int visRdf;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int shmo;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int duration;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long created;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long sent;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string description;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private float sentLng;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private float sentLat;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private float saveLat;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private float saveLng;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int sysId;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int rdfAnbar;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private List<Order> orders;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool isBriraRex;
 
         [DataMember]
@@ -269,29 +253,19 @@ namespace SelreRen
     [DataContract(Name = "Order")]
     public class Order
     {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal rawPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal discountPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal totalPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long created;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string createdDate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string description;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string stamp;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int status;
         /// <summary>
         /// Nullable so that a missing or nil element deserializes as null rather than 0. Callers
         /// must handle the null case.
         /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<int> mpKol;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<bool> mpIsAuto;
 
         [DataMember]
@@ -451,29 +425,17 @@ namespace SelreRen
     [DataContract(Name ="OnlineOrder")]
     public class OnlineOrder
     {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal rawPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int rdfAnbar;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int shmo;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal discountPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal totalPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long created;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string createdDate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string description;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string stamp;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int status;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<int> mpKol;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<bool> mpIsAuto;
 
         [DataMember]
@@ -650,31 +612,20 @@ namespace SelreRen
     [DataContract(Name = "OrderDetail")]
     public class OrderDetail
     {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int productId;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal rawPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal discountPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal totalPrice;
         /// <summary>
         /// UnitCount is decimal while DetailCount is a nullable int. Fractional unit quantities
         /// survive the round trip, but fractional detail counts cannot be represented.
         /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal unitCount;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<int> detailCount;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int rdfAnbar;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal jozPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<decimal> discountPercentValue;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string productName;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<int> mp;
 
         [DataMember]
@@ -837,7 +788,6 @@ namespace SelreRen
     /// </summary>
     public class NoStackInfo
     {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string message;
 
         public string Message
@@ -862,27 +812,18 @@ namespace SelreRen
     [DataContract(Name = "ActDetail")]
     public class ActDetail
     {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<decimal> rawPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<decimal> discountPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<decimal> totalPrice;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<decimal> unitCount;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<int> detailCount;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int rdfAnbar;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<decimal> jozPrice;
         /// <summary>
         /// Stored as a nullable double, not a decimal. A percentage such as 0.1 is held in binary
         /// floating point and may not round-trip as exactly the decimal a sender meant.
         /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Nullable<double> discountPercentValue;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string description;
 
         [DataMember]

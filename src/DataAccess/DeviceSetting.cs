@@ -14,141 +14,101 @@ namespace SelreRen.DataAccess {
     /// </summary>
     public class DeviceSetting
     {
-        /// <summary>
-        /// Every backing field carries DebuggerBrowsable Never so the debugger shows each value
-        /// once, under its property, not twice.
-        /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _id;
         public int ID { get => _id; set => _id = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _visitorId;
         /// <summary>
         /// Holds the key of the visitor this row belongs to; keep it consistent with the visitor
         /// navigation property, which Entity Framework fills from the same relationship.
         /// </summary>
         public int VisitorId { get => _visitorId; set => _visitorId = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _ownersList;
         /// <summary>
         /// Held as one string, not a collection; whatever separator the readers expect must be kept
         /// when writing it. A null value is possible, since nothing here sets a default.
         /// </summary>
         public string OwnersList { get => _ownersList; set => _ownersList = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _linesList;
         public string LinesList { get => _linesList; set => _linesList = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _defaultServer;
         public string DefaultServer { get => _defaultServer; set => _defaultServer = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _defaultPriceGrp;
         public int DefaultPriceGrp { get => _defaultPriceGrp; set => _defaultPriceGrp = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _visitRangeLimit;
         public int VisitRangeLimit { get => _visitRangeLimit; set => _visitRangeLimit = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _mojoodiType;
         public int MojoodiType { get => _mojoodiType; set => _mojoodiType = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _printCount;
         public int PrintCount { get => _printCount; set => _printCount = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _actsLimit;
         public int ActsLimit { get => _actsLimit; set => _actsLimit = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _trackingTimeDiff;
         public int TrackingTimeDiff { get => _trackingTimeDiff; set => _trackingTimeDiff = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _trackingDisplacementDiff;
         public int TrackingDisplacementDiff { get => _trackingDisplacementDiff; set => _trackingDisplacementDiff = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _newVis4NoLoc;
         public bool NewVis4NoLoc { get => _newVis4NoLoc; set => _newVis4NoLoc = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _visitHasLocation;
         public bool VisitHasLocation { get => _visitHasLocation; set => _visitHasLocation = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _discountApply;
         public bool DiscountApply { get => _discountApply; set => _discountApply = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _jozChange;
         public bool JozChange { get => _jozChange; set => _jozChange = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _sendLoc;
         public bool SendLoc { get => _sendLoc; set => _sendLoc = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _visitorSeeIP;
         public bool VisitorSeeIP { get => _visitorSeeIP; set => _visitorSeeIP = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _hasAccessPishDaryaft;
         public bool HasAccessPishDaryaft { get => _hasAccessPishDaryaft; set => _hasAccessPishDaryaft = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _hasAccessPishFactor;
         public bool HasAccessPishFactor { get => _hasAccessPishFactor; set => _hasAccessPishFactor = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _hasAccessRahyab;
         public bool HasAccessRahyab { get => _hasAccessRahyab; set => _hasAccessRahyab = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _serverNamesList;
         public string ServerNamesList { get => _serverNamesList; set => _serverNamesList = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _serversList;
         /// <summary>
         /// ServerNamesList and ServersList are separate strings; any pairing of their entries by
         /// position is kept only by the code that writes them.
         /// </summary>
         public string ServersList { get => _serversList; set => _serversList = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _priceGrpType;
         public int PriceGrpType { get => _priceGrpType; set => _priceGrpType = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _inventoryList;
         public string InventoryList { get => _inventoryList; set => _inventoryList = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _roozMasir;
         public bool RoozMasir { get => _roozMasir; set => _roozMasir = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _maxAllowedSyncDays;
         /// <summary>
         /// An int with no range check here; zero or a negative value is stored as given, and any
         /// meaning for it belongs to the code that reads it.
         /// </summary>
         public int MaxAllowedSyncDays { get => _maxAllowedSyncDays; set => _maxAllowedSyncDays = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _selectByMasir;
         public bool SelectByMasir { get => _selectByMasir; set => _selectByMasir = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _visitSendTimeLimit;
         public int VisitSendTimeLimit { get => _visitSendTimeLimit; set => _visitSendTimeLimit = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _canChangeLoc;
         /// <summary>
         /// The lower-case initial is the property name Entity Framework maps by convention, so
         /// renaming it changes the expected column name.
         /// </summary>
         public bool canChangeLoc { get => _canChangeLoc; set => _canChangeLoc = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _outOfStockOrder;
         public bool OutOfStockOrder { get => _outOfStockOrder; set => _outOfStockOrder = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _showAllInventoriesSum;
         public bool ShowAllInventoriesSum { get => _showAllInventoriesSum; set => _showAllInventoriesSum = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _showAllPrice;
         /// <summary>
         /// Stored as a string although the name suggests a switch, so readers must parse it; a null
         /// value stays possible.
         /// </summary>
         public string ShowAllPrice { get => _showAllPrice; set => _showAllPrice = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _roll;
         public string Roll { get => _roll; set => _roll = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool _priceCusGroup;
         public bool PriceCusGroup { get => _priceCusGroup; set => _priceCusGroup = value; }
     
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private visitor _visitor;
         /// <summary>
         /// Virtual so Entity Framework can substitute a lazy-loading proxy; making it non-virtual

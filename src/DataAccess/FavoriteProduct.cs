@@ -12,17 +12,13 @@ namespace SelreRen.DataAccess {
     /// </summary>
     public class FavoriteProduct
     {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _favoriteProductID;
         public int FavoriteProductID { get => _favoriteProductID; set => _favoriteProductID = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _shka;
         public int Shka { get => _shka; set => _shka = value; }
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _shmo;
         public int Shmo { get => _shmo; set => _shmo = value; }
     
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private CUSTOMER _customer;
         /// <summary>
         /// Virtual for Entity Framework lazy loading; the customer is fetched on first access while

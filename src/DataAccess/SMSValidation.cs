@@ -11,13 +11,10 @@ namespace SelreRen.DataAccess
     /// </summary>
     public class SMSValidation
     {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string CellNumberField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string CodeField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string TimeServerField;
 
         /// <summary>

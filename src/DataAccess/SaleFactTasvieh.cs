@@ -11,13 +11,10 @@ namespace SelreRen.DataAccess
     /// </summary>
     public class SaleFactTasvieh
     {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int TasviehIDField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string DescriptionField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? TedRoozField;
 
         /// <summary>

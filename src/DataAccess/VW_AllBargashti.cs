@@ -188,14 +188,8 @@ namespace SelreRen.DataAccess
 
         public bool Official { get; set; }
 
-        /// <summary>
-        /// Hidden from debugger views so each value shows once, under its property, rather than
-        /// twice.
-        /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _coka;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _rdf_anbar;
     }
 }

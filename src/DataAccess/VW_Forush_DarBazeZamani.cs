@@ -8,147 +8,110 @@ namespace SelreRen.DataAccess
     /// </summary>
     public class VW_Forush_DarBazeZamani
     {
-        /// <summary>
-        /// Backing fields are hidden from the debugger, so the watch window lists each value once,
-        /// under its property, rather than twice.
-        /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _coka;
 
         /// <summary>
         /// Nullable because the view can leave this empty for a row. Code reading it must handle
         /// the null case rather than treat it as zero.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _sh_taraz_kh;
 
         /// <summary>
         /// The P-prefixed amounts and the price pair below are non-nullable decimals. The view must
         /// always supply a value for them, and a zero here is a real zero, not a missing one.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _Pcustomer;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _Pzayeat;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _Psalem;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _pricesalem;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _pricezayeat;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _Pbargashti;
 
         /// <summary>
         /// Counts are plain int. They stay non-nullable only while the view guarantees a value, so
         /// an aggregate over no rows must be coalesced in the view, or materialization fails.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _CountJayeze;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _KindKala;
 
         /// <summary>
         /// Stored as long rather than int. Keep the wider type so large totals are not truncated
         /// when mapped.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private long _mohvah;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _pathname;
 
         /// <summary>
         /// The location identifiers below are nullable, so a row can carry no province, city or
         /// region. Grouping or filtering on them must allow for null keys.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _ProvinceID;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _ProvinceName;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _CityRDF;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _RegionID;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _Cityname;
 
         /// <summary>
         /// Nullable here while the N, KH and B weight columns are non-nullable. Do not assume this
         /// weight and those totals share the same null rules.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _vazn;
 
         /// <summary>
         /// Contact, address and code fields are strings passed through as the view returns them. No
         /// format or length is enforced in this class.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _tell1;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _tell2;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _cell;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _addre;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _code;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _active;
 
         /// <summary>
         /// Dates in this row are held as strings, not DateTime. Any range check or ordering on them
         /// depends on the text format the view produces, not on calendar comparison.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _t_date;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _c_mel;
 
         /// <summary>
         /// Non-nullable amount. Rows where the view has no value must receive a default from the
         /// view itself.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _MabDaryaftFactor;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _tdf;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _tasvieh;
 
         /// <summary>
         /// Nullable companion to the non-nullable amount further down. The two can differ in
         /// whether a row has a value, so they are not interchangeable.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _CustomerMan;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _CustomerManDetail;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _man;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _act_date;
 
         /// <summary>
@@ -156,79 +119,58 @@ namespace SelreRen.DataAccess
         /// row, while the int? ones, such as route, driver and rdf_mamorp, may be absent and must
         /// be null-checked before lookups.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _vis_rdf;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _naka;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _CountKala;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _countcustomer;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _vis_name;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _user;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _group_rdf;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _group_name;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _rdf_mamorp;
 
         /// <summary>
         /// Held as long, like the invoice-number fields below. Narrowing any of them to int can
         /// overflow on large values.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private long _shka;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _rdf_anbar;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _RDF_masir;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _rdf_driver;
 
         /// <summary>
         /// Nullable integer status. Its values are not interpreted in this class, so meaning comes
         /// only from the view and its consumers.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _Status;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _sysid;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _rdf_kh;
 
         /// <summary>
         /// The invoice number is non-nullable here, but BShfacfo further down is long?. Joining or
         /// comparing across the two must handle the nullable side.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private long _facfo;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _moname;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _shmo;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _RdfGroupCust;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _NameGroupCust;
 
         /// <summary>
@@ -237,134 +179,102 @@ namespace SelreRen.DataAccess
         /// CountFactor and Pricekol_Taf. Keep the three blocks in step when adding or retyping a
         /// column.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _NPricekol;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _Ntax;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _Navarez;
 
         /// <summary>
         /// Non-nullable in this group, while KHtafif and Btafif are nullable. Totals that add these
         /// across groups need to coalesce the nullable ones or the sum becomes null.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _Ntafif;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _NTafifHajmi;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _Nbarbari;
 
         /// <summary>
         /// Item counts are held as int? and amounts as decimal, so whole-unit and fractional
         /// quantities are kept apart. Mixing them needs an explicit conversion.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _Ntedjoz;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _Ntedvah;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _Nvis_Sahm;
 
         /// <summary>
         /// The N, KH and B weight totals are all non-nullable decimals. A row with no weight must
         /// come back as zero from the view.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _Nvazn;
 
         /// <summary>
         /// Invoice counts for each group are non-nullable ints, so a group with no invoices must be
         /// reported as zero.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _NCountFactor;
 
         /// <summary>
         /// A non-nullable price, unlike the nullable group totals around it.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _JOZPRICE;
 
         /// <summary>
         /// Nullable. Any ratio derived from it must handle both null and zero before dividing.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _pertaf;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _NPricekol_Taf;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _KHPricekol;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _KHvis_sahm;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _KHbarbari;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _KHtax;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _KHavarez;
 
         /// <summary>
         /// Non-nullable, while the matching B invoice number is long?. Code treating the two alike
         /// must allow for a missing B value.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private long _KHshfacfo;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _KHvazn;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _KHCountFactor;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _KHPricekol_Taf;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _KHtafif;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _KHtedjoz;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _KHtedvah;
 
         /// <summary>
         /// Nullable, so a row can exist with no invoice in this group. Check HasValue before using
         /// it as a key.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private long? _BShfacfo;
 
         /// <summary>
         /// Warehouse key for the B group. It is non-nullable, unlike several other B members, so it
         /// is always present on a row.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _Brdf_anbar;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _Btedvah;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int? _Btedjoz;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _BPricekol;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _Bvazn;
 
         /// <summary>
@@ -372,77 +282,59 @@ namespace SelreRen.DataAccess
         /// pricezayeat and pricesalem amounts above. They are kept as separate columns, and this
         /// class does not enforce that they add up to Bvazn.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _Bvaznzayeat;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _Bvaznsalem;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _BCountFactor;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _Bbarbari;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _Bvis_sahm;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _Btax;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _Bavarez;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _BPricekol_Taf;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _Btafif;
 
         /// <summary>
         /// Document number held as a string, while DocNumber further down is an int. The two are
         /// separate columns and are not converted into each other here.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _ShSanadFerestande;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _LineName;
 
         /// <summary>
         /// Non-nullable long, so every row carries a value. It is distinct from the facfo and
         /// shfacfo numbers.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private long _ShfacTaeedErsal;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _DocNumber;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private string _c_egh;
 
         /// <summary>
         /// Nullable, while vahsp right below is not. Arithmetic combining the two must coalesce
         /// this one first.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal? _vahwe;
 
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private decimal _vahsp;
 
         /// <summary>
         /// Non-nullable flag. The view must map NULL to a definite value, or reading the row fails.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private bool _Official;
 
         /// <summary>
         /// An int total kept separately from shmo. This class does not derive it from any other
         /// member.
         /// </summary>
-        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         private int _ShmoKhales;
 
         /// <summary>

@@ -13,183 +13,120 @@ namespace SelreRen.DataAccess
     /// </summary>
     public class sailfact_pish
     {
-        /// <summary>
-        /// Backing fields are hidden from the debugger so watch windows list each value once, under
-        /// its property name. Keep this attribute on any field added here so the view stays
-        /// consistent.
-        /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int rdfField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long shfacfoField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string userField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string dateField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int shmoField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal? barbariField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string shfacthandField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int vis_rdfField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal sumlineallField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal allField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal gainallField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal tafifField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal jamtakhghField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string done_dateField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string panevisField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string isretField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string ismodifyField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string activeField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int modparField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int rdf_sarbargField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int rdf_tahbargField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int nah_parField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int mod_darsad_visField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string nah_d_textField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal? man_ghField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long? sh_fField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string user_fField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string date_fField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? ted_roozField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? taeedField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string taeedUserField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? sysidField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool TaedHesabdariField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool TaedForushField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string UserTaedHesabdariField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string DateTaedHesabdariField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string UserTaedForushField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string DateTaedForushField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long? VisitIDField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string StampField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool? RejectedField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string RejectedUserField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string RejectedDateField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string RejectedCommentField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? taraz_kh_pishField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string DateReciveField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string TimeReciveField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal? taxField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal? avarezField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? MpKolField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool? MpIsAutoField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? UserIDEbtalField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string DateServerEbtalField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string TimeServerEbtalField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? FactorTypeField;
         
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private CUSTOMER CUSTOMERField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private Visit VisitField;
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private ICollection<subsailfact_pish> subsailfact_pishField;
         /// <summary>
         /// The line collection starts as an empty set, so lines can be added to a newly created

@@ -8,23 +8,12 @@ namespace SelreRen.DataAccess
     /// </summary>
     public class sys_vis
     {
-        /// <summary>
-        /// Each backing field is hidden from the debugger, so each value shows once, under its
-        /// property.
-        /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _rdf;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _sysId;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _shvis;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _userId;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private osystem _osystem;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private visitor _visitor;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private sys_users _sysUsers;
 
         public int rdf

@@ -18,114 +18,57 @@ namespace SelreRen.DataAccess
     /// </summary>
     public class getchk
     {
-        /// <summary>
-        /// Each backing field is hidden from the debugger so that the watch window lists every
-        /// value once, under its property name. Removing these attributes changes only what the
-        /// debugger shows, not how the data behaves.
-        /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long _rdf;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _getdate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _sardate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _getchkshhes;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _getchbank;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _getchkshobe;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _shgetchk;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private decimal _getchkmab;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long _shmo;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _virtualName;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _getchkdis;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _shahrestan;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _chkSatus;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _ourBankrdf;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _ourBankrdfDate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _naghddate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _back;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _kharjDate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long _kharjShmo;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _karjVirtualname;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _ghno;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _rdfInGhno;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _doneDate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _vagozarande;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _ourBankrdfDonedate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _naghddonedate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _kharjDoneDate;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _mod;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _visRdf;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _kharjMod;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _shfac;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _rdfMamorm;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _rdfMamorp;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _rdfDriver;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _soo;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _sysid;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long? _docID;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long? _fromQuarazoDocID;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _description;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _p;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _ghnoPardakht;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _ghnoKharj;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _rdfUnderscore;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private long? _tafsilID;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int? _rdfP;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _userID;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _shenaseSayadi;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool? _confirmedShenaseSayadi;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _explainEnteghalCheckSayadi;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool? _enteghalCheckSayadi;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _serialSayadi;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private sys_users _sysUsers;
         public long rdf { get => _rdf; set => _rdf = value; }
         /// <summary>
@@ -204,70 +147,5 @@ namespace SelreRen.DataAccess
         /// not update the other until Entity Framework synchronises them.
         /// </summary>
         public virtual sys_users sys_users { get => _sysUsers; set => _sysUsers = value; }
-    }
-
-    /// <summary>
-    /// Entity Framework record for one reported map position from a device at a given moment.
-    /// </summary>
-    public class GetVisitorLocation
-    {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private int _deviceID;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private long _dateAndTime;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private double _longitude;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private double _latitude;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private string _persianTime;
-        public int DeviceID { get => _deviceID; set => _deviceID = value; }
-        /// <summary>
-        /// DateAndTime and PersianTime are stored independently, and nothing here derives one from
-        /// the other. A writer that sets only one of them leaves the pair inconsistent.
-        /// </summary>
-        public long DateAndTime { get => _dateAndTime; set => _dateAndTime = value; }
-        /// <summary>
-        /// Longitude and Latitude are separate doubles, and no range is enforced. Passing them in
-        /// swapped order to a mapping call compiles without complaint, so keep the names paired
-        /// with their arguments. Both default to 0 when unset, which is also a valid coordinate.
-        /// </summary>
-        public double Longitude { get => _longitude; set => _longitude = value; }
-        public double Latitude { get => _latitude; set => _latitude = value; }
-        public string PersianTime { get => _persianTime; set => _persianTime = value; }
-    }
-
-    /// <summary>
-    /// Entity Framework record that links one customer group to one news item. It carries both the
-    /// raw key values and the navigation references.
-    /// </summary>
-    public class GroupNew
-    {
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private int _groupNewsID;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private int _newID;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private int _groupRdfCustomer;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private custgroup _custgroup;
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private News _news;
-        public int GroupNewsID { get => _groupNewsID; set => _groupNewsID = value; }
-        /// <summary>
-        /// NewID and GroupRdfCustomer hold the keys, while News and custgroup hold the related
-        /// objects. Setting a reference does not change the key field on this class, and setting a
-        /// key does not load the reference. Entity Framework reconciles the two when changes are
-        /// detected or saved.
-        /// </summary>
-        public int NewID { get => _newID; set => _newID = value; }
-        public int GroupRdfCustomer { get => _groupRdfCustomer; set => _groupRdfCustomer = value; }
-        public int FirstLevelGroupID { get; set; }
-        /// <summary>
-        /// Virtual so that Entity Framework proxies can load the related row on first access. That
-        /// load works only while the context that produced this object is still alive.
-        /// </summary>
-        public virtual custgroup custgroup { get => _custgroup; set => _custgroup = value; }
-        public virtual News News { get => _news; set => _news = value; }
     }
 }
