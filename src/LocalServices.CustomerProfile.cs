@@ -74,7 +74,7 @@ namespace SelreRen
             var quarazoResult = new QuarazoResult
                          {
                              Type = 2,
-                             Status = (int)QuarazoStatus.Success
+                             Status = (int)Errors.Success
                          };
             var serializer = new JavaScriptSerializer();
             quarazoResult.Result = serializer.Serialize(list);
@@ -106,7 +106,7 @@ namespace SelreRen
                 customerInDB.cell = cust.Cell = customerLogin.Cell;
                 customerInDB.addre = cust.Address = customerLogin.Address;
                 context.SaveChanges();
-                quarazoResult.Status = (int)QuarazoStatus.Success;
+                quarazoResult.Status = (int)Errors.Success;
             }
             else
             {
@@ -144,7 +144,7 @@ namespace SelreRen
                 cust.Cell = customerInDB.cell;
                 cust.Address = customerInDB.addre;
                 context.SaveChanges();
-                quarazoResult.Status = (int)QuarazoStatus.Success;
+                quarazoResult.Status = (int)Errors.Success;
             }
             else
             {

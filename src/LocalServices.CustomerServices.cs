@@ -67,7 +67,7 @@ namespace SelreRen
                     customerResult.Cell = customer[0].cell;
                     customerResult.GroupRdf = customer[0].price ?? 1;
                     customerResult.Address = customer[0].addre;
-                    result.Status = (int)QuarazoStatus.Success;
+                    result.Status = (int)Errors.Success;
                 }
                 else
                 {

@@ -255,7 +255,7 @@ namespace SelreRen.Helper {
             }
             else
             {
-                _result.Status = (int)QuarazoStatus.Success;
+                _result.Status = (int)Errors.Success;
                 _result.Result = js.Serialize(o);
 
             }
